@@ -36,7 +36,10 @@ CREATE TABLE Client_Types (
 );
 
 CREATE TABLE Admin_Options (
-	CompanyName nvarchar(100) NOT NULL PRIMARY KEY COLLATE NOCASE
+	CompanyName nvarchar(100) NOT NULL PRIMARY KEY COLLATE NOCASE,
+	Address nvarchar(200),
+	Phone nvarchar(30),
+	FederalTaxID nvarchar(20)
 );
 
 -- Version of the database; read by the stored procedure dbo.usp_AgencyVersion(@curVersion bigint OUTPUT).

@@ -59,7 +59,7 @@ static class Program
 				new Service { ServiceCode = 20, ItemTypeID = 2, Status = 'A', Description = "Mileage" } });
 			agency.GetTable<ClientType>().InsertAllOnSubmit(new[] {
 				new ClientType { ClientTypeID = 1, Description = "Private pay" }, new ClientType { ClientTypeID = 2, Description = "Medicaid" } });
-			agency.GetTable<Admin_Option>().InsertOnSubmit(new Admin_Option { CompanyName = "Sunrise Homecare" });
+			agency.GetTable<Admin_Option>().InsertOnSubmit(new Admin_Option { CompanyName = "Sunrise Homecare", Address = "1 Main St", Phone = "555-0100", FederalTaxID = "12-3456789" });
 			agency.SubmitChanges();
 		}
 
@@ -90,7 +90,8 @@ static class Program
 				Names(agency.Serviceses.FindAllServices(1, 'A').Select(s => s.Description)), agency.Serviceses.FindByPK(20).Description);
 			Console.WriteLine("D6 client types: {0}; 2: {1}", Names(agency.ClientTypes.FindAllClientTypes().Select(t => t.Description)),
 				agency.ClientTypes.FindByPK(2).Description);
-			Console.WriteLine("D7 admin options of Sunrise Homecare: {0}", agency.AdminOptionses.FindByPK("Sunrise Homecare").CompanyName);
+			Admin_Option options = agency.AdminOptionses.FindByPK("Sunrise Homecare");
+			Console.WriteLine("D7 admin options of {0}: {1}, {2}, tax id {3}", options.CompanyName, options.Address, options.Phone, options.FederalTaxID);
 		}
 	}
 

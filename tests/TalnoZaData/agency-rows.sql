@@ -9,4 +9,4 @@ INSERT INTO Payroll_Item_Details (ItemName, Status) VALUES ('Hourly', 'A'), ('Ov
 INSERT INTO Services (ServiceCode, ItemTypeID, Status, Description) VALUES
 	(10, 1, 'A', 'Personal care'), (11, 1, 'I', 'Companion'), (20, 2, 'A', 'Mileage');
 INSERT INTO Client_Types (ClientTypeID, Description) VALUES (1, 'Private pay'), (2, 'Medicaid');
-INSERT INTO Admin_Options (CompanyName) VALUES ('Sunrise Homecare');
+INSERT INTO Admin_Options (CompanyName, Address, Phone, FederalTaxID) VALUES ('Sunrise Homecare', '1 Main St', '555-0100', '12-3456789');

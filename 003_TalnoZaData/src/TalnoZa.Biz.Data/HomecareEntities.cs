@@ -114,5 +114,14 @@ namespace TalnoZa.Biz.Data
 	{
 		[Column(IsPrimaryKey=true)]
 		public string CompanyName { get; set; }
+
+		[Column]
+		public string Address { get; set; }
+
+		[Column]
+		public string Phone { get; set; }
+
+		[Column]
+		public string FederalTaxID { get; set; }
 	}
 }

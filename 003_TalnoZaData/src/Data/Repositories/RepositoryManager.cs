@@ -47,6 +47,11 @@ namespace TalnoZa.Data.Repositories
 			get { return new AdminOptionsRepository(dataContext); }
 		}
 		
+		/// <summary>Writes the changes made to the entities the repositories returned.</summary>
+		public void SubmitChanges() {
+			dataContext.SubmitChanges();
+		}
+		
 		public void Dispose() {
 			dataContext.Dispose();
 		}

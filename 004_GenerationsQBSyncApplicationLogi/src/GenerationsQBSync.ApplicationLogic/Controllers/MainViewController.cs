@@ -35,7 +35,7 @@ namespace GenerationsQBSync.ApplicationLogic.Controllers
             View.LicenseKey = Task.LicenseKey;
             if (!String.IsNullOrEmpty(Task.DBVersion))
             {
-                Utilities.writeLog("Application Loaded" + Environment.NewLine +
+                TalnoZa.Utilities.writeLog("Application Loaded" + Environment.NewLine +
                                             "Application Version : "+ AssemblyVersion + Environment.NewLine +
                                             "Database Version    : " + Task.DBVersion);
             }

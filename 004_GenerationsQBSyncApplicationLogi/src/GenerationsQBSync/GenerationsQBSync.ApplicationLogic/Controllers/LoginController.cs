@@ -208,7 +208,7 @@ namespace GenerationsQBSync.ApplicationLogic.Controllers
             System.Windows.Forms.FormCollection fc = Application.OpenForms;
             Form frmLogin = null;
             Form frmMain = null;
-            foreach (Form frm in fc)
+            foreach (Form frm in fc.Cast<Form>().ToList())
             {
                 if (frm.Name == "Login")
                 {
