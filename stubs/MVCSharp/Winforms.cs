@@ -40,9 +40,8 @@ namespace MVCSharp.Winforms
 		public void ActivateView(ITask task, string viewName, Type controllerType)
 		{
 			Form form;
-			if (views.TryGetValue(viewName, out form) && !form.IsDisposed)
+			if (views.TryGetValue(viewName, out form) && form.Visible)
 			{
-				form.Show();
 				form.Activate();
 				return;
 			}

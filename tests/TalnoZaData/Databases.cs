@@ -26,13 +26,13 @@ namespace Tests.TalnoZaData
 			using (HomecareDataContext master = new HomecareDataContext("master"))
 			{
 				master.GetTable<AgencyDetail>().InsertOnSubmit(new AgencyDetail {
-					AgencyDetailsID = AgencyKey, AgencyID = "AG-One", ServerNameIPAddress = "localhost",
+					AgencyDetailsID = AgencyKey, AgencyID = "Agency1", ServerNameIPAddress = "localhost",
 					DatabaseName = "AgencyOne", UserAccount = "sync", UserPassword = "pa55word".ToRC4String("") });
 				master.SubmitChanges();
 			}
 			Provider = new CustomDataConfigurationProvider();
 			DataConfiguration.Provider = Provider;
-			Run("ag-one", "agency.sql", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TalnoZaData", "agency-rows.sql")));
+			Run("agency1", "agency.sql", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TalnoZaData", "agency-rows.sql")));
 		}
 
 		public CustomDataConfigurationProvider Provider { get; private set; }

@@ -25,7 +25,7 @@ namespace Tests.TalnoZaData
 		public void D1_ConnectionStringsNameTheMasterAndEachAgencyWithItsPasswordDecrypted()
 		{
 			Assert.Equal("Data Source=localhost;database=Master;User=sa;Password=", databases.Provider.ConnectionStrings["master"]);
-			Assert.Equal("Data Source=localhost;database=AgencyOne;User=sync;Password=pa55word", databases.Provider.ConnectionStrings["ag-one"]);
+			Assert.Equal("Data Source=localhost;database=AgencyOne;User=sync;Password=pa55word", databases.Provider.ConnectionStrings["agency1"]);
 		}
 
 		[Fact]
@@ -42,19 +42,19 @@ namespace Tests.TalnoZaData
 		{
 			using (RepositoryManager master = new RepositoryManager("master"))
 			{
-				Assert.Equal("AG-One", master.AgencyDetailses.GetAgencyDetails().Single().AgencyID);
+				Assert.Equal("Agency1", master.AgencyDetailses.GetAgencyDetails().Single().AgencyID);
 				Assert.Equal("AgencyOne", master.AgencyDetailses.FindByPK(Databases.AgencyKey).DatabaseName);
 				Assert.Null(master.AgencyDetailses.FindByPK(Guid.NewGuid()));
 				Assert.Equal(3L, master.AgencyDetailses.GetAgencyVersion());
 			}
-			using (RepositoryManager agency = new RepositoryManager("ag-one"))
+			using (RepositoryManager agency = new RepositoryManager("agency1"))
 				Assert.Equal(9L, agency.AgencyDetailses.GetAgencyVersion());
 		}
 
 		[Fact]
 		public void D4_ClientsForQuickBooks()
 		{
-			using (RepositoryManager agency = new RepositoryManager("ag-one"))
+			using (RepositoryManager agency = new RepositoryManager("agency1"))
 			{
 				Assert.Equal(new[] { "Adams", "Young" }, Names(agency.Clients.FindQBClients(false, true, "A", "Z"), c => c.LastName));
 				Assert.Equal("baker", agency.Clients.FindByPK(2).LastName);
@@ -69,14 +69,14 @@ namespace Tests.TalnoZaData
 		[InlineData(true, false, "A", "", "")]                              // one end only: nothing
 		public void D4_FindQBClientsFilters(bool showInactive, bool isUnLinked, string fromName, string toName, string expected)
 		{
-			using (RepositoryManager agency = new RepositoryManager("ag-one"))
+			using (RepositoryManager agency = new RepositoryManager("agency1"))
 				Assert.Equal(expected, string.Join(",", Names(agency.Clients.FindQBClients(showInactive, isUnLinked, fromName, toName), c => c.LastName)));
 		}
 
 		[Fact]
 		public void D5_EmployeesAndVendorsForQuickBooks()
 		{
-			using (RepositoryManager agency = new RepositoryManager("ag-one"))
+			using (RepositoryManager agency = new RepositoryManager("agency1"))
 			{
 				Assert.Equal(new[] { "Evans" }, Names(agency.Employees.FindQBEmployees(false, false, "", ""), e => e.LastName));
 				Assert.Equal(new[] { "Evans", "Foster" }, Names(agency.Employees.FindQBEmployees(true, true, "A", "g"), e => e.LastName));
@@ -88,7 +88,7 @@ namespace Tests.TalnoZaData
 		[Fact]
 		public void D6_Lists()
 		{
-			using (RepositoryManager agency = new RepositoryManager("ag-one"))
+			using (RepositoryManager agency = new RepositoryManager("agency1"))
 			{
 				Assert.Equal(new[] { "North", "South" }, Names(agency.Classes.FindQBClassList(), c => c.ClassName));
 				Assert.Equal("South", agency.Classes.FindByPK("South").ClassName);
@@ -107,7 +107,7 @@ namespace Tests.TalnoZaData
 		[Fact]
 		public void D7_AdminOptionsByCompanyName()
 		{
-			using (RepositoryManager agency = new RepositoryManager("ag-one"))
+			using (RepositoryManager agency = new RepositoryManager("agency1"))
 			{
 				Assert.Equal("Sunrise Homecare", agency.AdminOptionses.FindByPK("Sunrise Homecare").CompanyName);
 				Assert.Null(agency.AdminOptionses.FindByPK("Nobody"));
@@ -117,7 +117,7 @@ namespace Tests.TalnoZaData
 		[Fact]
 		public void FindByPKOfTheWrongKeyTypeThrows()
 		{
-			using (RepositoryManager agency = new RepositoryManager("ag-one"))
+			using (RepositoryManager agency = new RepositoryManager("agency1"))
 			{
 				Assert.Throws<ArgumentOutOfRangeException>(() => agency.Clients.FindByPK(new PrimaryKey<string>("1")));
 				Assert.Throws<ArgumentOutOfRangeException>(() => agency.Employees.FindByPK(new PrimaryKey<int>(1)));
