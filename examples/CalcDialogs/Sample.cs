@@ -1,0 +1,82 @@
+// The host's part of the formula builder: references of a grid (a band and three columns) and a named reference,
+// the calc manager that holds them and three functions, and a grid column whose Formula is edited with
+// FormulaUITypeEditor.
+using System.ComponentModel;
+using System.Drawing.Design;
+using Infragistics.Win.CalcEngine;
+using Infragistics.Win.UltraWinCalcManager;
+using Infragistics.Win.UltraWinCalcManager.FormulaBuilder;
+
+namespace CalcDialogs
+{
+	public class Reference : IUltraCalcReference
+	{
+		public Reference(IUltraCalcReference parent, string name)
+		{
+			this.Parent = parent;
+			this.ElementName = name;
+		}
+
+		public string AbsoluteName { get { return (this.Parent == null ? "/" : this.Parent.AbsoluteName) + "/" + this.ElementName; } }
+		public string ElementName { get; private set; }
+		public object Context { get { return this; } }
+		public IUltraCalcReference Parent { get; private set; }
+	}
+
+	public class Function : UltraCalcFunction
+	{
+		public Function(string name, string description, string category, int minArgs, int maxArgs, string[] argList, string[] argDescriptors)
+			: base(name, description, category, minArgs, maxArgs, argList, argDescriptors)
+		{
+		}
+	}
+
+	// A column of a grid, as the property grid shows it.
+	public class GridColumn : IFormulaProvider
+	{
+		public GridColumn(IUltraCalcManager calcManager, IUltraCalcReference reference)
+		{
+			this.CalcManager = calcManager;
+			this.Reference = reference;
+		}
+
+		[Editor(typeof(FormulaUITypeEditor), typeof(UITypeEditor))]
+		public string Formula { get; set; }
+
+		public string Key { get { return this.Reference.ElementName; } }
+
+		[Browsable(false)]
+		public IUltraCalcManager CalcManager { get; private set; }
+
+		[Browsable(false)]
+		public IUltraCalcReference Reference { get; private set; }
+	}
+
+	public static class Sample
+	{
+		// The Total column of ultraGrid1's band, in a calc manager that also knows Amount, Quantity and the named reference TaxRate.
+		public static GridColumn TotalColumn()
+		{
+			UltraCalcManager calcManager = new UltraCalcManager();
+			Reference grid = new Reference(null, "ultraGrid1");
+			Reference band = new Reference(grid, "Band 0");
+			Reference total = new Reference(band, "Total");
+			calcManager.AddReference(new ReferenceNode(grid, new[] { new ReferenceNode(band, new[] {
+				Column(new Reference(band, "Amount")), Column(new Reference(band, "Quantity")), Column(total) }, false) }, false));
+			Reference named = new Reference(null, "NamedReferences");
+			calcManager.AddReference(new ReferenceNode(named, new[] { new ReferenceNode(new Reference(named, "TaxRate"), null, true) }, false));
+
+			calcManager.AddFunction(new Function("sum", "Adds its arguments.", "Math", 1, int.MaxValue,
+				new[] { "number{0}" }, new[] { "A number to add." }));
+			calcManager.AddFunction(new Function("if", "Returns one value if a condition is true and another if it is false.", "Logical", 3, 3,
+				new[] { "condition", "value_if_true", "value_if_false" }, new[] { "The condition.", "The value when the condition is true.", "The value when it is false." }));
+			calcManager.AddFunction(new Function("pi", "Returns the number pi.", "Math", 0, 0, new string[0], new string[0]));
+			return new GridColumn(calcManager, total);
+		}
+
+		private static ReferenceNode Column(Reference column)
+		{
+			return new ReferenceNode(column, null, true) { ReferenceNodeType = ReferenceNodeType.BaseColumn };
+		}
+	}
+}
