@@ -1,7 +1,8 @@
 // Stands in for Infragistics.Win.UltraWinGrid: a grid bound to an UltraDataSource. Its rows mirror the data source's
 // rows and its cells read and write through to them; with AllowAddNew.FixedAddRowOnTop it has a template add row
-// whose values become a new data row when updated. It raises the layout, row and activation events; it draws no
-// elements of its own, so it has no UI element to hit-test.
+// whose values become a new data row when updated. It raises the layout, row and activation events. It shows its rows
+// as a table of text boxes, one per cell (read-only unless the column allows editing), the template add row on top;
+// it draws no elements of its own, so it has no UI element to hit-test.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -132,6 +133,8 @@ namespace Infragistics.Win.UltraWinGrid
 			this.Column = column;
 		}
 
+		internal UltraGridRow Row { get { return this.row; } }
+
 		public UltraGridColumn Column { get; private set; }
 		public Appearance Appearance { get; set; }
 
@@ -197,6 +200,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			(this.dataRow ?? this.pending)[key] = value;
 			this.dataChanged |= !this.Initializing;
+			this.Grid.ShowValue(this.cells[key]);
 		}
 
 		public void Activate()
@@ -220,6 +224,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.pending = new UltraDataRow();
 			this.dataChanged = false;
 			this.Grid.InitializeAddRow(this);
+			this.Grid.ShowRows();
 		}
 
 		public void Refresh(RefreshRow action)
@@ -238,7 +243,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.grid = grid;
 		}
 
-		private List<UltraGridRow> Rows { get { return Enumerable.Range(0, this.Count).Select(i => this[i]).ToList(); } }
+		internal List<UltraGridRow> Rows { get { return Enumerable.Range(0, this.Count).Select(i => this[i]).ToList(); } }
 
 		public int Count { get { return this.grid.DataRows.Count; } }
 		public UltraGridRow this[int index] { get { return this.grid.GetRow(this.grid.DataRows[index]); } }
@@ -312,10 +317,16 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRow activeRow;
 		private UltraGridCell activeCell;
 		private bool bound;
+		private TableLayoutPanel table = new TableLayoutPanel();
+		private Dictionary<UltraGridCell, TextBox> editors = new Dictionary<UltraGridCell, TextBox>();
+		private bool showing;
 
 		public UltraGrid()
 		{
 			this.rows = new RowsCollection(this);
+			this.table.Dock = DockStyle.Fill;
+			this.table.AutoScroll = true;
+			this.Controls.Add(this.table);
 		}
 
 		public event InitializeLayoutEventHandler InitializeLayout;
@@ -348,6 +359,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					this.templateAddRow = new UltraGridRow(this, null);
 					this.InitializeAddRow(this.templateAddRow);
+					this.ShowRows();
 				}
 				return this.templateAddRow;
 			}
@@ -384,15 +396,20 @@ namespace Infragistics.Win.UltraWinGrid
 				CancelableCellEventArgs e = new CancelableCellEventArgs(value);
 				if (value != null && this.BeforeCellActivate != null)
 					this.BeforeCellActivate(this, e);
-				if (!e.Cancel)
-					this.activeCell = value;
+				if (e.Cancel)
+					return;
+				if (value != null)
+					this.ActiveRow = value.Row;
+				this.activeCell = value;
 			}
 		}
 
-		// There is no cell editor: no action is performed.
 		public bool PerformAction(UltraGridAction action)
 		{
-			return false;
+			TextBox editor;
+			if (action != UltraGridAction.EnterEditMode || this.activeCell == null || !this.editors.TryGetValue(this.activeCell, out editor))
+				return false;
+			return editor.Focus();
 		}
 
 		public void UpdateData()
@@ -413,6 +430,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.Bind();
 			base.OnCreateControl();
+			this.Show(null);
 		}
 
 		private void Bind()
@@ -422,6 +440,62 @@ namespace Infragistics.Win.UltraWinGrid
 			this.bound = true;
 			if (this.InitializeLayout != null)
 				this.InitializeLayout(this, new InitializeLayoutEventArgs(this.layout));
+			this.ShowRows();
+		}
+
+		// Rebuilds the table once the current event is handled (rows come and go while the dialog's handlers run).
+		internal void ShowRows()
+		{
+			if (this.IsHandleCreated && !this.showing)
+			{
+				this.showing = true;
+				this.BeginInvoke(new Action<object>(this.Show), new object[] { null });
+			}
+		}
+
+		private void Show(object state)
+		{
+			if (!this.bound)
+				return;
+			List<UltraGridRow> rows = this.rows.Rows;
+			if (this.TemplateAddRow != null)
+				rows.Insert(0, this.TemplateAddRow);
+			UltraGridColumn[] columns = Enumerable.Range(0, this.DataSource.Band.Columns.Items.Count).Select(i => this.layout.Bands[0].Columns[i]).ToArray();
+			this.table.SuspendLayout();
+			this.table.Controls.Clear();
+			this.editors.Clear();
+			this.table.ColumnCount = columns.Length;
+			this.table.ColumnStyles.Clear();
+			foreach (UltraGridColumn column in columns)
+			{
+				this.table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f / columns.Length));
+				this.table.Controls.Add(new Label { Text = column.Header.Caption, Dock = DockStyle.Fill });
+			}
+			foreach (UltraGridRow row in rows)
+				foreach (UltraGridColumn column in columns)
+				{
+					UltraGridCell cell = row.Cells[column.Key];
+					TextBox editor = new TextBox { Dock = DockStyle.Fill, ReadOnly = column.CellActivation != Activation.AllowEdit, TabStop = column.TabStop };
+					editor.Text = Convert.ToString(cell.Value);
+					editor.Enter += (sender, e) => this.ActiveCell = cell;
+					editor.TextChanged += (sender, e) =>
+					{
+						if (!editor.ReadOnly && Convert.ToString(cell.Value) != editor.Text)
+							cell.Value = editor.Text;
+					};
+					this.editors[cell] = editor;
+					this.table.Controls.Add(editor);
+				}
+			this.table.ResumeLayout();
+			this.showing = false;
+			this.PerformAction(UltraGridAction.EnterEditMode);
+		}
+
+		internal void ShowValue(UltraGridCell cell)
+		{
+			TextBox editor;
+			if (this.editors.TryGetValue(cell, out editor) && editor.Text != Convert.ToString(cell.Value))
+				editor.Text = Convert.ToString(cell.Value);
 		}
 
 		internal UltraGridRow GetRow(UltraDataRow dataRow)
@@ -442,6 +516,7 @@ namespace Infragistics.Win.UltraWinGrid
 				dataRow[column.Key] = values[column.Key];
 			this.gridRows[dataRow] = row;
 			this.templateAddRow = null;
+			this.ShowRows();
 			return dataRow;
 		}
 
