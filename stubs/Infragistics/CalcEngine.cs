@@ -92,7 +92,7 @@ namespace Infragistics.Win.CalcEngine
 		public int MaxArgs { get; private set; }
 		public string[] ArgList { get; private set; }
 		public string[] ArgDescriptors { get; private set; }
-		public string HelpURL { get; set; }
+		public string HelpURL { get; protected set; }
 	}
 
 	public class UltraCalcValue

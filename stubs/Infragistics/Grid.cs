@@ -76,10 +76,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public UltraGridBand(string key, int parentIndex)
 		{
-			this.Key = key;
 		}
 
-		public string Key { get; private set; }
 		public ColumnsCollection Columns { get { return this.columns; } }
 	}
 
@@ -87,6 +85,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		private List<UltraGridBand> bands = new List<UltraGridBand>();
 
+		internal int Count { get { return this.bands.Count; } }
 		public UltraGridBand this[int index] { get { return this.bands[index]; } }
 
 		public void Add(UltraGridBand band)
@@ -106,7 +105,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public SelectType SelectTypeRow { get; set; }
 	}
 
-	// The bands the designer serialized are the bands of the layout.
+	// The bands the designer serialized are the bands of the layout; binding adds a column for each data column it lacks.
 	public class UltraGridLayout
 	{
 		private BandsCollection bands = new BandsCollection();
@@ -438,6 +437,11 @@ namespace Infragistics.Win.UltraWinGrid
 			if (this.bound || this.DataSource == null)
 				return;
 			this.bound = true;
+			if (this.layout.Bands.Count == 0)
+				this.layout.Bands.Add(new UltraGridBand("Band 0", -1));
+			foreach (UltraDataColumn column in this.DataSource.Band.Columns.Items)
+				if (this.layout.Bands[0].Columns[column.Key] == null)
+					this.layout.Bands[0].Columns.AddRange(new object[] { new UltraGridColumn(column.Key) });
 			if (this.InitializeLayout != null)
 				this.InitializeLayout(this, new InitializeLayoutEventArgs(this.layout));
 			this.ShowRows();
@@ -460,7 +464,7 @@ namespace Infragistics.Win.UltraWinGrid
 			List<UltraGridRow> rows = this.rows.Rows;
 			if (this.TemplateAddRow != null)
 				rows.Insert(0, this.TemplateAddRow);
-			UltraGridColumn[] columns = Enumerable.Range(0, this.DataSource.Band.Columns.Items.Count).Select(i => this.layout.Bands[0].Columns[i]).ToArray();
+			UltraGridColumn[] columns = this.DataSource.Band.Columns.Items.Select(c => this.layout.Bands[0].Columns[c.Key]).ToArray();
 			this.table.SuspendLayout();
 			this.table.Controls.Clear();
 			this.editors.Clear();
