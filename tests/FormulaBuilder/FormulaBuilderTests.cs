@@ -1,6 +1,4 @@
 using System;
-using System.ComponentModel;
-using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
 using CalcDialogs;
