@@ -5,11 +5,11 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
-	public class UltraButton : Button
+	public partial class UltraButton : Button
 	{
 	}
 
-	public class UltraLabel : Label
+	public partial class UltraLabel : Label
 	{
 		public Appearance Appearance { get; set; }
 	}

@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public Appearance Appearance { get; set; }
 	}
 
-	public class SharedProps
+	public partial class SharedProps
 	{
 		private AppearancesSmall appearancesSmall = new AppearancesSmall();
 
@@ -43,12 +43,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		public AppearancesSmall AppearancesSmall { get { return this.appearancesSmall; } }
 	}
 
-	public class InstanceProps
+	public partial class InstanceProps
 	{
 		public bool IsFirstInGroup { get; set; }
 	}
 
-	public abstract class ToolBase
+	public abstract partial class ToolBase
 	{
 		private SharedProps sharedProps = new SharedProps();
 		private InstanceProps instanceProps = new InstanceProps();
@@ -64,14 +64,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		public UltraToolbarsManager ToolbarsManager { get; internal set; }
 	}
 
-	public class ButtonTool : ToolBase
+	public partial class ButtonTool : ToolBase
 	{
 		public ButtonTool(string key) : base(key)
 		{
 		}
 	}
 
-	public class PopupMenuTool : ToolBase
+	public partial class PopupMenuTool : ToolBase
 	{
 		private ToolsCollection tools;
 
@@ -101,9 +101,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.tools.AddRange(tools);
 		}
 
-		public void AddTool(string key)
+		public ToolBase AddTool(string key)
 		{
 			this.tools.Add(this.owner.ToolbarsManager.Tools[key]);
+			return this.owner.ToolbarsManager.Tools[key];
 		}
 
 		public void Clear()
@@ -139,7 +140,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
-	public class ToolClickEventArgs : EventArgs
+	public partial class ToolClickEventArgs : EventArgs
 	{
 		public ToolClickEventArgs(ToolBase tool)
 		{
@@ -163,7 +164,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	public delegate void BeforeToolDropdownEventHandler(object sender, BeforeToolDropdownEventArgs e);
 
-	public class UltraToolbarsManager : Component, ISupportInitialize
+	public partial class UltraToolbarsManager : Component, ISupportInitialize
 	{
 		private RootToolsCollection tools;
 
@@ -199,7 +200,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		// Raises BeforeToolDropdown for the menu, then lists its tools as the manager's tools of their keys.
-		private bool Fill(ToolStripItemCollection items, PopupMenuTool menu)
+		internal bool Fill(ToolStripItemCollection items, PopupMenuTool menu)
 		{
 			BeforeToolDropdownEventArgs e = new BeforeToolDropdownEventArgs(menu);
 			if (this.BeforeToolDropdown != null)
@@ -208,6 +209,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			foreach (ToolBase instance in menu.Tools.Items)
 			{
 				ToolBase tool = this.tools[instance.Key] ?? instance;
+				tool.OwningMenu = menu;
+				if (tool is ListTool)
+				{
+					this.FillList(items, (ListTool)tool);
+					continue;
+				}
 				if (instance.InstanceProps.IsFirstInGroup && items.Count > 0)
 					items.Add(new ToolStripSeparator());
 				ToolStripMenuItem item = new ToolStripMenuItem(tool.SharedProps.Caption);
@@ -226,7 +233,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnToolClick(ToolBase tool)
 		{
-			if (this.ToolClick != null)
+			if (this.ToolClick != null && this.EventManager.IsEnabled(ToolbarEventIds.ToolClick))
 				this.ToolClick(this, new ToolClickEventArgs(tool));
 		}
 

@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinTree
 		ToggleExpansion
 	}
 
-	public class Override
+	public partial class Override
 	{
 		private Appearance nodeAppearance = new Appearance();
 
@@ -49,10 +49,10 @@ namespace Infragistics.Win.UltraWinTree
 		public SelectType SelectionType { get; set; }
 		public ShowExpansionIndicator ShowExpansionIndicator { get; set; }
 		public NodeDoubleClickAction NodeDoubleClickAction { get; set; }
-		public Appearance NodeAppearance { get { return this.nodeAppearance; } }
+		public Appearance NodeAppearance { get { return this.nodeAppearance; } set { this.nodeAppearance = value; } }
 	}
 
-	public class NodeLevelOverridesCollection
+	public partial class NodeLevelOverridesCollection
 	{
 		private Dictionary<int, Override> levels = new Dictionary<int, Override>();
 
@@ -67,7 +67,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
-	public class UltraTreeNode : TreeNode
+	public partial class UltraTreeNode : TreeNode
 	{
 		private Override nodeOverride = new Override();
 
@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
-	public class TreeNodesCollection : IEnumerable<UltraTreeNode>
+	public partial class TreeNodesCollection : IEnumerable<UltraTreeNode>
 	{
 		private TreeNodeCollection nodes;
 
@@ -136,7 +136,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
-	public class SelectedNodesCollection
+	public partial class SelectedNodesCollection
 	{
 		private UltraTreeNode[] nodes;
 
@@ -173,15 +173,15 @@ namespace Infragistics.Win.UltraWinTree
 
 	public delegate void BeforeNodeSelectEventHandler(object sender, BeforeSelectEventArgs e);
 
-	public class UltraTree : TreeView, ISupportInitialize
+	public partial class UltraTree : TreeView, ISupportInitialize
 	{
 		private Override treeOverride = new Override();
 		private NodeLevelOverridesCollection nodeLevelOverrides = new NodeLevelOverridesCollection();
-		private UIElement element;
+		private UltraTreeUIElement element;
 
 		public UltraTree()
 		{
-			this.element = new UIElement(null, this, point => this.GetNodeAt(point));
+			this.element = new UltraTreeUIElement(this, point => this.GetNodeAt(point));
 		}
 
 		public new event AfterNodeSelectEventHandler AfterSelect;
@@ -193,7 +193,7 @@ namespace Infragistics.Win.UltraWinTree
 		public NodeLevelOverridesCollection NodeLevelOverrides { get { return this.nodeLevelOverrides; } }
 		public SelectedNodesCollection SelectedNodes { get { return new SelectedNodesCollection(this.SelectedNode); } }
 		public UltraTreeNode ActiveNode { get { return (UltraTreeNode)this.SelectedNode; } }
-		public UIElement UIElement { get { return this.element; } }
+		public UltraTreeUIElement UIElement { get { return this.element; } }
 		public new UIElementBorderStyle BorderStyle { get; set; }
 
 		protected override void OnBeforeSelect(TreeViewCancelEventArgs e)

@@ -35,7 +35,7 @@ namespace Infragistics.Win
 	}
 
 	// Image is an index into the owner's image list or an Image.
-	public class Appearance
+	public partial class Appearance
 	{
 		private FontData fontData = new FontData();
 
@@ -76,7 +76,7 @@ namespace Infragistics.Win
 	}
 
 	// An element of a control: the object it shows (its context) and the element it lies in.
-	public class UIElement
+	public partial class UIElement
 	{
 		private UIElement parent;
 		private object context;
@@ -126,7 +126,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public static class Utilities
+	public static partial class Utilities
 	{
 		// The product installs a native message filter here; there is no such hook off Windows.
 		public static void ForceNativeMessageFilter()

@@ -1,0 +1,80 @@
+// Stands in for the object model base of Infragistics.Shared: disposable objects, sub-objects with a key that
+// report their property changes (PropChangeInfo chains a change to the one that triggered it), and the property
+// grid of the product's property pages (a WinForms PropertyGrid over the component it is initialized with).
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Infragistics.Shared
+{
+	public abstract class DisposableObject : IDisposable
+	{
+		public void Dispose()
+		{
+			this.OnDispose();
+		}
+
+		protected virtual void OnDispose()
+		{
+		}
+	}
+
+	public class PropChangeInfo
+	{
+		public PropChangeInfo(object source, object propId, PropChangeInfo trigger)
+		{
+			this.Source = source;
+			this.PropId = propId;
+			this.Trigger = trigger;
+		}
+
+		public object Source { get; private set; }
+		public object PropId { get; private set; }
+		public PropChangeInfo Trigger { get; private set; }
+
+		// The change down the chain that started it, or the first one whose PropId is propId.
+		public PropChangeInfo FindTrigger(object propId)
+		{
+			PropChangeInfo info = this;
+			while (info.Trigger != null && (propId == null || !object.Equals(info.PropId, propId)))
+				info = info.Trigger;
+			return info;
+		}
+	}
+
+	public delegate void SubObjectPropChangeEventHandler(PropChangeInfo propChange);
+
+	public abstract class SubObjectBase
+	{
+		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
+
+		protected virtual void NotifyPropChange(object propId, PropChangeInfo trigger)
+		{
+			if (this.SubObjectPropChanged != null)
+				this.SubObjectPropChanged(new PropChangeInfo(this, propId, trigger));
+		}
+	}
+
+	public abstract class KeyedSubObjectBase : SubObjectBase
+	{
+		public virtual string Key { get; set; }
+
+		public override string ToString()
+		{
+			return this.Key;
+		}
+	}
+
+	public class UltraPropPagePropertyGrid : PropertyGrid
+	{
+		public UltraPropPagePropertyGrid(IComponent component)
+		{
+			this.Initialize(component);
+		}
+
+		public void Initialize(IComponent component)
+		{
+			this.SelectedObject = component;
+		}
+	}
+}

@@ -1,0 +1,181 @@
+// Stands in for more of Infragistics.Win.UltraWinToolbars: list tools (their items shown in the menu, a click
+// raises ToolClick with the item), state buttons, popup menus shown at a point, per-event enabling, the owning menu
+// of a tool (the menu it was last shown in), toolbars held as set and their settings.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public enum ToolbarStyle { Default, ToolbarsManager, Office2003 }
+	public enum RuntimeCustomizationOptions { Default, None }
+	public enum GrabHandleStyle { Default, Hidden }
+	public enum ToolDisplayStyle { Default, ImageAndText }
+	public enum ToolbarEventIds { ToolClick, BeforeToolDropdown }
+
+	public partial class SharedProps
+	{
+		public string ToolTipText { get; set; }
+		public ToolDisplayStyle DisplayStyle { get; set; }
+	}
+
+	public partial class InstanceProps
+	{
+		public bool RecentlyUsed { get; set; }
+	}
+
+	public abstract partial class ToolBase
+	{
+		public object Tag { get; set; }
+		public PopupMenuTool OwningMenu { get; internal set; }
+		public bool OwnerIsMenu { get { return this.OwningMenu != null; } }
+	}
+
+	public class StateButtonTool : ButtonTool
+	{
+		public StateButtonTool(string key, string optionSetKey) : base(key)
+		{
+		}
+
+		public bool Checked { get; set; }
+	}
+
+	public class ListToolItem
+	{
+		internal ListToolItem(string key, string text, int index)
+		{
+			this.Key = key;
+			this.Text = text;
+			this.Index = index;
+			this.Enabled = true;
+		}
+
+		public string Key { get; private set; }
+		public string Text { get; private set; }
+		public int Index { get; private set; }
+		public bool Enabled { get; set; }
+	}
+
+	public class ListToolItemsCollection : List<ListToolItem>
+	{
+		public ListToolItem Add(string key, string text)
+		{
+			ListToolItem item = new ListToolItem(key, text, this.Count);
+			this.Add(item);
+			return item;
+		}
+	}
+
+	public class ListTool : ToolBase
+	{
+		private ListToolItemsCollection items = new ListToolItemsCollection();
+
+		public ListTool(string key) : base(key)
+		{
+			this.SelectedItemIndex = -1;
+		}
+
+		public ListToolItemsCollection ListToolItems { get { return this.items; } }
+		public int SelectedItemIndex { get; set; }
+	}
+
+	public partial class ToolClickEventArgs
+	{
+		public ToolClickEventArgs(ToolBase tool, ListToolItem listToolItem) : this(tool)
+		{
+			this.ListToolItem = listToolItem;
+		}
+
+		public ListToolItem ListToolItem { get; private set; }
+	}
+
+	public partial class PopupMenuTool
+	{
+		public void ShowPopup(Point screenLocation, Control owner)
+		{
+			ContextMenuStrip menu = new ContextMenuStrip();
+			if (this.ToolbarsManager.Fill(menu.Items, this))
+				menu.Show(screenLocation);
+		}
+	}
+
+	public class ToolbarEventManager
+	{
+		private HashSet<ToolbarEventIds> disabled = new HashSet<ToolbarEventIds>();
+
+		public bool IsEnabled(ToolbarEventIds id)
+		{
+			return !this.disabled.Contains(id);
+		}
+
+		public void SetEnabled(ToolbarEventIds id, bool enabled)
+		{
+			if (enabled)
+				this.disabled.Remove(id);
+			else
+				this.disabled.Add(id);
+		}
+	}
+
+	public class ToolbarSettings
+	{
+		public DefaultableBoolean AllowCustomize { get; set; }
+		public DefaultableBoolean AllowDockBottom { get; set; }
+		public DefaultableBoolean AllowDockLeft { get; set; }
+		public DefaultableBoolean AllowDockRight { get; set; }
+		public DefaultableBoolean AllowDockTop { get; set; }
+		public DefaultableBoolean AllowFloating { get; set; }
+		public DefaultableBoolean FillEntireRow { get; set; }
+		public GrabHandleStyle GrabHandleStyle { get; set; }
+	}
+
+	public class UltraToolbar
+	{
+		private List<ToolBase> tools = new List<ToolBase>();
+		private ToolbarSettings settings = new ToolbarSettings();
+
+		public UltraToolbar(string key)
+		{
+			this.Key = key;
+		}
+
+		public string Key { get; private set; }
+		public string Text { get; set; }
+		public int DockedColumn { get; set; }
+		public int DockedRow { get; set; }
+		public bool IsMainMenuBar { get; set; }
+		public ToolbarSettings Settings { get { return this.settings; } }
+		public List<ToolBase> Tools { get { return this.tools; } }
+	}
+
+	public partial class UltraToolbarsManager
+	{
+		private ToolbarEventManager eventManager = new ToolbarEventManager();
+		private List<UltraToolbar> toolbars = new List<UltraToolbar>();
+
+		public ToolbarEventManager EventManager { get { return this.eventManager; } }
+		public List<UltraToolbar> Toolbars { get { return this.toolbars; } }
+		public RuntimeCustomizationOptions RuntimeCustomizationOptions { get; set; }
+		public ToolbarStyle Style { get; set; }
+		public bool Enabled { get; set; }
+
+		// The list's items, checked at its selected index; a click selects the item and raises ToolClick.
+		private void FillList(ToolStripItemCollection items, ListTool list)
+		{
+			foreach (ListToolItem listItem in list.ListToolItems)
+			{
+				ToolStripMenuItem item = new ToolStripMenuItem(listItem.Text);
+				item.Enabled = listItem.Enabled;
+				item.Checked = listItem.Index == list.SelectedItemIndex;
+				item.Click += (sender, args) =>
+				{
+					list.SelectedItemIndex = listItem.Index;
+					if (this.ToolClick != null && this.EventManager.IsEnabled(ToolbarEventIds.ToolClick))
+						this.ToolClick(this, new ToolClickEventArgs(list, listItem));
+				};
+				items.Add(item);
+			}
+		}
+	}
+}

@@ -1,0 +1,264 @@
+// Stands in for the column model of Infragistics.Win.UltraWinTree: column settings with a root column set and keyed
+// column sets, their columns and each column's layout info (grid-bag origin, span, sizes, insets, label position),
+// data binding that generates a column set per bound table, and saving the nodes and column settings to a binary
+// or XML stream that loading reads back.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using Infragistics.Shared;
+using Infragistics.Win.Layout;
+
+namespace Infragistics.Win.UltraWinTree
+{
+	public enum ViewStyle { Default, Standard, OutlookExpress, FreeForm, Grid }
+	public enum NodeConnectorStyle { Default, None, Dotted, Solid, Dashed, Inset }
+	public enum NodeStyle { Default, Standard, CheckBox, CheckBoxTriState, OptionButton, Synchronized }
+	public enum TipStyleNode { Default, Show, Hide }
+	public enum NodeLayoutLabelPosition { Default, None, Top, Bottom, Left, Right, LabelOnly }
+	public enum NodeLayoutLabelStyle { Default, Separate, WithCellData, None }
+	public enum PropertyIds { CheckedState, Nodes, Columns, Visible }
+
+	public class UltraTreeNodeLayoutInfo
+	{
+		public UltraTreeNodeLayoutInfo()
+		{
+			this.CellInsets = new Insets();
+			this.LabelInsets = new Insets();
+			this.Reset();
+		}
+
+		public LayoutSizing AllowCellSizing { get; set; }
+		public LayoutSizing AllowLabelSizing { get; set; }
+		public Insets CellInsets { get; private set; }
+		public Insets LabelInsets { get; private set; }
+		public NodeLayoutLabelPosition LabelPosition { get; set; }
+		public int LabelSpan { get; set; }
+		public Size MinimumCellSize { get; set; }
+		public Size MinimumLabelSize { get; set; }
+		public int OriginX { get; set; }
+		public int OriginY { get; set; }
+		public Size PreferredCellSize { get; set; }
+		public Size PreferredLabelSize { get; set; }
+		public int SpanX { get; set; }
+		public int SpanY { get; set; }
+		public float WeightX { get; set; }
+		public float WeightY { get; set; }
+
+		// Back to a relative position (-1) spanning two cells, nothing else set.
+		public void Reset()
+		{
+			this.AllowCellSizing = this.AllowLabelSizing = LayoutSizing.Default;
+			this.CellInsets.Initialize(0, 0, 0, 0);
+			this.LabelInsets.Initialize(0, 0, 0, 0);
+			this.LabelPosition = NodeLayoutLabelPosition.Default;
+			this.LabelSpan = 1;
+			this.MinimumCellSize = this.MinimumLabelSize = this.PreferredCellSize = this.PreferredLabelSize = Size.Empty;
+			this.OriginX = this.OriginY = -1;
+			this.SpanX = this.SpanY = 2;
+			this.WeightX = this.WeightY = 0;
+		}
+	}
+
+	public class UltraTreeNodeColumn : KeyedSubObjectBase
+	{
+		private UltraTreeNodeLayoutInfo layoutInfo = new UltraTreeNodeLayoutInfo();
+
+		public UltraTreeNodeColumn()
+		{
+			this.Visible = true;
+		}
+
+		private bool visible;
+
+		public string Text { get; set; }
+		public UltraTreeColumnSet ColumnSet { get; internal set; }
+		public UltraTree Control { get { return this.ColumnSet == null ? null : this.ColumnSet.Control; } }
+		public int Index { get { return this.ColumnSet == null ? -1 : Array.IndexOf(this.ColumnSet.Columns.All, this); } }
+
+		// A change of Visible is a change of the column set's columns.
+		public bool Visible
+		{
+			get { return this.visible; }
+			set
+			{
+				if (value == this.visible)
+					return;
+				this.visible = value;
+				if (this.ColumnSet != null)
+					this.ColumnSet.OnColumnChanged(new PropChangeInfo(this, PropertyIds.Visible, null));
+			}
+		}
+		public bool IsChaptered { get; set; }
+		public SortType SortType { get; set; }
+		public UltraTreeNodeLayoutInfo LayoutInfo { get { return this.layoutInfo; } }
+		public string TextResolved { get { return string.IsNullOrEmpty(this.Text) ? this.Key : this.Text; } }
+
+		public void ResetLayoutInfo()
+		{
+			this.layoutInfo.Reset();
+		}
+	}
+
+	public class ColumnsCollection : IEnumerable
+	{
+		private List<UltraTreeNodeColumn> columns = new List<UltraTreeNodeColumn>();
+
+		public int Count { get { return this.columns.Count; } }
+		public UltraTreeNodeColumn this[int index] { get { return this.columns[index]; } }
+		public UltraTreeNodeColumn this[string key] { get { return this.columns.Find(c => c.Key == key); } }
+		public object[] All { get { return this.columns.ToArray(); } }
+
+		internal UltraTreeColumnSet Owner { get; set; }
+
+		public UltraTreeNodeColumn Add(string key)
+		{
+			UltraTreeNodeColumn column = new UltraTreeNodeColumn();
+			column.Key = key;
+			column.ColumnSet = this.Owner;
+			this.columns.Add(column);
+			return column;
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.columns.GetEnumerator();
+		}
+	}
+
+	public class SortedColumnsCollection
+	{
+		private List<UltraTreeNodeColumn> columns = new List<UltraTreeNodeColumn>();
+
+		public void Clear()
+		{
+			this.columns.Clear();
+		}
+	}
+
+	public class UltraTreeColumnSet : KeyedSubObjectBase
+	{
+		private ColumnsCollection columns = new ColumnsCollection();
+		private SortedColumnsCollection sortedColumns = new SortedColumnsCollection();
+
+		public UltraTreeColumnSet()
+		{
+			this.columns.Owner = this;
+		}
+
+		internal void OnColumnChanged(PropChangeInfo trigger)
+		{
+			this.NotifyPropChange(PropertyIds.Columns, trigger);
+		}
+
+		public ColumnsCollection Columns { get { return this.columns; } }
+		public SortedColumnsCollection SortedColumns { get { return this.sortedColumns; } }
+		public UltraTreeColumnSettings ColumnSettings { get; internal set; }
+		public UltraTree Control { get { return this.ColumnSettings == null ? null : this.ColumnSettings.Control; } }
+		public bool IsAutoGenerated { get; internal set; }
+		public UIElement UIElement { get { return this.Control == null ? null : this.Control.UIElement; } }
+		public UIElementBorderStyle BorderStyleCell { get; set; }
+		public DefaultableBoolean AllowSorting { get; set; }
+		public LayoutSizing AllowCellSizing { get; set; }
+		public GridBagLayoutAllowSpanSizing AllowCellSpanSizing { get; set; }
+		public GridBagLayoutAllowMoving AllowColMoving { get; set; }
+		public LayoutSizing AllowLabelSizing { get; set; }
+		public GridBagLayoutAllowSpanSizing AllowLabelSpanSizing { get; set; }
+		public NodeLayoutLabelStyle LabelStyle { get; set; }
+		public NodeLayoutLabelPosition LabelPosition { get; set; }
+	}
+
+	public class ColumnSetsCollection : IEnumerable
+	{
+		private List<UltraTreeColumnSet> sets = new List<UltraTreeColumnSet>();
+		private UltraTreeColumnSettings owner;
+
+		internal ColumnSetsCollection(UltraTreeColumnSettings owner)
+		{
+			this.owner = owner;
+		}
+
+		public int Count { get { return this.sets.Count; } }
+		public UltraTreeColumnSet this[int index] { get { return this.sets[index]; } }
+		public UltraTreeColumnSet this[string key] { get { return this.sets.Find(s => s.Key == key); } }
+
+		public UltraTreeColumnSet Add(string key)
+		{
+			UltraTreeColumnSet set = new UltraTreeColumnSet();
+			set.Key = key;
+			this.Add(set);
+			return set;
+		}
+
+		public void Add(UltraTreeColumnSet set)
+		{
+			set.ColumnSettings = this.owner;
+			this.sets.Add(set);
+		}
+
+		public int IndexOf(UltraTreeColumnSet set)
+		{
+			return this.sets.IndexOf(set);
+		}
+
+		public void RemoveAt(int index)
+		{
+			this.sets.RemoveAt(index);
+		}
+
+		public void Clear()
+		{
+			this.sets.Clear();
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.sets.GetEnumerator();
+		}
+	}
+
+	public class UltraTreeColumnSettings
+	{
+		private UltraTreeColumnSet rootColumnSet;
+		private ColumnSetsCollection columnSets;
+
+		internal UltraTreeColumnSettings(UltraTree control)
+		{
+			this.Control = control;
+			this.columnSets = new ColumnSetsCollection(this);
+			this.RootColumnSet = new UltraTreeColumnSet();
+			this.RootColumnSetIndex = -1;
+			this.AutoGenerateColumnSets = true;
+		}
+
+		internal UltraTree Control { get; private set; }
+		public ColumnSetsCollection ColumnSets { get { return this.columnSets; } }
+		public int RootColumnSetIndex { get; set; }
+		public bool AutoGenerateColumnSets { get; set; }
+		public NodeLayoutLabelStyle LabelStyle { get; set; }
+
+		public UltraTreeColumnSet RootColumnSet
+		{
+			get { return this.rootColumnSet; }
+			set
+			{
+				this.rootColumnSet = value;
+				value.ColumnSettings = this;
+			}
+		}
+
+		// Binding to a table makes a column set of its columns, unless one of that key exists.
+		internal void Generate(object dataSource, string dataMember)
+		{
+			DataTable table = dataSource as DataTable ?? (dataSource is DataSet && !string.IsNullOrEmpty(dataMember) ? ((DataSet)dataSource).Tables[dataMember] : null);
+			if (table == null || !this.AutoGenerateColumnSets || this.columnSets[table.TableName] != null)
+				return;
+			UltraTreeColumnSet set = this.columnSets.Add(table.TableName);
+			set.IsAutoGenerated = true;
+			foreach (DataColumn column in table.Columns)
+				set.Columns.Add(column.ColumnName);
+		}
+	}
+}
