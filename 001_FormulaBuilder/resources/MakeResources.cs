@@ -1,5 +1,6 @@
-// Run with Mono from this folder: mcs MakeResources.cs -r:System.Windows.Forms -r:System.Drawing && mono MakeResources.exe .
-// Writes the two dialogs' form resources: blank 16x16 placeholder images, and image-list streams of one blank image.
+// Run with Mono from this folder: mcs MakeResources.cs -r:System.Windows.Forms -r:System.Drawing && mono MakeResources.exe . ../../002_UltraWinCalcManagerSupportDialog/resources
+// Writes the two dialogs' form resources: blank 16x16 placeholder images, and image-list streams of one blank image;
+// with a second folder, also the legend image lists of the two conditional-formatting dialogs (002) there.
 // Mono cannot serialize an ImageListStreamer, so its "MSFt" payload (run-length coded header + bitmap) is written here.
 using System;
 using System.Drawing;
@@ -79,5 +80,9 @@ static class MakeResources
 			w.AddResourceData("OperandsImageList.ImageStream", type, ImageStream());
 			w.AddResourceData("ArgsImageList.ImageStream", type, ImageStream());
 		}
+		if (args.Length > 1)
+			foreach (string form in new[] { "ConditionGroupForm", "ConditionValueAppearanceForm" })
+				using (ResourceWriter w = new ResourceWriter(Path.Combine(args[1], form + ".resources")))
+					w.AddResourceData("ilLegend.ImageStream", type, ImageStream());
 	}
 }

@@ -1,15 +1,17 @@
-// Example host of the formula builder: a property grid over a grid column; its Formula property opens the formula
-// builder. Prints the formula when the window is closed.
+// Example host of the formula builder and the condition dialogs: a property grid over a grid column; its Formula
+// property opens the formula builder, its ValueBasedAppearance the condition dialog. Prints both when the window is closed.
 using System;
 using System.Windows.Forms;
 using CalcDialogs;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
 
 static class Program
 {
 	[STAThread]
 	static void Main()
 	{
-		GridColumn column = Sample.TotalColumn();
+		UltraGridColumn column = Sample.TotalColumn();
 		using (Form form = new Form())
 		{
 			form.Text = "Calc dialogs: column " + column.Key;
@@ -17,5 +19,9 @@ static class Program
 			Application.Run(form);
 		}
 		Console.WriteLine("Formula: {0}", column.Formula);
+		ConditionValueAppearance appearance = column.ValueBasedAppearance as ConditionValueAppearance;
+		if (appearance != null)
+			foreach (string line in Sample.Describe(appearance))
+				Console.WriteLine("Condition: {0}", line);
 	}
 }

@@ -1,9 +1,13 @@
-// The host's part of the formula builder: references of a grid (a band and three columns) and a named reference,
-// the calc manager that holds them and three functions, and a grid column whose Formula is edited with
-// FormulaUITypeEditor.
-using System.ComponentModel;
-using System.Drawing.Design;
+// The host's part of the formula builder and the condition dialogs: references of a grid (a band and three columns)
+// and a named reference, the calc manager that holds them and three functions, and a grid column (the stand-in's
+// Formula property is edited with FormulaUITypeEditor, its ValueBasedAppearance with ValueAppearanceUITypeEditor).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Infragistics.Win;
 using Infragistics.Win.CalcEngine;
+using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinCalcManager;
 using Infragistics.Win.UltraWinCalcManager.FormulaBuilder;
 
@@ -31,31 +35,10 @@ namespace CalcDialogs
 		}
 	}
 
-	// A column of a grid, as the property grid shows it.
-	public class GridColumn : IFormulaProvider
-	{
-		public GridColumn(IUltraCalcManager calcManager, IUltraCalcReference reference)
-		{
-			this.CalcManager = calcManager;
-			this.Reference = reference;
-		}
-
-		[Editor(typeof(FormulaUITypeEditor), typeof(UITypeEditor))]
-		public string Formula { get; set; }
-
-		public string Key { get { return this.Reference.ElementName; } }
-
-		[Browsable(false)]
-		public IUltraCalcManager CalcManager { get; private set; }
-
-		[Browsable(false)]
-		public IUltraCalcReference Reference { get; private set; }
-	}
-
 	public static class Sample
 	{
 		// The Total column of ultraGrid1's band, in a calc manager that also knows Amount, Quantity and the named reference TaxRate.
-		public static GridColumn TotalColumn()
+		public static UltraGridColumn TotalColumn()
 		{
 			UltraCalcManager calcManager = new UltraCalcManager();
 			Reference grid = new Reference(null, "ultraGrid1");
@@ -71,7 +54,36 @@ namespace CalcDialogs
 			calcManager.AddFunction(new Function("if", "Returns one value if a condition is true and another if it is false.", "Logical", 3, 3,
 				new[] { "condition", "value_if_true", "value_if_false" }, new[] { "The condition.", "The value when the condition is true.", "The value when it is false." }));
 			calcManager.AddFunction(new Function("pi", "Returns the number pi.", "Math", 0, 0, new string[0], new string[0]));
-			return new GridColumn(calcManager, total);
+			return new UltraGridColumn(total.ElementName) { CalcManager = calcManager, Reference = total, DataType = typeof(decimal) };
+		}
+
+		// One line per condition, in order: the condition and the appearance it gives.
+		public static IEnumerable<string> Describe(ConditionValueAppearance appearance)
+		{
+			IEnumerator conditions = appearance.Conditions;
+			while (conditions.MoveNext())
+			{
+				ICondition condition = (ICondition)conditions.Current;
+				Appearance given = appearance[condition];
+				yield return Describe(condition) + " -> " + (given == null || given.BackColor.IsEmpty ? "no back color" : "back color " + given.BackColor.Name);
+			}
+		}
+
+		public static string Describe(ICondition condition)
+		{
+			OperatorCondition byOperator = condition as OperatorCondition;
+			ComplementCondition complement = condition as ComplementCondition;
+			FormulaCondition formula = condition as FormulaCondition;
+			ConditionGroup group = condition as ConditionGroup;
+			if (byOperator != null)
+				return byOperator.ConditionOperator + " " + byOperator.CompareValue + (byOperator.IsCaseSensitive ? " (case sensitive)" : "");
+			if (complement != null)
+				return "not " + Describe(complement.Condition);
+			if (formula != null)
+				return "formula " + formula.Formula;
+			if (group != null)
+				return "(" + string.Join(" " + group.CombineOperator + " ", Enumerable.Range(0, group.Count).Select(i => Describe(group[i]))) + ")";
+			return "true";
 		}
 
 		private static ReferenceNode Column(Reference column)

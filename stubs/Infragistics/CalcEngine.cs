@@ -9,13 +9,19 @@ namespace Infragistics.Win.CalcEngine
 	public interface IFormulaProvider
 	{
 		IUltraCalcManager CalcManager { get; }
-		string Formula { get; }
+		string Formula { get; set; }
+		IUltraCalcParticipant Participant { get; }
 		IUltraCalcReference Reference { get; }
 	}
 
 	public interface IFormulaProviderEx : IFormulaProvider
 	{
 		ReferenceNode FormulaDialogReferenceNode { get; }
+		IUltraCalcReference GetReferenceFromContext(object context);
+	}
+
+	public interface IUltraCalcParticipant
+	{
 	}
 
 	public interface IUltraCalcManager

@@ -55,13 +55,9 @@ namespace Infragistics.Win.UltraWinDataSource
 	{
 		private List<UltraDataRow> rows = new List<UltraDataRow>();
 
+		internal System.Collections.IList List { get { return this.rows; } }
 		public int Count { get { return this.rows.Count; } }
 		public UltraDataRow this[int index] { get { return this.rows[index]; } }
-
-		internal int IndexOf(UltraDataRow row)
-		{
-			return this.rows.IndexOf(row);
-		}
 
 		public UltraDataRow Add()
 		{

@@ -1,9 +1,11 @@
-// Stands in for Infragistics.Win.UltraWinGrid: a grid bound to an UltraDataSource. Its rows mirror the data source's
-// rows and its cells read and write through to them; with AllowAddNew.FixedAddRowOnTop it has a template add row
+// Stands in for Infragistics.Win.UltraWinGrid: a grid bound to an UltraDataSource or to a list of objects. Its rows
+// mirror the data source's rows or the list's items, in their order, and its cells read and write through to them
+// (to an object's property of the column's key, else to the row's own value of an unbound column); with AllowAddNew.FixedAddRowOnTop it has a template add row
 // whose values become a new data row when updated. It raises the layout, row and activation events. It shows its rows
 // as a table of text boxes, one per cell (read-only unless the column allows editing), the template add row on top;
 // it draws no elements of its own, so it has no UI element to hit-test.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -37,7 +39,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public string Caption { get; set; }
 	}
 
-	public class UltraGridColumn
+	public partial class UltraGridColumn
 	{
 		private ColumnHeader header = new ColumnHeader();
 
@@ -56,7 +58,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public bool TabStop { get; set; }
 	}
 
-	public class ColumnsCollection
+	public partial class ColumnsCollection
 	{
 		private List<UltraGridColumn> columns = new List<UltraGridColumn>();
 
@@ -94,7 +96,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
-	public class UltraGridOverride
+	public partial class UltraGridOverride
 	{
 		public AllowAddNew AllowAddNew { get; set; }
 		public AllowColMoving AllowColMoving { get; set; }
@@ -120,9 +122,10 @@ namespace Infragistics.Win.UltraWinGrid
 		public ScrollBounds ScrollBounds { get; set; }
 		public ScrollStyle ScrollStyle { get; set; }
 		public UIElement UIElement { get { return null; } }
+		public UltraGrid Grid { get; internal set; }
 	}
 
-	public class UltraGridCell
+	public partial class UltraGridCell
 	{
 		private UltraGridRow row;
 
@@ -132,10 +135,8 @@ namespace Infragistics.Win.UltraWinGrid
 			this.Column = column;
 		}
 
-		internal UltraGridRow Row { get { return this.row; } }
-
+		public UltraGridRow Row { get { return this.row; } }
 		public UltraGridColumn Column { get; private set; }
-		public Appearance Appearance { get; set; }
 
 		public object Value
 		{
@@ -167,39 +168,64 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridCell this[int index] { get { return this[this.row.Grid.DisplayLayout.Bands[0].Columns[index].Key]; } }
 	}
 
-	// A data row, or the template add row (no data row yet; it keeps its own values until it is updated).
-	public class UltraGridRow
+	// A data row, a list item's row, or the template add row (no data row yet; it keeps its own values until it is updated).
+	public partial class UltraGridRow
 	{
-		private UltraDataRow dataRow;
+		private object listObject;
 		private UltraDataRow pending = new UltraDataRow();
+		private Dictionary<string, object> unbound = new Dictionary<string, object>();
 		private bool dataChanged;
 		private CellsCollection cells;
 
-		internal UltraGridRow(UltraGrid grid, UltraDataRow dataRow)
+		internal UltraGridRow(UltraGrid grid, object listObject)
 		{
 			this.Grid = grid;
-			this.dataRow = dataRow;
+			this.listObject = listObject;
 			this.cells = new CellsCollection(this);
 		}
 
 		internal UltraGrid Grid { get; private set; }
-		internal UltraDataRow DataRow { get { return this.dataRow; } }
 		internal bool Initializing { get; set; }
+		public object ListObject { get { return this.listObject; } }
 		public CellsCollection Cells { get { return this.cells; } }
-		public bool IsAddRow { get { return this.dataRow == null; } }
-		public int ListIndex { get { return this.IsAddRow ? this.Grid.DataRows.Count : this.Grid.DataRows.IndexOf(this.dataRow); } }
+		public bool IsAddRow { get { return this.listObject == null; } }
+		public int ListIndex { get { return this.IsAddRow ? this.Grid.SourceList.Count : this.Grid.SourceList.IndexOf(this.listObject); } }
 		public int Index { get { return this.ListIndex; } }
 
+		private UltraDataRow DataRow { get { return this.IsAddRow ? this.pending : this.listObject as UltraDataRow; } }
+
+		// A property getter that fails reads as no value, as the product's grid shows an empty cell.
 		internal object GetValue(string key)
 		{
-			return (this.dataRow ?? this.pending)[key];
+			if (this.DataRow != null)
+				return this.DataRow[key];
+			PropertyDescriptor property = TypeDescriptor.GetProperties(this.listObject)[key];
+			object value;
+			if (property == null)
+				return this.unbound.TryGetValue(key, out value) ? value : this.Grid.DisplayLayout.Bands[0].Columns[key].DefaultCellValue;
+			try
+			{
+				return property.GetValue(this.listObject);
+			}
+			catch (Exception)
+			{
+				return null;
+			}
 		}
 
 		internal void SetValue(string key, object value)
 		{
-			(this.dataRow ?? this.pending)[key] = value;
+			PropertyDescriptor property = this.DataRow == null ? TypeDescriptor.GetProperties(this.listObject)[key] : null;
+			if (this.DataRow != null)
+				this.DataRow[key] = value;
+			else if (property == null)
+				this.unbound[key] = value;
+			else if (!property.IsReadOnly)
+				property.SetValue(this.listObject, value);
 			this.dataChanged |= !this.Initializing;
 			this.Grid.ShowValue(this.cells[key]);
+			if (!this.Initializing)
+				this.Grid.OnAfterCellUpdate(this.cells[key]);
 		}
 
 		public void Activate()
@@ -212,7 +238,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if (!this.IsAddRow || !this.dataChanged)
 				return;
-			this.dataRow = this.Grid.AddDataRow(this, this.pending);
+			this.listObject = this.Grid.AddDataRow(this, this.pending);
 			this.dataChanged = false;
 		}
 
@@ -233,7 +259,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
-	public class RowsCollection
+	public partial class RowsCollection
 	{
 		private UltraGrid grid;
 
@@ -244,8 +270,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal List<UltraGridRow> Rows { get { return Enumerable.Range(0, this.Count).Select(i => this[i]).ToList(); } }
 
-		public int Count { get { return this.grid.DataRows.Count; } }
-		public UltraGridRow this[int index] { get { return this.grid.GetRow(this.grid.DataRows[index]); } }
+		public int Count { get { return this.grid.SourceList.Count; } }
+		public UltraGridRow this[int index] { get { return this.grid.GetRow(this.grid.SourceList[index]); } }
 		public UltraGridRow TemplateAddRow { get { return this.grid.TemplateAddRow; } }
 
 		// Rows in the order shown: the template add row on top, then the data rows.
@@ -307,22 +333,24 @@ namespace Infragistics.Win.UltraWinGrid
 	public delegate void CancelableCellEventHandler(object sender, CancelableCellEventArgs e);
 
 	// Binds when its rows are first asked for or its window is created, whichever comes first.
-	public class UltraGrid : Control, ISupportInitialize
+	public partial class UltraGrid : Control, ISupportInitialize
 	{
 		private UltraGridLayout layout = new UltraGridLayout();
 		private RowsCollection rows;
-		private Dictionary<UltraDataRow, UltraGridRow> gridRows = new Dictionary<UltraDataRow, UltraGridRow>();
+		private Dictionary<object, UltraGridRow> gridRows = new Dictionary<object, UltraGridRow>();
 		private UltraGridRow templateAddRow;
 		private UltraGridRow activeRow;
 		private UltraGridCell activeCell;
 		private bool bound;
 		private TableLayoutPanel table = new TableLayoutPanel();
-		private Dictionary<UltraGridCell, TextBox> editors = new Dictionary<UltraGridCell, TextBox>();
+		private Dictionary<UltraGridCell, Control> editors = new Dictionary<UltraGridCell, Control>();
+		private object dataSource;
 		private bool showing;
 
 		public UltraGrid()
 		{
 			this.rows = new RowsCollection(this);
+			this.layout.Grid = this;
 			this.table.Dock = DockStyle.Fill;
 			this.table.AutoScroll = true;
 			this.Controls.Add(this.table);
@@ -335,7 +363,22 @@ namespace Infragistics.Win.UltraWinGrid
 		public event CancelEventHandler BeforeRowDeactivate;
 		public event EventHandler AfterRowActivate;
 
-		public UltraDataSource DataSource { get; set; }
+		// A list binds at once (its first item gives the columns); an UltraDataSource when the grid is first used.
+		public object DataSource
+		{
+			get { return this.dataSource; }
+			set
+			{
+				this.dataSource = value;
+				this.bound = false;
+				this.gridRows.Clear();
+				this.activeRow = null;
+				this.activeCell = null;
+				if (value is IList)
+					this.Bind();
+			}
+		}
+
 		public UltraGridLayout DisplayLayout { get { return this.layout; } }
 		public UpdateMode UpdateMode { get; set; }
 
@@ -348,7 +391,14 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal UltraDataRowsCollection DataRows { get { return this.DataSource.Rows; } }
+		internal IList SourceList
+		{
+			get
+			{
+				UltraDataSource source = this.dataSource as UltraDataSource;
+				return source != null ? source.Rows.List : this.dataSource as IList ?? new object[0];
+			}
+		}
 
 		internal UltraGridRow TemplateAddRow
 		{
@@ -400,12 +450,14 @@ namespace Infragistics.Win.UltraWinGrid
 				if (value != null)
 					this.ActiveRow = value.Row;
 				this.activeCell = value;
+				if (value != null && this.AfterCellActivate != null)
+					this.AfterCellActivate(this, EventArgs.Empty);
 			}
 		}
 
 		public bool PerformAction(UltraGridAction action)
 		{
-			TextBox editor;
+			Control editor;
 			if (action != UltraGridAction.EnterEditMode || this.activeCell == null || !this.editors.TryGetValue(this.activeCell, out editor))
 				return false;
 			return editor.Focus();
@@ -439,12 +491,24 @@ namespace Infragistics.Win.UltraWinGrid
 			this.bound = true;
 			if (this.layout.Bands.Count == 0)
 				this.layout.Bands.Add(new UltraGridBand("Band 0", -1));
-			foreach (UltraDataColumn column in this.DataSource.Band.Columns.Items)
-				if (this.layout.Bands[0].Columns[column.Key] == null)
-					this.layout.Bands[0].Columns.AddRange(new object[] { new UltraGridColumn(column.Key) });
+			UltraDataSource source = this.dataSource as UltraDataSource;
+			if (source != null)
+				foreach (UltraDataColumn column in source.Band.Columns.Items)
+					this.AddColumn(column.Key, null);
+			else if (this.SourceList.Count > 0)
+				foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(this.SourceList[0]))
+					this.AddColumn(property.Name, property.PropertyType);
 			if (this.InitializeLayout != null)
 				this.InitializeLayout(this, new InitializeLayoutEventArgs(this.layout));
+			foreach (UltraGridColumn column in this.layout.Bands[0].Columns.Items)
+				column.Layout = this.layout;
 			this.ShowRows();
+		}
+
+		private void AddColumn(string key, Type dataType)
+		{
+			if (this.layout.Bands[0].Columns[key] == null)
+				this.layout.Bands[0].Columns.AddRange(new object[] { new UltraGridColumn(key) { DataType = dataType } });
 		}
 
 		// Rebuilds the table once the current event is handled (rows come and go while the dialog's handlers run).
@@ -464,7 +528,7 @@ namespace Infragistics.Win.UltraWinGrid
 			List<UltraGridRow> rows = this.rows.Rows;
 			if (this.TemplateAddRow != null)
 				rows.Insert(0, this.TemplateAddRow);
-			UltraGridColumn[] columns = this.DataSource.Band.Columns.Items.Select(c => this.layout.Bands[0].Columns[c.Key]).ToArray();
+			UltraGridColumn[] columns = this.layout.Bands[0].Columns.Shown;
 			this.table.SuspendLayout();
 			this.table.Controls.Clear();
 			this.editors.Clear();
@@ -472,21 +536,16 @@ namespace Infragistics.Win.UltraWinGrid
 			this.table.ColumnStyles.Clear();
 			foreach (UltraGridColumn column in columns)
 			{
-				this.table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f / columns.Length));
+				this.table.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(SizeType.Percent, 100f / columns.Length));
 				this.table.Controls.Add(new Label { Text = column.Header.Caption, Dock = DockStyle.Fill });
 			}
 			foreach (UltraGridRow row in rows)
 				foreach (UltraGridColumn column in columns)
 				{
 					UltraGridCell cell = row.Cells[column.Key];
-					TextBox editor = new TextBox { Dock = DockStyle.Fill, ReadOnly = column.CellActivation != Activation.AllowEdit, TabStop = column.TabStop };
-					editor.Text = Convert.ToString(cell.Value);
+					Control editor = this.Editor(cell);
+					editor.Dock = DockStyle.Fill;
 					editor.Enter += (sender, e) => this.ActiveCell = cell;
-					editor.TextChanged += (sender, e) =>
-					{
-						if (!editor.ReadOnly && Convert.ToString(cell.Value) != editor.Text)
-							cell.Value = editor.Text;
-					};
 					this.editors[cell] = editor;
 					this.table.Controls.Add(editor);
 				}
@@ -497,17 +556,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void ShowValue(UltraGridCell cell)
 		{
-			TextBox editor;
-			if (this.editors.TryGetValue(cell, out editor) && editor.Text != Convert.ToString(cell.Value))
-				editor.Text = Convert.ToString(cell.Value);
+			Control editor;
+			if (this.editors.TryGetValue(cell, out editor))
+				Display(editor, cell.Value);
 		}
 
-		internal UltraGridRow GetRow(UltraDataRow dataRow)
+		internal UltraGridRow GetRow(object listObject)
 		{
 			UltraGridRow row;
-			if (!this.gridRows.TryGetValue(dataRow, out row))
+			if (!this.gridRows.TryGetValue(listObject, out row))
 			{
-				row = this.gridRows[dataRow] = new UltraGridRow(this, dataRow);
+				row = this.gridRows[listObject] = new UltraGridRow(this, listObject);
 				this.OnInitializeRow(row, false);
 			}
 			return row;
@@ -515,8 +574,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UltraDataRow AddDataRow(UltraGridRow row, UltraDataRow values)
 		{
-			UltraDataRow dataRow = this.DataRows.Add();
-			foreach (UltraDataColumn column in this.DataSource.Band.Columns.Items)
+			UltraDataSource source = (UltraDataSource)this.dataSource;
+			UltraDataRow dataRow = source.Rows.Add();
+			foreach (UltraDataColumn column in source.Band.Columns.Items)
 				dataRow[column.Key] = values[column.Key];
 			this.gridRows[dataRow] = row;
 			this.templateAddRow = null;
@@ -535,8 +595,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void OnInitializeRow(UltraGridRow row, bool reInitialize)
 		{
+			bool initializing = row.Initializing;
+			row.Initializing = true;
 			if (this.InitializeRow != null)
 				this.InitializeRow(this, new InitializeRowEventArgs(row, reInitialize));
+			row.Initializing = initializing;
 		}
 	}
 }

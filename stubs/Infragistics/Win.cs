@@ -21,6 +21,9 @@ namespace Infragistics.Win
 		Solid
 	}
 
+	public enum HAlign { Default, Left, Center, Right }
+	public enum VAlign { Default, Top, Middle, Bottom }
+
 	public enum Alpha
 	{
 		Default,
@@ -32,6 +35,8 @@ namespace Infragistics.Win
 	{
 		public DefaultableBoolean Bold { get; set; }
 		public float SizeInPoints { get; set; }
+		public DefaultableBoolean Italic { get; set; }
+		public string BoldAsString { set { this.Bold = (DefaultableBoolean)Enum.Parse(typeof(DefaultableBoolean), value); } }
 	}
 
 	// Image is an index into the owner's image list or an Image.
@@ -53,6 +58,9 @@ namespace Infragistics.Win
 		public Color ForeColor { get; set; }
 		public object Image { get; set; }
 		public Alpha ThemedElementAlpha { get; set; }
+		public HAlign TextHAlign { get; set; }
+		public VAlign TextVAlign { get; set; }
+		public string TextVAlignAsString { set { this.TextVAlign = (VAlign)Enum.Parse(typeof(VAlign), value); } }
 		public FontData FontData { get { return this.fontData; } }
 	}
 
@@ -91,6 +99,8 @@ namespace Infragistics.Win
 
 		internal Point LastMousePosition { get; set; }
 
+		public Rectangle Rect { get; set; }
+
 		public UIElement LastElementEntered { get { return this.ElementFromPoint(this.LastMousePosition); } }
 
 		public UIElement ElementFromPoint(Point point)
@@ -103,6 +113,12 @@ namespace Infragistics.Win
 			for (UIElement element = this; element != null; element = element.parent)
 				if (type.IsInstanceOfType(element.context))
 					return element.context;
+			return null;
+		}
+
+		// The stand-in controls make elements only for points asked about, so an element has no descendants.
+		public UIElement GetDescendant(Type type)
+		{
 			return null;
 		}
 

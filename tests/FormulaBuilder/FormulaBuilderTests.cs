@@ -12,7 +12,7 @@ namespace Tests.FormulaBuilder
 {
 	public class FormulaBuilderTests
 	{
-		readonly GridColumn column = Sample.TotalColumn();
+		readonly UltraGridColumn column = Sample.TotalColumn();
 
 		/// <summary>Opens the formula builder on the Total column, runs the steps once it is shown, and returns the formula of its result.</summary>
 		string Build(Action<FormulaBuilderDialog> steps, DialogResult expected = DialogResult.OK)

@@ -19,7 +19,7 @@ namespace Infragistics.Shared
 	
 		private SR () 
 		{
-			string resourcePaths = "Infragistics.Win.UltraWinCalcManager.FormulaBuilder.strings";
+			string resourcePaths = AssemblyRef.BaseResourceName;
 			string[] paths = resourcePaths.Split( new char[] {';'} );
             
 			int numValid = 0;

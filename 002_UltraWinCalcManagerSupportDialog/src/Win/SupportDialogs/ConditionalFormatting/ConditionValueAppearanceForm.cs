@@ -17,6 +17,7 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinCalcManager.FormulaBuilder;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinToolbars;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 
 #endregion // Using directives
