@@ -144,10 +144,6 @@ namespace Infragistics.Win.Misc
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class UltraCheckEditor : CheckBox
-	{
-	}
-
 	public class ValueListItem
 	{
 		public ValueListItem(object dataValue, string displayText)

@@ -1,9 +1,7 @@
 // Stands in for the object model base of Infragistics.Shared: disposable objects, sub-objects with a key that
-// report their property changes (PropChangeInfo chains a change to the one that triggered it), and the property
-// grid of the product's property pages (a WinForms PropertyGrid over the component it is initialized with).
+// report their property changes (PropChangeInfo chains a change to the one that triggered it).
 using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace Infragistics.Shared
 {
@@ -62,19 +60,6 @@ namespace Infragistics.Shared
 		public override string ToString()
 		{
 			return this.Key;
-		}
-	}
-
-	public class UltraPropPagePropertyGrid : PropertyGrid
-	{
-		public UltraPropPagePropertyGrid(IComponent component)
-		{
-			this.Initialize(component);
-		}
-
-		public void Initialize(IComponent component)
-		{
-			this.SelectedObject = component;
 		}
 	}
 }

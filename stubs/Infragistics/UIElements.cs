@@ -18,7 +18,7 @@ namespace Infragistics.Win
 	public enum DropDownStyle { Default, DropDown, DropDownList }
 
 	[Flags]
-	public enum DrawPhase { None = 0, BeforeDrawBackColor = 1, BeforeDrawText = 2, AfterDrawText = 4, AfterDrawAll = 8, AfterDrawElement = 16 }
+	public enum DrawPhase { None = 0, AfterDrawBackColor = 1, BeforeDrawBackColor = 2, BeforeDrawText = 4, AfterDrawText = 8, AfterDrawAll = 16, AfterDrawElement = 32 }
 
 	[Flags]
 	public enum AppearancePropFlags { None = 0, BackColor = 1, BackColor2 = 2, BackGradientStyle = 4, ForeColor = 8, BorderColor = 16 }
@@ -160,7 +160,6 @@ namespace Infragistics.Win
 
 		protected UIElement parentElement { get { return this.parent; } }
 		public UIElement Parent { get { return this.parent; } }
-		public Rectangle Rect { get; set; }
 		public IToolTipItem ToolTipItem { get; set; }
 		public UIElementsCollection ChildElements { get { return this.childElements; } }
 
@@ -202,19 +201,6 @@ namespace Infragistics.Win
 					return found;
 			}
 			return this.Adjustable && this.PointInAdjustableArea(point) ? this : null;
-		}
-
-		public UIElement GetDescendant(Type type)
-		{
-			foreach (UIElement child in this.childElements)
-			{
-				if (type.IsInstanceOfType(child))
-					return child;
-				UIElement found = child.GetDescendant(type);
-				if (found != null)
-					return found;
-			}
-			return null;
 		}
 
 		public virtual bool Contains(Point point)
