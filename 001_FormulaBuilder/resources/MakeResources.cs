@@ -1,6 +1,8 @@
-// Run with Mono from this folder: mcs MakeResources.cs -r:System.Windows.Forms -r:System.Drawing && mono MakeResources.exe . ../../002_UltraWinCalcManagerSupportDialog/resources
+// Run with Mono from this folder: mcs MakeResources.cs -r:System.Windows.Forms -r:System.Drawing && mono MakeResources.exe . ../../002_UltraWinCalcManagerSupportDialog/resources ../../005_Design/resources
 // Writes the two dialogs' form resources: blank 16x16 placeholder images, and image-list streams of one blank image;
-// with a second folder, also the legend image lists of the two conditional-formatting dialogs (002) there.
+// with a second folder, also the legend image lists of the two conditional-formatting dialogs (002) there; with a
+// third, the column set designer's image list, column list images and a blank cursor (005; also the tree stand-in's
+// span cursors).
 // Mono cannot serialize an ImageListStreamer, so its "MSFt" payload (run-length coded header + bitmap) is written here.
 using System;
 using System.Drawing;
@@ -84,5 +86,30 @@ static class MakeResources
 			foreach (string form in new[] { "ConditionGroupForm", "ConditionValueAppearanceForm" })
 				using (ResourceWriter w = new ResourceWriter(Path.Combine(args[1], form + ".resources")))
 					w.AddResourceData("ilLegend.ImageStream", type, ImageStream());
+		if (args.Length > 2)
+		{
+			using (ResourceWriter w = new ResourceWriter(Path.Combine(args[2], "ColumnSetLayoutDesigner.resources")))
+				w.AddResourceData("ilTreeImages.ImageStream", type, ImageStream());
+			using (ResourceWriter w = new ResourceWriter(Path.Combine(args[2], "ColumnSetColumnList.resources")))
+				for (int i = 1; i <= 3; i++)
+					w.AddResource("appearance" + i + ".Image", Blank());
+			File.WriteAllBytes(Path.Combine(args[2], "Blank.cur"), BlankCursor());
+		}
+	}
+
+	// A 32x32 monochrome cursor whose AND mask leaves every pixel transparent.
+	static byte[] BlankCursor()
+	{
+		MemoryStream m = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(m);
+		w.Write((ushort)0); w.Write((ushort)2); w.Write((ushort)1);
+		w.Write((byte)32); w.Write((byte)32); w.Write((byte)2); w.Write((byte)0);
+		w.Write((ushort)0); w.Write((ushort)0); w.Write(40 + 8 + 128 + 128); w.Write(22);
+		w.Write(40); w.Write(32); w.Write(64); w.Write((ushort)1); w.Write((ushort)1);
+		w.Write(0); w.Write(0); w.Write(0); w.Write(0); w.Write(2); w.Write(0);
+		w.Write(0); w.Write(0x00FFFFFF);
+		w.Write(new byte[128]);
+		for (int i = 0; i < 128; i++) w.Write((byte)0xFF);
+		return m.ToArray();
 	}
 }

@@ -21,6 +21,7 @@ namespace Infragistics.Win.UltraWinTree
 	public enum NodeLayoutLabelStyle { Default, Separate, WithCellData, None }
 	public enum PropertyIds { CheckedState, Nodes, Columns, Visible }
 
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraTreeNodeLayoutInfo
 	{
 		public UltraTreeNodeLayoutInfo()
@@ -62,6 +63,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraTreeNodeColumn : KeyedSubObjectBase
 	{
 		private UltraTreeNodeLayoutInfo layoutInfo = new UltraTreeNodeLayoutInfo();
@@ -102,6 +104,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
+	[TypeConverter(typeof(ItemsConverter))]
 	public class ColumnsCollection : IEnumerable
 	{
 		private List<UltraTreeNodeColumn> columns = new List<UltraTreeNodeColumn>();
@@ -138,6 +141,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraTreeColumnSet : KeyedSubObjectBase
 	{
 		private ColumnsCollection columns = new ColumnsCollection();
@@ -170,6 +174,7 @@ namespace Infragistics.Win.UltraWinTree
 		public NodeLayoutLabelPosition LabelPosition { get; set; }
 	}
 
+	[TypeConverter(typeof(ItemsConverter))]
 	public class ColumnSetsCollection : IEnumerable
 	{
 		private List<UltraTreeColumnSet> sets = new List<UltraTreeColumnSet>();
@@ -219,6 +224,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraTreeColumnSettings
 	{
 		private UltraTreeColumnSet rootColumnSet;

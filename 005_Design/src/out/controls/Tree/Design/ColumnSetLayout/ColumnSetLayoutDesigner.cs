@@ -1041,7 +1041,7 @@ namespace Infragistics.Win.UltraWinTree.Design
                 bool singleLabelPosOnly = LabelStyleResolved == NodeLayoutLabelStyle.None;
                 foreach ( ListToolItem item in positionListTool.ListToolItems )
                 {
-                    NodeLayoutLabelPosition pos = (NodeLayoutLabelPosition)System.Enum.Parse( t, item.Text, false );
+                    NodeLayoutLabelPosition pos = (NodeLayoutLabelPosition)System.Enum.Parse( t, item.Key, false );
 
                     if ( singleLabelPosOnly )
                         item.Enabled = true;

@@ -428,7 +428,8 @@ namespace Infragistics.Win.UltraWinTree.Design
 
 		private void ColumnSetDesignerDialog_Closed(object sender, System.EventArgs e)
 		{
-			this.columnSetLayoutDesigner.UpdateColumnSet( );
+			if ( this.DialogResult == DialogResult.OK )
+				this.columnSetLayoutDesigner.UpdateColumnSet( );
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
