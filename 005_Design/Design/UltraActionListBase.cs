@@ -69,8 +69,9 @@ namespace Infragistics.Win.Design
 			this.SetValue(path, value, false);
 		}
 
-		// Sets the property inside a designer transaction, telling the change service; refreshes the smart-tag
-		// panel (when the host has one) if refresh is set.
+		// Sets the property inside a designer transaction, telling the change service; if refresh is set, the
+		// component's properties are read anew (its designer may filter them by the value) and the smart-tag panel
+		// (when the host has one) is refreshed.
 		protected void SetValue(string path, object value, bool refresh)
 		{
 			PropertyDescriptor property = this.Find(path, out object owner);
@@ -87,8 +88,11 @@ namespace Infragistics.Win.Design
 				if (transaction != null)
 					transaction.Commit();
 			}
+			if (!refresh)
+				return;
+			TypeDescriptor.Refresh(this.product);
 			DesignerActionUIService ui = this.GetService(typeof(DesignerActionUIService)) as DesignerActionUIService;
-			if (refresh && ui != null)
+			if (ui != null)
 				ui.Refresh(this.product);
 		}
 

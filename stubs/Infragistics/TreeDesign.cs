@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinTree
 		public IUIElementDrawFilter DrawFilter { get; set; }
 		public ISelectionManager SelectionManager { get { return null; } }
 
-		[DefaultValue(null), AttributeProvider(typeof(IListSource))]
+		[DefaultValue(null), AttributeProvider(typeof(IListSource)), RefreshProperties(RefreshProperties.All)]
 		public object DataSource
 		{
 			get { return this.dataSource; }
