@@ -32,7 +32,12 @@ namespace Infragistics.Win.Design
 
 		protected void AddActionPropertyItem(DesignerActionItemCollection items, string name, string displayName, string categoryProperty)
 		{
-			items.Add(new DesignerActionPropertyItem(name, displayName, this.GetCategory(categoryProperty), this.GetDescription(name)));
+			this.AddActionPropertyItem(items, name, displayName, categoryProperty, name);
+		}
+
+		protected void AddActionPropertyItem(DesignerActionItemCollection items, string name, string displayName, string categoryProperty, string descriptionProperty)
+		{
+			items.Add(new DesignerActionPropertyItem(name, displayName, this.GetCategory(categoryProperty), this.GetDescription(descriptionProperty)));
 		}
 
 		protected void AddActionMethodItem(DesignerActionItemCollection items, DesignerActionList target, string method, string displayName, string category, string description)

@@ -1,10 +1,13 @@
-// Own code missing from the first commit: the base of 005's control designers (namespace Infragistics.Win, as its
-// callers name it). It adds nothing to the WinForms control designer but a verb list that persists, so that
-// designers can add their verbs to base.Verbs once, and the inheritance of the component as the host's inheritance
-// service reports it (Mono's ControlDesigner leaves that unimplemented).
+// Own code missing from the first commit: the bases of 005's designers (namespace Infragistics.Win, as their callers
+// name it). The control designer adds to the WinForms one a verb list that persists, so that designers can add their
+// verbs to base.Verbs once; the inheritance of the component as the host's inheritance service reports it (Mono's
+// ControlDesigner leaves that unimplemented, as it does the initialization of a new control); a flag its dialogs set while they change the control; and a base line
+// snap line where GetTextBaseLine gives one. The component designer adds nothing.
+using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
+using System.Windows.Forms.Design.Behavior;
 
 namespace Infragistics.Win
 {
@@ -14,6 +17,8 @@ namespace Infragistics.Win
 
 		public override DesignerVerbCollection Verbs { get { return this.verbs; } }
 
+		protected bool DesignerChangeNotificationsDisabled { get; set; }
+
 		protected override InheritanceAttribute InheritanceAttribute
 		{
 			get
@@ -22,5 +27,31 @@ namespace Infragistics.Win
 				return service == null ? InheritanceAttribute.Default : service.GetInheritanceAttribute(this.Component);
 			}
 		}
+
+		// Mono's designers leave this unimplemented; a new control keeps its defaults for its designer to set.
+		public override void InitializeNewComponent(IDictionary defaultValues)
+		{
+		}
+
+		public override IList SnapLines
+		{
+			get
+			{
+				ArrayList lines = new ArrayList(base.SnapLines);
+				DefaultableInteger baseLine = this.GetTextBaseLine();
+				if (!baseLine.IsDefault)
+					lines.Add(new SnapLine(SnapLineType.Baseline, baseLine.Value, SnapLinePriority.Medium));
+				return lines;
+			}
+		}
+
+		protected virtual DefaultableInteger GetTextBaseLine()
+		{
+			return DefaultableInteger.Default;
+		}
+	}
+
+	public class UltraComponentDesigner : ComponentDesigner
+	{
 	}
 }

@@ -1,7 +1,14 @@
 // The designed components on a design surface, as a forms designer holds them: a form with an UltraTree whose
-// column set has a few columns. The designers come from the components' [Designer] attributes.
+// column set has a few columns, a formatted link label and text editor, a grid with its print document. The
+// designers come from the components' [Designer] attributes; new controls are initialized by their designers, as
+// when they are dropped from the toolbox (the 005 ones: Mono's own designers leave that unimplemented).
+using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.FormattedLinkLabel;
+using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
 
 namespace DesignHost
@@ -15,11 +22,15 @@ namespace DesignHost
 			this.Host = (IDesignerHost)this.DesignSurface.GetService(typeof(IDesignerHost));
 			Form form = (Form)this.Host.RootComponent;
 			this.Tree = (UltraTree)this.Host.CreateComponent(typeof(UltraTree), "ultraTree1");
-			this.Tree.Dock = DockStyle.Fill;
+			this.Tree.Dock = DockStyle.Left;
 			UltraTreeColumnSet orders = this.Tree.ColumnSettings.ColumnSets.Add("Orders");
 			foreach (string key in new[] { "Id", "Customer", "Date", "Total" })
 				orders.Columns.Add(key);
 			this.Tree.Nodes.Add("order1", "Order 1");
+			this.Label = this.Add<UltraFormattedLinkLabel>(form, "ultraFormattedLinkLabel1", new Point(250, 10));
+			this.Editor = this.Add<UltraFormattedTextEditor>(form, "ultraFormattedTextEditor1", new Point(250, 40));
+			this.Grid = this.Add<UltraGrid>(form, "ultraGrid1", new Point(250, 80));
+			this.PrintDocument = this.Add<UltraGridPrintDocument>(form, "ultraGridPrintDocument1", Point.Empty);
 			form.Controls.Add(this.Tree);
 			((ISelectionService)this.DesignSurface.GetService(typeof(ISelectionService))).SetSelectedComponents(new[] { this.Tree });
 		}
@@ -28,5 +39,24 @@ namespace DesignHost
 		public IDesignerHost Host { get; private set; }
 		public UltraTree Tree { get; private set; }
 		public IDesigner TreeDesigner { get { return this.Host.GetDesigner(this.Tree); } }
+		public UltraFormattedLinkLabel Label { get; private set; }
+		public UltraFormattedTextEditor Editor { get; private set; }
+		public UltraGrid Grid { get; private set; }
+		public UltraGridPrintDocument PrintDocument { get; private set; }
+
+		private T Add<T>(Form form, string name, Point location) where T : IComponent
+		{
+			T component = (T)this.Host.CreateComponent(typeof(T), name);
+			UltraControlDesigner initializer = this.Host.GetDesigner(component) as UltraControlDesigner;
+			if (initializer != null)
+				initializer.InitializeNewComponent(null);
+			Control control = component as Control;
+			if (control != null)
+			{
+				control.Location = location;
+				form.Controls.Add(control);
+			}
+			return component;
+		}
 	}
 }

@@ -1,0 +1,13 @@
+// Stands in for Infragistics.Win.UltraWinGrid.UltraGridPrintDocument: the WinForms print document with the grid it
+// prints.
+using System.ComponentModel;
+using System.Drawing.Printing;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	[Designer("Infragistics.Win.UltraWinGrid.Design.UltraGridPrintDocumentDesigner, Pelvalio.Win.v7.3.Design")]
+	public class UltraGridPrintDocument : PrintDocument
+	{
+		public UltraGrid Grid { get; set; }
+	}
+}
