@@ -2,7 +2,7 @@
 // Writes the two dialogs' form resources: blank 16x16 placeholder images, and image-list streams of one blank image;
 // with a second folder, also the legend image lists of the two conditional-formatting dialogs (002) there; with a
 // third, the column set designer's image list, column list images and a blank cursor (005; also the tree stand-in's
-// span cursors).
+// span cursors), and the images of 005's data source designer form.
 // Mono cannot serialize an ImageListStreamer, so its "MSFt" payload (run-length coded header + bitmap) is written here.
 using System;
 using System.Drawing;
@@ -94,6 +94,8 @@ static class MakeResources
 				for (int i = 1; i <= 3; i++)
 					w.AddResource("appearance" + i + ".Image", Blank());
 			File.WriteAllBytes(Path.Combine(args[2], "Blank.cur"), BlankCursor());
+			using (ResourceWriter w = new ResourceWriter(Path.Combine(args[2], "UltraDataSourceDesignerForm.resources")))
+				w.AddResource("appearance1.Image", Blank());
 		}
 	}
 

@@ -1,10 +1,13 @@
 // Example host of the designers (005), doing a forms designer's part: the design surface's view, a property grid
-// for the selected component, and a menu of its designer verbs and smart-tag action items that invokes them.
+// for the selected component, and a menu of its designer verbs and smart-tag action items that invokes them (for a
+// data source, whose designer is not in 005, the verb opens 005's data source designer form).
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using DesignHost;
+using Infragistics.Win.UltraWinDataSource;
+using Infragistics.Win.UltraWinDataSource.Design;
 
 static class Program
 {
@@ -42,6 +45,9 @@ static class Program
 		actions.DropDownItems.Clear();
 		if (designer == null)
 			return;
+		UltraDataSource dataSource = designer.Component as UltraDataSource;
+		if (dataSource != null)
+			verbs.DropDownItems.Add("UltraDataSource Designer...", null, (sender, e) => { using (Form form = new UltraDataSourceDesignerForm(dataSource)) form.ShowDialog(); grid.Refresh(); });
 		foreach (DesignerVerb verb in designer.Verbs)
 		{
 			DesignerVerb v = verb;

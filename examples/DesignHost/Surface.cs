@@ -1,5 +1,5 @@
 // The designed components on a design surface, as a forms designer holds them: a form with an UltraTree whose
-// column set has a few columns, a formatted link label and text editor, a grid with its print document. The
+// column set has a few columns, a formatted link label and text editor, a grid with its print document, a data source. The
 // designers come from the components' [Designer] attributes; new controls are initialized by their designers, as
 // when they are dropped from the toolbox (the 005 ones: Mono's own designers leave that unimplemented).
 using System.ComponentModel;
@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.FormattedLinkLabel;
+using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
 
@@ -31,6 +32,8 @@ namespace DesignHost
 			this.Editor = this.Add<UltraFormattedTextEditor>(form, "ultraFormattedTextEditor1", new Point(250, 40));
 			this.Grid = this.Add<UltraGrid>(form, "ultraGrid1", new Point(250, 80));
 			this.PrintDocument = this.Add<UltraGridPrintDocument>(form, "ultraGridPrintDocument1", Point.Empty);
+			this.DataSource = this.Add<UltraDataSource>(form, "ultraDataSource1", Point.Empty);
+			this.DataSource.Band.Columns.Add("Name");
 			form.Controls.Add(this.Tree);
 			((ISelectionService)this.DesignSurface.GetService(typeof(ISelectionService))).SetSelectedComponents(new[] { this.Tree });
 		}
@@ -43,6 +46,7 @@ namespace DesignHost
 		public UltraFormattedTextEditor Editor { get; private set; }
 		public UltraGrid Grid { get; private set; }
 		public UltraGridPrintDocument PrintDocument { get; private set; }
+		public UltraDataSource DataSource { get; private set; }
 
 		private T Add<T>(Form form, string name, Point location) where T : IComponent
 		{

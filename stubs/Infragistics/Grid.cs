@@ -72,26 +72,29 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
-	public class UltraGridBand
+	public partial class UltraGridBand
 	{
 		private ColumnsCollection columns = new ColumnsCollection();
 
 		public UltraGridBand(string key, int parentIndex)
 		{
+			this.Key = key;
+			this.columns.Band = this;
 		}
 
 		public ColumnsCollection Columns { get { return this.columns; } }
 	}
 
-	public class BandsCollection
+	public partial class BandsCollection
 	{
 		private List<UltraGridBand> bands = new List<UltraGridBand>();
 
-		internal int Count { get { return this.bands.Count; } }
+		public int Count { get { return this.bands.Count; } }
 		public UltraGridBand this[int index] { get { return this.bands[index]; } }
 
 		public void Add(UltraGridBand band)
 		{
+			band.Layout = this.Layout;
 			this.bands.Add(band);
 		}
 	}
@@ -108,7 +111,7 @@ namespace Infragistics.Win.UltraWinGrid
 	}
 
 	// The bands the designer serialized are the bands of the layout; binding adds a column for each data column it lacks.
-	public class UltraGridLayout
+	public partial class UltraGridLayout
 	{
 		private BandsCollection bands = new BandsCollection();
 		private UltraGridOverride layoutOverride = new UltraGridOverride();
@@ -333,9 +336,8 @@ namespace Infragistics.Win.UltraWinGrid
 	public delegate void CancelableCellEventHandler(object sender, CancelableCellEventArgs e);
 
 	// Binds when its rows are first asked for or its window is created, whichever comes first.
-	public partial class UltraGrid : Control, ISupportInitialize
+	public partial class UltraGrid : UltraGridBase, ISupportInitialize
 	{
-		private UltraGridLayout layout = new UltraGridLayout();
 		private RowsCollection rows;
 		private Dictionary<object, UltraGridRow> gridRows = new Dictionary<object, UltraGridRow>();
 		private UltraGridRow templateAddRow;
@@ -379,7 +381,6 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		public UltraGridLayout DisplayLayout { get { return this.layout; } }
 		public UpdateMode UpdateMode { get; set; }
 
 		public RowsCollection Rows
@@ -508,7 +509,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private void AddColumn(string key, Type dataType)
 		{
 			if (this.layout.Bands[0].Columns[key] == null)
-				this.layout.Bands[0].Columns.AddRange(new object[] { new UltraGridColumn(key) { DataType = dataType } });
+				this.layout.Bands[0].Columns.AddRange(new object[] { new UltraGridColumn(key) { DataType = dataType, IsBound = true } });
 		}
 
 		// Rebuilds the table once the current event is handled (rows come and go while the dialog's handlers run).
@@ -576,8 +577,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraDataSource source = (UltraDataSource)this.dataSource;
 			UltraDataRow dataRow = source.Rows.Add();
-			foreach (UltraDataColumn column in source.Band.Columns.Items)
-				dataRow[column.Key] = values[column.Key];
+			foreach (string key in values.Keys)
+				dataRow[key] = values[key];
 			this.gridRows[dataRow] = row;
 			this.templateAddRow = null;
 			this.ShowRows();

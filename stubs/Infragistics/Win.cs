@@ -33,6 +33,7 @@ namespace Infragistics.Win
 
 	public class FontData
 	{
+		public string Name { get; set; }
 		public DefaultableBoolean Bold { get; set; }
 		public float SizeInPoints { get; set; }
 		public DefaultableBoolean Italic { get; set; }

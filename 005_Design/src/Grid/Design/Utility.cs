@@ -3,6 +3,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 
+using Infragistics.Shared;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Design;
 using Infragistics.Win.UltraWinDataSource;
