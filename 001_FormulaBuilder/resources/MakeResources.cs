@@ -2,7 +2,7 @@
 // Writes the two dialogs' form resources: blank 16x16 placeholder images, and image-list streams of one blank image;
 // with a second folder, also the legend image lists of the two conditional-formatting dialogs (002) there; with a
 // third, the column set designer's image list, column list images and a blank cursor (005; also the tree stand-in's
-// span cursors), and the images of 005's data source designer form.
+// span cursors), and the images of 005's data source and list view designer forms.
 // Mono cannot serialize an ImageListStreamer, so its "MSFt" payload (run-length coded header + bitmap) is written here.
 using System;
 using System.Drawing;
@@ -96,6 +96,12 @@ static class MakeResources
 			File.WriteAllBytes(Path.Combine(args[2], "Blank.cur"), BlankCursor());
 			using (ResourceWriter w = new ResourceWriter(Path.Combine(args[2], "UltraDataSourceDesignerForm.resources")))
 				w.AddResource("appearance1.Image", Blank());
+			using (ResourceWriter w = new ResourceWriter(Path.Combine(args[2], "UltraListViewDesignerForm.resources")))
+			{
+				foreach (string image in new[] { "pictureBox30.Image", "appearance8.Image", "appearance9.Image" })
+					w.AddResource(image, Blank());
+				w.AddResourceData("imageListToolbars.ImageStream", type, ImageStream());
+			}
 		}
 	}
 

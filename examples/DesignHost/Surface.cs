@@ -1,5 +1,5 @@
 // The designed components on a design surface, as a forms designer holds them: a form with an UltraTree whose
-// column set has a few columns, a formatted link label and text editor, a grid with its print document, a data source. The
+// column set has a few columns, a list view, a formatted link label and text editor, a grid with its print document, a data source. The
 // designers come from the components' [Designer] attributes; new controls are initialized by their designers, as
 // when they are dropped from the toolbox (the 005 ones: Mono's own designers leave that unimplemented).
 using System.ComponentModel;
@@ -10,6 +10,7 @@ using Infragistics.Win;
 using Infragistics.Win.FormattedLinkLabel;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTree;
 
 namespace DesignHost
@@ -28,6 +29,8 @@ namespace DesignHost
 			foreach (string key in new[] { "Id", "Customer", "Date", "Total" })
 				orders.Columns.Add(key);
 			this.Tree.Nodes.Add("order1", "Order 1");
+			this.ListView = this.Add<UltraListView>(form, "ultraListView1", new Point(250, 260));
+			this.ListView.Size = new Size(400, 150);
 			this.Label = this.Add<UltraFormattedLinkLabel>(form, "ultraFormattedLinkLabel1", new Point(250, 10));
 			this.Editor = this.Add<UltraFormattedTextEditor>(form, "ultraFormattedTextEditor1", new Point(250, 40));
 			this.Grid = this.Add<UltraGrid>(form, "ultraGrid1", new Point(250, 80));
@@ -42,6 +45,7 @@ namespace DesignHost
 		public IDesignerHost Host { get; private set; }
 		public UltraTree Tree { get; private set; }
 		public IDesigner TreeDesigner { get { return this.Host.GetDesigner(this.Tree); } }
+		public UltraListView ListView { get; private set; }
 		public UltraFormattedLinkLabel Label { get; private set; }
 		public UltraFormattedTextEditor Editor { get; private set; }
 		public UltraGrid Grid { get; private set; }

@@ -1,6 +1,6 @@
 // Stands in for Infragistics.Win.UltraWinGrid: a grid bound to an UltraDataSource or to a list of objects. Its rows
 // mirror the data source's rows or the list's items, in their order, and its cells read and write through to them
-// (to an object's property of the column's key, else to the row's own value of an unbound column); with AllowAddNew.FixedAddRowOnTop it has a template add row
+// (to an object's property of the column's key, else to the row's own value of an unbound column); with AllowAddNew.FixedAddRowOnTop (or TemplateOnBottom) it has a template add row
 // whose values become a new data row when updated. It raises the layout, row and activation events. It shows its rows
 // as a table of text boxes, one per cell (read-only unless the column allows editing), the template add row on top;
 // it draws no elements of its own, so it has no UI element to hit-test.
@@ -16,7 +16,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	public enum AutoFitStyle { None, ResizeAllColumns, ExtendLastColumn }
 	public enum Activation { AllowEdit, ActivateOnly, NoEdit, Disabled }
-	public enum AllowAddNew { Default, No, Yes, FixedAddRowOnTop }
+	public enum AllowAddNew { Default, No, Yes, FixedAddRowOnTop, TemplateOnBottom }
 	public enum AllowColMoving { Default, NotAllowed, WithinBand }
 	public enum SelectType { Default, None, Single, Extended }
 	public enum ScrollBounds { ScrollToLastItem, ScrollToFill }
@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public AutoFitStyle AutoFitStyle { get; set; }
 		public ScrollBounds ScrollBounds { get; set; }
 		public ScrollStyle ScrollStyle { get; set; }
-		public UIElement UIElement { get { return null; } }
+		public UIElement UIElement { get { return this.Grid == null ? null : this.Grid.Element; } }
 		public UltraGrid Grid { get; internal set; }
 	}
 
@@ -242,6 +242,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (!this.IsAddRow || !this.dataChanged)
 				return;
 			this.listObject = this.Grid.AddDataRow(this, this.pending);
+			this.Grid.OnAfterRowUpdate(this);
 			this.dataChanged = false;
 		}
 
@@ -282,7 +283,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			List<UltraGridRow> visible = this.Rows;
 			if (this.TemplateAddRow != null)
-				visible.Insert(0, this.TemplateAddRow);
+				visible.Insert(this.grid.TemplateOnTop ? 0 : visible.Count, this.TemplateAddRow);
 			int index = visible.IndexOf(row) + offset;
 			return index >= 0 && index < visible.Count ? visible[index] : null;
 		}
@@ -405,7 +406,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				if (this.templateAddRow == null && this.layout.Override.AllowAddNew == AllowAddNew.FixedAddRowOnTop)
+				if (this.templateAddRow == null && (this.TemplateOnTop || this.layout.Override.AllowAddNew == AllowAddNew.TemplateOnBottom))
 				{
 					this.templateAddRow = new UltraGridRow(this, null);
 					this.InitializeAddRow(this.templateAddRow);
@@ -524,11 +525,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void Show(object state)
 		{
-			if (!this.bound)
+			if (!this.bound || this.ShowFilteredText())
 				return;
 			List<UltraGridRow> rows = this.rows.Rows;
 			if (this.TemplateAddRow != null)
-				rows.Insert(0, this.TemplateAddRow);
+				rows.Insert(this.TemplateOnTop ? 0 : rows.Count, this.TemplateAddRow);
 			UltraGridColumn[] columns = this.layout.Bands[0].Columns.Shown;
 			this.table.SuspendLayout();
 			this.table.Controls.Clear();

@@ -216,6 +216,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.SourceList.Remove(row.ListObject);
 			this.gridRows.Remove(row.ListObject);
 			this.ShowRows();
+			this.OnAfterRowsDeleted();
 		}
 
 		// The control a cell shows as: none when hidden, a button, a drop-down list of its column's value list, a check

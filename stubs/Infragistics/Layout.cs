@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.Layout
@@ -197,7 +198,11 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
 		public new ValueListItemsCollection Items { get { return new ValueListItemsCollection(base.Items); } }
-		public object Value { get { return this.SelectedItem == null ? null : ((ValueListItem)this.SelectedItem).DataValue; } }
+		public object Value
+		{
+			get { return this.SelectedItem == null ? null : ((ValueListItem)this.SelectedItem).DataValue; }
+			set { this.SelectedItem = base.Items.Cast<ValueListItem>().FirstOrDefault(i => Equals(i.DataValue, value)); }
+		}
 
 		public new DropDownStyle DropDownStyle
 		{

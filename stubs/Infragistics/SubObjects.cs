@@ -30,6 +30,15 @@ namespace Infragistics.Shared
 		public object PropId { get; private set; }
 		public PropChangeInfo Trigger { get; private set; }
 
+		// The first source down the chain of the given type.
+		public object FindSource(Type type)
+		{
+			for (PropChangeInfo info = this; info != null; info = info.Trigger)
+				if (type.IsInstanceOfType(info.Source))
+					return info.Source;
+			return null;
+		}
+
 		// The change down the chain that started it, or the first one whose PropId is propId.
 		public PropChangeInfo FindTrigger(object propId)
 		{

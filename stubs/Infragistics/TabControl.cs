@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinTabControl
 	{
 	}
 
-	public class UltraTab
+	public partial class UltraTab
 	{
 		private RadioButton button = new RadioButton();
 
@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		}
 	}
 
-	public class UltraTabsCollection
+	public partial class UltraTabsCollection
 	{
 		private List<UltraTab> tabs = new List<UltraTab>();
 		private UltraTabControl control;
@@ -59,7 +59,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		}
 	}
 
-	public class UltraTabControl : Control, ISupportInitialize
+	public partial class UltraTabControl : Control, ISupportInitialize
 	{
 		private FlowLayoutPanel header = new FlowLayoutPanel();
 		private UltraTabsCollection tabs;

@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return !e.Cancel;
 		}
 
-		private void OnToolClick(ToolBase tool)
+		internal void OnToolClick(ToolBase tool)
 		{
 			if (this.ToolClick != null && this.EventManager.IsEnabled(ToolbarEventIds.ToolClick))
 				this.ToolClick(this, new ToolClickEventArgs(tool));

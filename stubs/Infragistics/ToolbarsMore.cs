@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	public enum ToolbarStyle { Default, ToolbarsManager, Office2003 }
 	public enum RuntimeCustomizationOptions { Default, None }
-	public enum GrabHandleStyle { Default, Hidden }
+	public enum GrabHandleStyle { Default, Hidden, None }
 	public enum ToolDisplayStyle { Default, ImageAndText }
 	public enum ToolbarEventIds { ToolClick, BeforeToolDropdown }
 
@@ -32,13 +32,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		public bool OwnerIsMenu { get { return this.OwningMenu != null; } }
 	}
 
-	public class StateButtonTool : ButtonTool
+	public partial class StateButtonTool : ButtonTool
 	{
 		public StateButtonTool(string key, string optionSetKey) : base(key)
 		{
+			this.OptionSetKey = optionSetKey;
 		}
-
-		public bool Checked { get; set; }
 	}
 
 	public class ListToolItem
@@ -126,6 +125,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public DefaultableBoolean AllowDockRight { get; set; }
 		public DefaultableBoolean AllowDockTop { get; set; }
 		public DefaultableBoolean AllowFloating { get; set; }
+		public DefaultableBoolean AllowHiding { get; set; }
 		public DefaultableBoolean FillEntireRow { get; set; }
 		public GrabHandleStyle GrabHandleStyle { get; set; }
 	}

@@ -38,7 +38,8 @@ namespace Infragistics.Win.UltraWinTree
 	{
 		Default,
 		None,
-		ToggleExpansion
+		ToggleExpansion,
+		ToggleEditMode
 	}
 
 	public partial class Override
@@ -189,10 +190,10 @@ namespace Infragistics.Win.UltraWinTree
 		public event EventHandler SelectionDragStart;
 
 		public new TreeNodesCollection Nodes { get { return new TreeNodesCollection(base.Nodes); } }
-		public Override Override { get { return this.treeOverride; } }
+		public Override Override { get { return this.treeOverride; } set { this.treeOverride = value; } }
 		public NodeLevelOverridesCollection NodeLevelOverrides { get { return this.nodeLevelOverrides; } }
-		public SelectedNodesCollection SelectedNodes { get { return new SelectedNodesCollection(this.SelectedNode); } }
-		public UltraTreeNode ActiveNode { get { return (UltraTreeNode)this.SelectedNode; } }
+		public SelectedNodesCollection SelectedNodes { get { return new SelectedNodesCollection(this.Selection); } }
+		public UltraTreeNode ActiveNode { get { return (UltraTreeNode)this.SelectedNode; } set { this.SelectedNode = value; this.OnAfterActivate(value); } }
 		public UltraTreeUIElement UIElement { get { return this.element; } }
 		public new UIElementBorderStyle BorderStyle { get; set; }
 

@@ -47,8 +47,7 @@ namespace Infragistics.Win.UltraWinTree
 		public void Clear()
 		{
 			foreach (UltraTreeNode node in this.nodes)
-				if (node.TreeView != null)
-					node.TreeView.SelectedNode = null;
+				node.Selected = false;
 			this.nodes = new UltraTreeNode[0];
 		}
 	}

@@ -240,7 +240,7 @@ namespace Infragistics.Win
 					child.VerifyChildElements(true);
 		}
 
-		public void DirtyChildElements(bool invalidate)
+		public virtual void DirtyChildElements(bool invalidate)
 		{
 			if (invalidate && this.Control != null)
 				this.Control.Invalidate();

@@ -1220,6 +1220,7 @@ namespace Infragistics.Win.UltraWinListView.Design
 			viewSettingsNode.Tag = this.listView.ViewSettingsTiles;
 
             this.treControlProperties.ExpandAll();
+            this.treControlProperties.ActiveNode = rootNode;
 			#endregion
 
 			#region Columns

@@ -1,0 +1,124 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Linq;
+using System.Windows.Forms;
+using DesignHost;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinListView;
+using Infragistics.Win.UltraWinListView.Design;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinTree;
+using Xunit;
+using static Tests.FormulaBuilder.Dialogs;
+
+namespace Tests.Designers
+{
+	public class ListViewTests
+	{
+		readonly Surface surface = new Surface();
+
+		UltraListView ListView { get { return this.surface.ListView; } }
+		UltraListViewDesigner Designer { get { return (UltraListViewDesigner)this.surface.Host.GetDesigner(this.ListView); } }
+
+		UltraListViewDesignerForm Dialog()
+		{
+			return new UltraListViewDesignerForm(this.Designer, this.ListView, DesignerDialogTab.Columns);
+		}
+
+		static string[] Order(UltraListView listView, UltraListViewStyle view)
+		{
+			return ((IListViewDesignInfo)listView).GetColumns(view).Select(c => c.Key ?? "main").ToArray();
+		}
+
+		/// <summary>Selects the column's node in the dialog's column tree, alone, and moves it up or down.</summary>
+		static void Move(UltraListViewDesignerForm dialog, string key, bool up)
+		{
+			UltraTree tree = Get<UltraTree>(dialog, "treeColumns");
+			tree.SelectedNodes.Clear();
+			tree.Nodes.First(n => n.Key == key).Selected = true;
+			Call(dialog, "MoveColumns", up);
+		}
+
+		/// <summary>Types the values into the data entry grid's add row and updates it, as the user adds an item.</summary>
+		static void Enter(UltraListViewDesignerForm dialog, params object[] values)
+		{
+			UltraGrid grid = Get<UltraGrid>(dialog, "ugData");
+			UltraGridRow row = grid.Rows.TemplateAddRow;
+			row.Activate();
+			UltraGridColumn[] columns = grid.DisplayLayout.Bands[0].Columns.OrderBy(c => c.Header.VisiblePosition).ToArray();
+			for (int i = 0; i < values.Length; i++)
+				row.Cells[columns[i].Key].Value = values[i];
+			grid.UpdateData();
+		}
+
+		[Fact]
+		public void L1_DesignerAddsColumnsReordersThemAndEntersItems()
+		{
+			WhenShown<UltraListViewDesignerForm>(dialog =>
+			{
+				Call(dialog, "AddColumn");
+				Call(dialog, "AddColumn");
+				Move(dialog, "SubItemColumn 1", true);
+				Enter(dialog, "a", "Ann", "30", "Paris");
+				Enter(dialog, "b", "Bob", "40", "Rome");
+				Get<Button>(dialog, "ultraButtonOK").PerformClick();
+			});
+			this.Designer.Verbs[0].Invoke();
+			Assert.Equal(new[] { "main", "SubItemColumn 1", "SubItemColumn 0" }, Order(this.ListView, UltraListViewStyle.Details));
+			UltraListViewSubItemColumn[] columns = this.ListView.SubItemColumns.ToArray();
+			Assert.Equal(new[] { "a:Ann:Paris:30", "b:Bob:Rome:40" }, this.ListView.Items.Select(i => i.Key + ":" + i.Value + ":" + i.SubItems[columns[0]].Value + ":" + i.SubItems[columns[1]].Value));
+		}
+
+		[Fact]
+		public void L2_ActionListSetsViewCheckBoxStyleAllowEditAndHotTracking()
+		{
+			DesignerActionList list = this.Designer.ActionLists[0];
+			PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(list);
+			properties["ViewSettingsDetails_CheckBoxStyle"].SetValue(list, CheckBoxStyle.CheckBox);
+			properties["ItemSettings_AllowEdit"].SetValue(list, DefaultableBoolean.True);
+			properties["ItemSettings_HotTracking"].SetValue(list, true);
+			properties["View"].SetValue(list, UltraListViewStyle.List);
+			properties["ViewSettingsList_CheckBoxStyle"].SetValue(list, CheckBoxStyle.RadioButton);
+			Assert.Equal(CheckBoxStyle.CheckBox, this.ListView.ViewSettingsDetails.CheckBoxStyle);
+			Assert.Equal(CheckBoxStyle.RadioButton, this.ListView.ViewSettingsList.CheckBoxStyle);
+			Assert.Equal(DefaultableBoolean.True, this.ListView.ItemSettings.AllowEdit);
+			Assert.True(this.ListView.ItemSettings.HotTracking);
+			Assert.Contains("ViewSettingsList_CheckBoxStyle", list.GetSortedActionItems().OfType<DesignerActionPropertyItem>().Select(i => i.MemberName));
+		}
+
+		[Fact]
+		public void ColumnsReorderSeparatelyInDetailsAndTilesViews()
+		{
+			UltraListViewDesignerForm dialog = Dialog();
+			dialog.Show();
+			Call(dialog, "AddColumn");
+			Call(dialog, "AddColumn");
+			UltraToolbarsManager toolbars = Get<UltraToolbarsManager>(dialog, "utbColumns");
+			((StateButtonTool)toolbars.Tools["Sort Columns as Tiles View"]).Checked = true;
+			Move(dialog, "SubItemColumn 1", true);
+			Assert.Equal(new[] { "main", "SubItemColumn 1", "SubItemColumn 0" }, Order(this.ListView, UltraListViewStyle.Tiles));
+			Assert.Equal(new[] { "main", "SubItemColumn 0", "SubItemColumn 1" }, Order(this.ListView, UltraListViewStyle.Details));
+			((StateButtonTool)toolbars.Tools["Sort Columns as Details View"]).Checked = true;
+			Assert.Equal(new[] { "main", "SubItemColumn 0", "SubItemColumn 1" }, Get<UltraTree>(dialog, "treeColumns").Nodes.Select(n => n.Tag is UltraListViewMainColumn ? "main" : n.Key));
+			dialog.Close();
+		}
+
+		[Fact]
+		public void DataEntryWritesItemValuesAndSubItemValues()
+		{
+			UltraListViewDesignerForm dialog = Dialog();
+			dialog.Show();
+			Call(dialog, "AddColumn");
+			Enter(dialog, "k", 5, "x");
+			UltraListViewItem item = this.ListView.Items[0];
+			Assert.Equal("k", item.Key);
+			Assert.Equal(5, item.Value);
+			Assert.Equal("x", item.SubItems[this.ListView.SubItemColumns[0]].Value);
+			Get<UltraGrid>(dialog, "ugData").Rows[0].Cells[2].Value = "y";
+			Assert.Equal("y", item.SubItems[this.ListView.SubItemColumns[0]].Value);
+			dialog.Close();
+		}
+	}
+}
