@@ -1,7 +1,8 @@
 // The designed components on a design surface, as a forms designer holds them: a form with an UltraTree whose
-// column set has a few columns, a list view, a formatted link label and text editor, a grid with its print document, a data source. The
-// designers come from the components' [Designer] attributes; new controls are initialized by their designers, as
-// when they are dropped from the toolbox (the 005 ones: Mono's own designers leave that unimplemented).
+// column set has a few columns, a list view, a formatted link label and text editor, a grid with its print document,
+// bound to a data source and its band's columns in two groups. The designers come from the components' [Designer]
+// attributes; new controls are initialized by their designers, as when they are dropped from the toolbox (the 005
+// ones: Mono's own designers leave that unimplemented).
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
@@ -36,7 +37,16 @@ namespace DesignHost
 			this.Grid = this.Add<UltraGrid>(form, "ultraGrid1", new Point(250, 80));
 			this.PrintDocument = this.Add<UltraGridPrintDocument>(form, "ultraGridPrintDocument1", Point.Empty);
 			this.DataSource = this.Add<UltraDataSource>(form, "ultraDataSource1", Point.Empty);
-			this.DataSource.Band.Columns.Add("Name");
+			foreach (string key in new[] { "Name", "City", "Age" })
+				this.DataSource.Band.Columns.Add(key);
+			this.Grid.Size = new Size(400, 150);
+			this.Grid.SetDataBinding(this.DataSource, null);
+			UltraGridBand band = this.Grid.DisplayLayout.Bands[0];
+			band.Header.Caption = "Band 0";
+			UltraGridGroup person = band.Groups.Add("Person"), details = band.Groups.Add("Details");
+			band.Columns["Name"].Group = band.Columns["City"].Group = person;
+			band.Columns["City"].Header.VisiblePosition = 1;
+			band.Columns["Age"].Group = details;
 			form.Controls.Add(this.Tree);
 			((ISelectionService)this.DesignSurface.GetService(typeof(ISelectionService))).SetSelectedComponents(new[] { this.Tree });
 		}

@@ -156,16 +156,17 @@ namespace Infragistics.Win
 	{
 		private string tabCaption;
 
-		public UltraPropertyPageAttribute(string tabCaption, Type ultraPropControlType)
+		public UltraPropertyPageAttribute(string tabCaption, Type ultraPropControlType) : this(tabCaption, ultraPropControlType.AssemblyQualifiedName)
 		{
-			this.tabCaption = tabCaption;
 		}
 
 		public UltraPropertyPageAttribute(string tabCaption, string ultraPropControlType)
 		{
 			this.tabCaption = tabCaption;
+			this.UltraPropControlType = ultraPropControlType;
 		}
 
 		public virtual string TabCaption { get { return this.tabCaption; } }
+		public string UltraPropControlType { get; private set; }
 	}
 }

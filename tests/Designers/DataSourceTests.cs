@@ -43,7 +43,7 @@ namespace Tests.Designers
 			});
 			using (UltraDataSourceDesignerForm dialog = new UltraDataSourceDesignerForm(this.Source))
 				dialog.ShowDialog();
-			Assert.Equal(new[] { "Name", "Column1" }, this.Source.Band.Columns.Select(c => c.Key));
+			Assert.Equal(new[] { "Name", "City", "Age", "Column1" }, this.Source.Band.Columns.Select(c => c.Key));
 			Assert.Equal("Ann", this.Source.Rows[0]["Column1"]);
 		}
 
@@ -61,7 +61,7 @@ namespace Tests.Designers
 			Schema(control).SelectedNode = Schema(control).Nodes[0].Nodes[0];
 			Call(control, "Remove");
 			Assert.Equal(new[] { "Column1" }, this.Source.Band.ChildBands["Band1"].Columns.Select(c => c.Key));
-			Assert.Empty(this.Source.Band.Columns);
+			Assert.Equal(new[] { "City", "Age" }, this.Source.Band.Columns.Select(c => c.Key));
 			Assert.DoesNotContain("Name", control.ultraGridDataEntry.DisplayLayout.Bands[0].Columns.Select(c => c.Key));
 			Assert.True(dirty);
 		}
