@@ -1,11 +1,14 @@
-// Example host of the designers (005), doing a forms designer's part: the design surface's view, a property grid
-// for the selected component, and a menu of its designer verbs and smart-tag action items that invokes them (for a
-// data source, whose designer is not in 005, the verb opens 005's data source designer form).
+// Example host of the designers (005), doing a forms designer's part: the design surface's view, a list to select a
+// component by name (the components without a window too), a property grid for the selected component, a menu of
+// its designer verbs and smart-tag action items that invokes them (for a data source, whose designer is not in 005,
+// the verb opens 005's data source designer form), and a menu of its property pages.
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using DesignHost;
+using Infragistics.Shared;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinDataSource.Design;
 
@@ -16,25 +19,63 @@ static class Program
 	{
 		Surface surface = new Surface();
 		ISelectionService selection = (ISelectionService)surface.DesignSurface.GetService(typeof(ISelectionService));
-		using (Form form = new Form { Text = "Design host", Width = 900, Height = 600 })
+		using (Form form = new Form { Text = "Design host", Width = 1100, Height = 640 })
 		{
 			PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Right, Width = 320 };
 			Control view = (Control)surface.DesignSurface.View;
 			view.Dock = DockStyle.Fill;
 			MenuStrip menu = new MenuStrip();
-			ToolStripMenuItem verbs = new ToolStripMenuItem("Verbs"), actions = new ToolStripMenuItem("Actions");
-			menu.Items.AddRange(new ToolStripItem[] { verbs, actions });
+			ToolStripMenuItem verbs = new ToolStripMenuItem("Verbs"), actions = new ToolStripMenuItem("Actions"), pages = new ToolStripMenuItem("Property Pages");
+			ToolStripComboBox components = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
+			foreach (IComponent component in surface.Host.Container.Components)
+				if (component != surface.Host.RootComponent)
+					components.Items.Add(component.Site.Name);
+			components.SelectedIndexChanged += (sender, e) => selection.SetSelectedComponents(new[] { surface.Host.Container.Components[(string)components.SelectedItem] });
+			menu.Items.AddRange(new ToolStripItem[] { components, verbs, actions, pages });
 			EventHandler refresh = (sender, e) =>
 			{
 				IComponent component = selection.PrimarySelection as IComponent;
 				grid.SelectedObject = component;
 				Fill(verbs, actions, component == null ? null : surface.Host.GetDesigner(component), grid);
+				FillPages(pages, component, grid);
 			};
 			selection.SelectionChanged += refresh;
 			refresh(null, EventArgs.Empty);
 			form.Controls.AddRange(new Control[] { view, grid, menu });
 			form.MainMenuStrip = menu;
 			Application.Run(form);
+		}
+	}
+
+	// The component's property pages (UltraPropertyPage attributes of its class): each opens in a dialog that
+	// initializes the page from the component; OK and Apply apply its changes.
+	static void FillPages(ToolStripMenuItem pages, IComponent component, PropertyGrid grid)
+	{
+		pages.DropDownItems.Clear();
+		if (component == null)
+			return;
+		foreach (UltraPropertyPageAttribute attribute in component.GetType().GetCustomAttributes(typeof(UltraPropertyPageAttribute), true))
+		{
+			UltraPropertyPageAttribute page = attribute;
+			pages.DropDownItems.Add(page.TabCaption + "...", null, (sender, e) =>
+			{
+				UltraPropertyPageBase control = (UltraPropertyPageBase)Activator.CreateInstance(Type.GetType(page.UltraPropControlType, true));
+				control.InitializeControl(component);
+				using (Form dialog = new Form { Text = page.TabCaption, ClientSize = new System.Drawing.Size(control.Width, control.Height + 36), StartPosition = FormStartPosition.CenterParent })
+				{
+					Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK }, cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel }, apply = new Button { Text = "Apply" };
+					apply.Click += (s, a) => { control.ApplyChanges(); grid.Refresh(); };
+					FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+					buttons.Controls.AddRange(new Control[] { apply, cancel, ok });
+					control.Dock = DockStyle.Fill;
+					dialog.Controls.AddRange(new Control[] { control, buttons });
+					dialog.AcceptButton = ok;
+					dialog.CancelButton = cancel;
+					if (dialog.ShowDialog() == DialogResult.OK)
+						control.ApplyChanges();
+				}
+				grid.Refresh();
+			});
 		}
 	}
 

@@ -24,17 +24,18 @@ namespace DesignHost
 			this.DesignSurface.BeginLoad(typeof(Form));
 			this.Host = (IDesignerHost)this.DesignSurface.GetService(typeof(IDesignerHost));
 			Form form = (Form)this.Host.RootComponent;
+			form.Size = new Size(600, 440);
 			this.Tree = (UltraTree)this.Host.CreateComponent(typeof(UltraTree), "ultraTree1");
 			this.Tree.Dock = DockStyle.Left;
 			UltraTreeColumnSet orders = this.Tree.ColumnSettings.ColumnSets.Add("Orders");
 			foreach (string key in new[] { "Id", "Customer", "Date", "Total" })
 				orders.Columns.Add(key);
 			this.Tree.Nodes.Add("order1", "Order 1");
-			this.ListView = this.Add<UltraListView>(form, "ultraListView1", new Point(250, 260));
+			this.ListView = this.Add<UltraListView>(form, "ultraListView1", new Point(180, 250));
 			this.ListView.Size = new Size(400, 150);
-			this.Label = this.Add<UltraFormattedLinkLabel>(form, "ultraFormattedLinkLabel1", new Point(250, 10));
-			this.Editor = this.Add<UltraFormattedTextEditor>(form, "ultraFormattedTextEditor1", new Point(250, 40));
-			this.Grid = this.Add<UltraGrid>(form, "ultraGrid1", new Point(250, 80));
+			this.Label = this.Add<UltraFormattedLinkLabel>(form, "ultraFormattedLinkLabel1", new Point(180, 10));
+			this.Editor = this.Add<UltraFormattedTextEditor>(form, "ultraFormattedTextEditor1", new Point(180, 40));
+			this.Grid = this.Add<UltraGrid>(form, "ultraGrid1", new Point(180, 80));
 			this.PrintDocument = this.Add<UltraGridPrintDocument>(form, "ultraGridPrintDocument1", Point.Empty);
 			this.DataSource = this.Add<UltraDataSource>(form, "ultraDataSource1", Point.Empty);
 			foreach (string key in new[] { "Name", "City", "Age" })

@@ -409,3 +409,43 @@ namespace Infragistics.Win.UltraWinTabControl
 		}
 	}
 }
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	// The top dock area shows the manager's toolbars as tool strips: a button per tool, checked for a checked state
+	// button; a click raises ToolClick, or checks the state button.
+	public partial class UltraToolbarsDockArea
+	{
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			if (this.DockedPosition != DockedPosition.Top || this.ToolbarsManager == null || this.ToolbarsManager.Toolbars.Count == 0)
+				return;
+			this.Dock = DockStyle.Top;
+			UltraToolbarsManager manager = this.ToolbarsManager;
+			foreach (UltraToolbar toolbar in manager.Toolbars)
+			{
+				ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
+				foreach (ToolBase instance in toolbar.Tools)
+				{
+					ToolBase tool = manager.Tools[instance.Key] ?? instance;
+					ToolStripButton button = new ToolStripButton(tool.SharedProps.Caption) { Tag = tool };
+					button.Click += (sender, e) =>
+					{
+						StateButtonTool state = tool as StateButtonTool;
+						if (state != null)
+							state.Checked = true;
+						else
+							manager.OnToolClick(tool);
+						foreach (ToolStripButton b in strip.Items.OfType<ToolStripButton>())
+							b.Checked = b.Tag is StateButtonTool && ((StateButtonTool)b.Tag).Checked;
+					};
+					button.Checked = tool is StateButtonTool && ((StateButtonTool)tool).Checked;
+					strip.Items.Add(button);
+				}
+				this.Controls.Add(strip);
+				this.Height = strip.GetPreferredSize(new System.Drawing.Size(this.Width, 0)).Height;
+			}
+		}
+	}
+}

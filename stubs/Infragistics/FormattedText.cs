@@ -104,6 +104,8 @@ namespace Infragistics.Win.FormattedLinkLabel
 			return new DefaultableInteger(this.label.Padding.Top + (int)(this.Font.Height * family.GetCellAscent(this.Font.Style) / (float)family.GetLineSpacing(this.Font.Style)));
 		}
 
+		protected override Size DefaultSize { get { return new Size(150, 23); } }
+
 		public override Size GetPreferredSize(Size proposedSize)
 		{
 			return this.label.GetPreferredSize(this.wrapText ? new Size(this.Width, 0) : Size.Empty);

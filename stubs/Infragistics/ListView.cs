@@ -180,7 +180,20 @@ namespace Infragistics.Win.UltraWinListView
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraListViewSubItem
 	{
-		public object Value { get; set; }
+		private object value;
+		private UltraListViewItem item;
+
+		internal UltraListViewSubItem(UltraListViewItem item)
+		{
+			this.item = item;
+		}
+
+		// A change of the value is a change of its item's.
+		public object Value
+		{
+			get { return this.value; }
+			set { this.value = value; this.item.Changed(PropertyIds.Value); }
+		}
 
 		public override string ToString()
 		{
@@ -192,6 +205,12 @@ namespace Infragistics.Win.UltraWinListView
 	public class UltraListViewSubItemsCollection : IEnumerable<UltraListViewSubItem>
 	{
 		private Dictionary<UltraListViewSubItemColumn, UltraListViewSubItem> subItems = new Dictionary<UltraListViewSubItemColumn, UltraListViewSubItem>();
+		private UltraListViewItem item;
+
+		internal UltraListViewSubItemsCollection(UltraListViewItem item)
+		{
+			this.item = item;
+		}
 
 		public UltraListViewSubItem this[UltraListViewSubItemColumn column]
 		{
@@ -199,7 +218,7 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				UltraListViewSubItem subItem;
 				if (!this.subItems.TryGetValue(column, out subItem))
-					subItem = this.subItems[column] = new UltraListViewSubItem();
+					subItem = this.subItems[column] = new UltraListViewSubItem(this.item);
 				return subItem;
 			}
 		}
@@ -212,7 +231,12 @@ namespace Infragistics.Win.UltraWinListView
 	public class UltraListViewItem : ListViewPart
 	{
 		private object value;
-		private UltraListViewSubItemsCollection subItems = new UltraListViewSubItemsCollection();
+		private UltraListViewSubItemsCollection subItems;
+
+		public UltraListViewItem()
+		{
+			this.subItems = new UltraListViewSubItemsCollection(this);
+		}
 
 		public override string Key
 		{

@@ -246,7 +246,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
-	public class UltraToolbarsDockArea : Control
+	public partial class UltraToolbarsDockArea : Control
 	{
 		public DockedPosition DockedPosition { get; set; }
 		public UltraToolbarsManager ToolbarsManager { get; set; }
