@@ -30,17 +30,24 @@ static class Program
 			foreach (IComponent component in surface.Host.Container.Components)
 				if (component != surface.Host.RootComponent)
 					components.Items.Add(component.Site.Name);
-			components.SelectedIndexChanged += (sender, e) => selection.SetSelectedComponents(new[] { surface.Host.Container.Components[(string)components.SelectedItem] });
 			menu.Items.AddRange(new ToolStripItem[] { components, verbs, actions, pages });
-			EventHandler refresh = (sender, e) =>
+			Action<IComponent> show = component =>
 			{
-				IComponent component = selection.PrimarySelection as IComponent;
 				grid.SelectedObject = component;
 				Fill(verbs, actions, component == null ? null : surface.Host.GetDesigner(component), grid);
 				FillPages(pages, component, grid);
 			};
-			selection.SelectionChanged += refresh;
-			refresh(null, EventArgs.Empty);
+			// Mono's selection service takes only controls; a component without a window is shown directly.
+			components.SelectedIndexChanged += (sender, e) =>
+			{
+				IComponent component = surface.Host.Container.Components[(string)components.SelectedItem];
+				if (component is Control)
+					selection.SetSelectedComponents(new[] { component });
+				else
+					show(component);
+			};
+			selection.SelectionChanged += (sender, e) => show(selection.PrimarySelection as IComponent);
+			show(selection.PrimarySelection as IComponent);
 			form.Controls.AddRange(new Control[] { view, grid, menu });
 			form.MainMenuStrip = menu;
 			Application.Run(form);

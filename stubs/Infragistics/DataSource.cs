@@ -3,7 +3,7 @@
 // CellDataRequested and every write CellDataUpdating (a handler may supply or take the value, and say whether the row
 // keeps it); a value never set reads as DBNull. Rows raise RowAdding, InitializeDataRow and RowDeleted. The schema
 // (band and column keys and data types) saves to and loads from a binary stream; a change of the root band's
-// columns is announced to the grids bound to the data source.
+// columns or of the rows is announced to the grids bound to the data source.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -256,6 +256,7 @@ namespace Infragistics.Win.UltraWinDataSource
 			UltraDataRow row = new UltraDataRow(this.source);
 			this.rows.Add(row);
 			this.source.OnInitializeDataRow(new InitializeDataRowEventArgs(row));
+			this.source.OnChanged();
 			return row;
 		}
 
@@ -270,12 +271,15 @@ namespace Infragistics.Win.UltraWinDataSource
 				this.rows.Add(row);
 				this.source.OnInitializeDataRow(new InitializeDataRowEventArgs(row));
 			}
+			this.source.OnChanged();
 		}
 
 		public void Remove(UltraDataRow row)
 		{
-			if (this.rows.Remove(row))
-				this.source.OnRowDeleted(new RowDeletedEventArgs(row));
+			if (!this.rows.Remove(row))
+				return;
+			this.source.OnRowDeleted(new RowDeletedEventArgs(row));
+			this.source.OnChanged();
 		}
 
 		public void Clear()
@@ -357,11 +361,7 @@ namespace Infragistics.Win.UltraWinDataSource
 		public UltraDataSource()
 		{
 			this.rows = new UltraDataRowsCollection(this);
-			this.band.Columns.Changed += (sender, e) =>
-			{
-				if (this.SchemaChanged != null)
-					this.SchemaChanged(this, EventArgs.Empty);
-			};
+			this.band.Columns.Changed += (sender, e) => this.OnChanged();
 		}
 
 		public UltraDataSource(IContainer container) : this()
@@ -374,7 +374,7 @@ namespace Infragistics.Win.UltraWinDataSource
 		public event RowAddingEventHandler RowAdding;
 		public event CellDataRequestedEventHandler CellDataRequested;
 		public event CellDataUpdatingEventHandler CellDataUpdating;
-		internal event EventHandler SchemaChanged;
+		internal event EventHandler Changed;
 
 		public UltraDataBand Band { get { return this.band; } }
 		public UltraDataRowsCollection Rows { get { return this.rows; } }
@@ -400,6 +400,12 @@ namespace Infragistics.Win.UltraWinDataSource
 		{
 			this.band.Read(new BinaryReader(stream));
 			this.rows.Clear();
+		}
+
+		internal void OnChanged()
+		{
+			if (this.Changed != null)
+				this.Changed(this, EventArgs.Empty);
 		}
 
 		internal void OnInitializeDataRow(InitializeDataRowEventArgs e) { if (this.InitializeDataRow != null) this.InitializeDataRow(this, e); }

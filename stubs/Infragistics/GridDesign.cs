@@ -1,7 +1,7 @@
 // Stands in for the parts of Infragistics.Win.UltraWinGrid that the grid designers use: the grid base with its
 // presets and design info (taking a data source's structure), bands with groups of columns on levels, bound and
 // unbound columns, hidden bands, groups and columns, and a layout that saves its bands to a stream and loads them
-// back (Clone, Reset, Load). The grid declares its group-columns property page. A grid bound to an UltraDataSource keeps its columns in step with the data source's.
+// back (Clone, Reset, Load). The grid declares its group-columns property page. A grid bound to an UltraDataSource keeps its columns and rows in step with the data source's.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -356,24 +356,24 @@ namespace Infragistics.Win.UltraWinGrid
 	[UltraPropertyPage("Groups and Columns", "Infragistics.Win.UltraWinGrid.Design.UltraGridGroupColumnsPropControl, Pelvalio.Win.v7.3.Design")]
 	public partial class UltraGrid
 	{
-		// Binds to the data source at once, and keeps the bound columns in step with an UltraDataSource's schema.
+		// Binds to the data source at once, and keeps the bound columns and the rows in step with an UltraDataSource.
 		public void SetDataBinding(object dataSource, string dataMember)
 		{
 			UltraDataSource old = this.DataSource as UltraDataSource;
 			if (old != null)
-				old.SchemaChanged -= this.OnSchemaChanged;
+				old.Changed -= this.OnSourceChanged;
 			this.DataSource = dataSource;
 			UltraDataSource source = dataSource as UltraDataSource;
 			if (source != null)
 			{
-				source.SchemaChanged += this.OnSchemaChanged;
+				source.Changed += this.OnSourceChanged;
 				this.SyncColumns(source);
 			}
 			this.Bind();
 			this.ShowRows();
 		}
 
-		private void OnSchemaChanged(object sender, EventArgs e)
+		private void OnSourceChanged(object sender, EventArgs e)
 		{
 			this.SyncColumns((UltraDataSource)sender);
 			this.ShowRows();
