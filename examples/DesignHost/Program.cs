@@ -1,10 +1,12 @@
 // Example host of the designers (005), doing a forms designer's part: the design surface's view, a list to select a
 // component by name (the components without a window too), a property grid for the selected component, a menu of
-// its designer verbs and smart-tag action items that invokes them (for a data source, whose designer is not in 005,
-// the verb opens 005's data source designer form), and a menu of its property pages.
+// its designer verbs and smart-tag action items that invokes them (values to pick, modal editors to open, methods
+// called on their list, as Mono's action method items do not invoke; for a data source, whose designer is not in
+// 005, the verb opens 005's data source designer form), and a menu of its property pages.
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.Drawing.Design;
 using System.Windows.Forms;
 using DesignHost;
 using Infragistics.Shared;
@@ -111,7 +113,7 @@ static class Program
 				DesignerActionMethodItem method = item as DesignerActionMethodItem;
 				DesignerActionPropertyItem property = item as DesignerActionPropertyItem;
 				if (method != null)
-					actions.DropDownItems.Add(method.DisplayName, null, (sender, e) => { method.Invoke(); grid.Refresh(); });
+					actions.DropDownItems.Add(method.DisplayName, null, (sender, e) => { l.GetType().GetMethod(method.MemberName).Invoke(l, null); grid.Refresh(); });
 				else if (property != null)
 				{
 					PropertyDescriptor descriptor = TypeDescriptor.GetProperties(list)[property.MemberName];
@@ -120,8 +122,9 @@ static class Program
 					{
 						entry.DropDownItems.Clear();
 						object current = descriptor.GetValue(l);
-						if (descriptor.PropertyType.IsEnum)
-							foreach (object value in Enum.GetValues(descriptor.PropertyType))
+						UITypeEditor editor = (UITypeEditor)descriptor.GetEditor(typeof(UITypeEditor));
+						if (descriptor.PropertyType.IsEnum || descriptor.PropertyType == typeof(bool))
+							foreach (object value in descriptor.PropertyType.IsEnum ? Enum.GetValues(descriptor.PropertyType) : new object[] { true, false })
 							{
 								object v = value;
 								ToolStripMenuItem pick = new ToolStripMenuItem(value.ToString(), null, (s, a) => { descriptor.SetValue(l, v); grid.Refresh(); });
@@ -130,6 +133,13 @@ static class Program
 							}
 						else
 							entry.DropDownItems.Add(new ToolStripMenuItem(string.Format("{0}", current ?? "(none)")) { Enabled = false });
+						if (editor != null && editor.GetEditStyle() == UITypeEditorEditStyle.Modal)
+							entry.DropDownItems.Add("Edit...", null, (s, a) =>
+							{
+								EditorContext context = new EditorContext(l, descriptor);
+								descriptor.SetValue(l, editor.EditValue(context, context, descriptor.GetValue(l)));
+								grid.Refresh();
+							});
 					};
 					entry.DropDownItems.Add(new ToolStripMenuItem());
 					actions.DropDownItems.Add(entry);

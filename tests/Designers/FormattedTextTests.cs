@@ -90,24 +90,5 @@ namespace Tests.Designers
 			object edited = Edit(this.surface.Label, "Text", "12");
 			Assert.IsType<string>(edited);
 		}
-
-		class EditorContext : ITypeDescriptorContext, IWindowsFormsEditorService
-		{
-			public EditorContext(object instance, PropertyDescriptor property)
-			{
-				this.Instance = instance;
-				this.PropertyDescriptor = property;
-			}
-
-			public IContainer Container { get { return null; } }
-			public object Instance { get; private set; }
-			public PropertyDescriptor PropertyDescriptor { get; private set; }
-			public object GetService(Type serviceType) { return serviceType == typeof(IWindowsFormsEditorService) ? this : null; }
-			public bool OnComponentChanging() { return true; }
-			public void OnComponentChanged() { }
-			public DialogResult ShowDialog(Form dialog) { return dialog.ShowDialog(); }
-			public void DropDownControl(Control control) { }
-			public void CloseDropDown() { }
-		}
 	}
 }
