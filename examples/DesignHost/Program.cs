@@ -15,7 +15,7 @@ static class Program
 		ISelectionService selection = (ISelectionService)surface.DesignSurface.GetService(typeof(ISelectionService));
 		using (Form form = new Form { Text = "Design host", Width = 900, Height = 600 })
 		{
-			PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Right, Width = 320 };
+			PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Right, Width = 360, PropertySort = PropertySort.Alphabetical };
 			Control view = (Control)surface.DesignSurface.View;
 			view.Dock = DockStyle.Fill;
 			MenuStrip menu = new MenuStrip();
