@@ -1,6 +1,7 @@
 // Stands in for Infragistics.Win.Layout and the layout controls of Infragistics.Win.Misc: grid-bag constraints and
 // insets held as set, the grid-bag layout manager (constraints kept per control; the controls keep the places the
-// designer gave them), a plain panel, and the expandable group box as a WinForms GroupBox with a panel.
+// designer gave them), a plain panel, the expandable group box as a WinForms GroupBox with a panel, the label's
+// appearance resolution; and UltraWinEditors' combo editor, a WinForms combo box of value list items.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -144,28 +145,12 @@ namespace Infragistics.Win.Misc
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class ValueListItem
-	{
-		public ValueListItem(object dataValue, string displayText)
-		{
-			this.DataValue = dataValue;
-			this.DisplayText = displayText ?? (dataValue == null ? "" : dataValue.ToString());
-		}
-
-		public object DataValue { get; private set; }
-		public string DisplayText { get; private set; }
-
-		public override string ToString()
-		{
-			return this.DisplayText;
-		}
-	}
-
-	public class ValueListItemsCollection
+	// The combo box's items as the product's value list items.
+	public class ComboEditorItemsCollection
 	{
 		private ComboBox.ObjectCollection items;
 
-		internal ValueListItemsCollection(ComboBox.ObjectCollection items)
+		internal ComboEditorItemsCollection(ComboBox.ObjectCollection items)
 		{
 			this.items = items;
 		}
@@ -179,7 +164,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public ValueListItem Add(object dataValue, string displayText)
 		{
-			ValueListItem item = new ValueListItem(dataValue, displayText);
+			ValueListItem item = new ValueListItem(dataValue, displayText ?? (dataValue == null ? "" : dataValue.ToString()));
 			this.items.Add(item);
 			return item;
 		}
@@ -196,7 +181,7 @@ namespace Infragistics.Win.UltraWinEditors
 		public event System.EventHandler SelectionChanged;
 
 		public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
-		public new ValueListItemsCollection Items { get { return new ValueListItemsCollection(base.Items); } }
+		public new ComboEditorItemsCollection Items { get { return new ComboEditorItemsCollection(base.Items); } }
 		public object Value { get { return this.SelectedItem == null ? null : ((ValueListItem)this.SelectedItem).DataValue; } }
 
 		public new DropDownStyle DropDownStyle

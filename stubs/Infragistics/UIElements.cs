@@ -43,10 +43,14 @@ namespace Infragistics.Win
 
 	public abstract class AppearanceBase
 	{
-		public abstract Color BackColor { get; set; }
-		public abstract Color BackColor2 { get; set; }
-		public abstract GradientStyle BackGradientStyle { get; set; }
-		public abstract Color ForeColor { get; set; }
+		public Color BackColor { get; set; }
+		public Color BackColor2 { get; set; }
+		public GradientStyle BackGradientStyle { get; set; }
+		public Color ForeColor { get; set; }
+	}
+
+	public partial class Appearance : AppearanceBase
+	{
 	}
 
 	public static class Office2003Colors

@@ -54,8 +54,6 @@ namespace Infragistics.Win
 		}
 
 		public string Key { get; private set; }
-		public Color BackColor { get; set; }
-		public Color ForeColor { get; set; }
 		public object Image { get; set; }
 		public Alpha ThemedElementAlpha { get; set; }
 		public HAlign TextHAlign { get; set; }
