@@ -45,7 +45,6 @@ namespace Infragistics.Win.Layout
 		public FillType Fill { get; set; }
 		public Insets Insets { get { return this.insets; } }
 		public int OriginX { get; set; }
-		public int OriginY { get; set; }
 		public float WeightX { get; set; }
 	}
 }

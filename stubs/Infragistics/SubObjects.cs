@@ -28,7 +28,7 @@ namespace Infragistics.Shared
 
 		public object Source { get; private set; }
 		public object PropId { get; private set; }
-		public PropChangeInfo Trigger { get; private set; }
+		private PropChangeInfo Trigger { get; set; }
 
 		// The change down the chain that started it, or the first one whose PropId is propId.
 		public PropChangeInfo FindTrigger(object propId)
@@ -46,7 +46,7 @@ namespace Infragistics.Shared
 	{
 		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
 
-		protected virtual void NotifyPropChange(object propId, PropChangeInfo trigger)
+		protected void NotifyPropChange(object propId, PropChangeInfo trigger)
 		{
 			if (this.SubObjectPropChanged != null)
 				this.SubObjectPropChanged(new PropChangeInfo(this, propId, trigger));

@@ -111,7 +111,6 @@ namespace Infragistics.Win.UltraWinTree
 
 		public int Count { get { return this.columns.Count; } }
 		public UltraTreeNodeColumn this[int index] { get { return this.columns[index]; } }
-		public UltraTreeNodeColumn this[string key] { get { return this.columns.Find(c => c.Key == key); } }
 		public object[] All { get { return this.columns.ToArray(); } }
 
 		internal UltraTreeColumnSet Owner { get; set; }

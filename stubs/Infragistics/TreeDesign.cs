@@ -76,7 +76,11 @@ namespace Infragistics.Win.UltraWinTree
 		}
 
 		public bool HasNodes { get { return base.Nodes.Count > 0; } }
-		public UltraTreeColumnSet DataColumnSetResolved { get; internal set; }
+		// The stand-in tree shows every node with its root column set.
+		public UltraTreeColumnSet DataColumnSetResolved
+		{
+			get { return this.TreeView is UltraTree ? ((UltraTree)this.TreeView).ColumnSettings.RootColumnSet : null; }
+		}
 
 		public CheckState CheckedState
 		{
