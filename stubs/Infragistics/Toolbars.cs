@@ -1,6 +1,6 @@
 // Stands in for Infragistics.Win.UltraWinToolbars: the toolbars manager keeps its tools by key and serves them as
 // context menus (a WinForms ContextMenuStrip per control), raising BeforeToolDropdown when a menu opens and ToolClick
-// when a button tool is clicked or its shortcut is pressed in the control. Dock areas are empty controls.
+// when a button tool is clicked or its shortcut is pressed in the control. Dock areas show the toolbars docked there.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return !e.Cancel;
 		}
 
-		private void OnToolClick(ToolBase tool)
+		internal void OnToolClick(ToolBase tool)
 		{
 			if (this.ToolClick != null && this.EventManager.IsEnabled(ToolbarEventIds.ToolClick))
 				this.ToolClick(this, new ToolClickEventArgs(tool));
@@ -246,9 +246,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
-	public class UltraToolbarsDockArea : Control
+	public partial class UltraToolbarsDockArea : Control
 	{
-		public DockedPosition DockedPosition { get; set; }
 		public UltraToolbarsManager ToolbarsManager { get; set; }
 	}
 }

@@ -1,6 +1,7 @@
 // Stands in for more of Infragistics.Win.UltraWinToolbars: list tools (their items shown in the menu, a click
 // raises ToolClick with the item), state buttons, popup menus shown at a point, per-event enabling, the owning menu
-// of a tool (the menu it was last shown in), toolbars held as set and their settings.
+// of a tool (the menu it was last shown in), toolbars and their settings; a dock area docks at its side and shows
+// the toolbars docked there as WinForms tool strips of the manager's tools.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -156,9 +157,23 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		public ToolbarEventManager EventManager { get { return this.eventManager; } }
 		public List<UltraToolbar> Toolbars { get { return this.toolbars; } }
+		private bool enabled = true;
+
+		internal event EventHandler EnabledChanged;
+
 		public RuntimeCustomizationOptions RuntimeCustomizationOptions { get; set; }
 		public ToolbarStyle Style { get; set; }
-		public bool Enabled { get; set; }
+
+		public bool Enabled
+		{
+			get { return this.enabled; }
+			set
+			{
+				this.enabled = value;
+				if (this.EnabledChanged != null)
+					this.EnabledChanged(this, EventArgs.Empty);
+			}
+		}
 
 		// The list's items, checked at its selected index; a click selects the item and raises ToolClick.
 		private void FillList(ToolStripItemCollection items, ListTool list)
@@ -176,6 +191,51 @@ namespace Infragistics.Win.UltraWinToolbars
 				};
 				items.Add(item);
 			}
+		}
+	}
+
+	public partial class UltraToolbarsDockArea
+	{
+		private DockedPosition dockedPosition;
+
+		public DockedPosition DockedPosition
+		{
+			get { return this.dockedPosition; }
+			set
+			{
+				this.dockedPosition = value;
+				this.Dock = value == DockedPosition.Top ? DockStyle.Top : value == DockedPosition.Bottom ? DockStyle.Bottom : value == DockedPosition.Left ? DockStyle.Left : DockStyle.Right;
+			}
+		}
+
+		// The stand-in docks every toolbar at the top; the other areas stay empty. Sent to the back, the area docks
+		// before the container's other controls, which fill the rest.
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (this.ToolbarsManager == null || this.dockedPosition != DockedPosition.Top || this.ToolbarsManager.Toolbars.Count == 0)
+			{
+				this.Height = this.Width = 0;
+				return;
+			}
+			foreach (UltraToolbar toolbar in this.ToolbarsManager.Toolbars)
+			{
+				ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Enabled = this.ToolbarsManager.Enabled };
+				foreach (ToolBase instance in toolbar.Tools)
+				{
+					ToolBase tool = this.ToolbarsManager.Tools[instance.Key];
+					ToolStripButton button = new ToolStripButton(tool.SharedProps.Caption, null, (sender, args) => this.ToolbarsManager.OnToolClick(tool));
+					button.ToolTipText = tool.SharedProps.ToolTipText;
+					if (tool is StateButtonTool)
+						button.CheckedChanged += (sender, args) => ((StateButtonTool)tool).Checked = ((ToolStripButton)sender).Checked;
+					button.CheckOnClick = tool is StateButtonTool;
+					strip.Items.Add(button);
+				}
+				this.Controls.Add(strip);
+				this.ToolbarsManager.EnabledChanged += (sender, args) => strip.Enabled = this.ToolbarsManager.Enabled;
+			}
+			this.Height = this.Controls.Count * this.Controls[0].Height;
+			this.SendToBack();
 		}
 	}
 }
