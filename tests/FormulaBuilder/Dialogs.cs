@@ -26,14 +26,15 @@ namespace Tests.FormulaBuilder
 
 		/// <summary>
 		/// Runs the action once a form of type T (and caption, if given) shows up: a modal dialog opened by another one's
-		/// handler. With repeat, it acts on every such form until the returned timer is disposed.
+		/// handler, not one open already. With repeat, it acts on every such form until the returned timer is disposed.
 		/// </summary>
 		public static Timer WhenShown<T>(Action<T> action, string caption = null, bool repeat = false) where T : Form
 		{
 			Timer timer = new Timer { Interval = 20 };
+			T[] open = Application.OpenForms.OfType<T>().ToArray();
 			timer.Tick += (sender, e) =>
 			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (caption == null || f.Text == caption));
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !open.Contains(f) && (caption == null || f.Text == caption));
 				if (form == null)
 					return;
 				if (!repeat)
