@@ -100,6 +100,22 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
+		// The node's own style, else that of the nodes it is one of, else the tree's.
+		internal NodeStyle NodeStyleResolved
+		{
+			get
+			{
+				UltraTreeNode parent = this.Parent as UltraTreeNode;
+				UltraTree tree = this.TreeView as UltraTree;
+				NodeStyle style = this.Override.NodeStyle;
+				if (style == NodeStyle.Default)
+					style = parent != null ? parent.Nodes.Override.NodeStyle : tree != null ? tree.Nodes.Override.NodeStyle : NodeStyle.Default;
+				return style == NodeStyle.Default && tree != null ? tree.Override.NodeStyle : style;
+			}
+		}
+
+		internal bool HasCheckBox { get { return this.NodeStyleResolved == NodeStyle.CheckBox || this.NodeStyleResolved == NodeStyle.OptionButton; } }
+
 		// A change of a node is also a change of the nodes of its parent.
 		protected virtual void OnObjectPropChanged(PropChangeInfo propChange)
 		{
@@ -234,6 +250,31 @@ namespace Infragistics.Win.UltraWinTree
 
 		[DefaultValue("")]
 		public string DataMember { get; set; }
+
+		// The tree shows check boxes when one of its nodes has one; the user checks only those.
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			this.CheckBoxes |= All(this.Nodes).Any(n => n.HasCheckBox);
+		}
+
+		protected override void OnAfterCheck(TreeViewEventArgs e)
+		{
+			UltraTreeNode node = e.Node as UltraTreeNode;
+			if (node != null && e.Action != TreeViewAction.Unknown)
+			{
+				if (node.HasCheckBox)
+					node.CheckedState = node.Checked ? CheckState.Checked : CheckState.Unchecked;
+				else
+					node.Checked = false;
+			}
+			base.OnAfterCheck(e);
+		}
+
+		private static IEnumerable<UltraTreeNode> All(TreeNodesCollection nodes)
+		{
+			return nodes.SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+		}
 
 		public void SaveAsBinary(Stream stream)
 		{
