@@ -1,7 +1,6 @@
 // Stands in for the object model base of Infragistics.Shared: disposable objects, sub-objects with a key that
 // report their property changes (PropChangeInfo chains a change to the one that triggered it).
 using System;
-using System.ComponentModel;
 
 namespace Infragistics.Shared
 {
