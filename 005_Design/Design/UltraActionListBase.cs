@@ -21,6 +21,12 @@ namespace Infragistics.Win.Design
 
 		public T Product { get { return this.product; } }
 
+		// The services of the product's site (Mono's DesignerActionList.GetService finds none).
+		private object ProductService(Type serviceType)
+		{
+			return this.product.Site == null ? null : this.product.Site.GetService(serviceType);
+		}
+
 		protected abstract void CreateActionItems(DesignerActionItemCollection actionItems);
 
 		public override DesignerActionItemCollection GetSortedActionItems()
@@ -69,34 +75,35 @@ namespace Infragistics.Win.Design
 			this.SetValue(path, value, false);
 		}
 
-		// Sets the property inside a designer transaction, telling the change service; if refresh is set, the
+		// Sets the property inside a designer transaction. The property of a sited product tells the change service
+		// itself; a property of one of its objects is told here as a change of the product. If refresh is set, the
 		// component's properties are read anew (its designer may filter them by the value) and the smart-tag panel
 		// (when the host has one) is refreshed.
 		protected void SetValue(string path, object value, bool refresh)
 		{
 			PropertyDescriptor property = this.Find(path, out object owner);
-			IDesignerHost host = this.GetService(typeof(IDesignerHost)) as IDesignerHost;
+			IDesignerHost host = this.ProductService(typeof(IDesignerHost)) as IDesignerHost;
 			using (DesignerTransaction transaction = host == null ? null : host.CreateTransaction(path))
 			{
-				IComponentChangeService changes = this.GetService(typeof(IComponentChangeService)) as IComponentChangeService;
-				object oldValue = property.GetValue(owner);
+				IComponentChangeService changes = owner == this.product ? null : this.ProductService(typeof(IComponentChangeService)) as IComponentChangeService;
 				if (changes != null)
-					changes.OnComponentChanging(this.product, property);
+					changes.OnComponentChanging(this.product, null);
 				property.SetValue(owner, value);
 				if (changes != null)
-					changes.OnComponentChanged(this.product, property, oldValue, value);
+					changes.OnComponentChanged(this.product, null, null, null);
 				if (transaction != null)
 					transaction.Commit();
 			}
 			if (!refresh)
 				return;
 			TypeDescriptor.Refresh(this.product);
-			DesignerActionUIService ui = this.GetService(typeof(DesignerActionUIService)) as DesignerActionUIService;
+			DesignerActionUIService ui = this.ProductService(typeof(DesignerActionUIService)) as DesignerActionUIService;
 			if (ui != null)
 				ui.Refresh(this.product);
 		}
 
-		// Opens the property's UITypeEditor on its value and sets what it returns.
+		// Opens the property's UITypeEditor on its value and sets what it returns; a read-only value (a collection)
+		// is changed in place by the editor.
 		protected void ShowUITypeEditor(string path)
 		{
 			PropertyDescriptor property = this.Find(path, out object owner);
@@ -104,8 +111,12 @@ namespace Infragistics.Win.Design
 			if (editor == null)
 				return;
 			EditorContext context = new EditorContext(this, owner, property);
+			if (property.IsReadOnly)
+				context.OnComponentChanging();
 			object value = editor.EditValue(context, context, property.GetValue(owner));
-			if (!property.IsReadOnly)
+			if (property.IsReadOnly)
+				context.OnComponentChanged();
+			else
 				this.SetValue(path, value);
 		}
 
@@ -143,16 +154,22 @@ namespace Infragistics.Win.Design
 
 			public object GetService(Type serviceType)
 			{
-				return serviceType == typeof(IWindowsFormsEditorService) ? this : this.list.GetService(serviceType);
+				return serviceType == typeof(IWindowsFormsEditorService) ? this : this.list.ProductService(serviceType);
 			}
 
 			public bool OnComponentChanging()
 			{
+				IComponentChangeService changes = this.GetService(typeof(IComponentChangeService)) as IComponentChangeService;
+				if (changes != null)
+					changes.OnComponentChanging(this.list.product, null);
 				return true;
 			}
 
 			public void OnComponentChanged()
 			{
+				IComponentChangeService changes = this.GetService(typeof(IComponentChangeService)) as IComponentChangeService;
+				if (changes != null)
+					changes.OnComponentChanged(this.list.product, null, null, null);
 			}
 
 			public DialogResult ShowDialog(Form dialog)

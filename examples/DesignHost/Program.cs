@@ -35,7 +35,8 @@ static class Program
 		}
 	}
 
-	// The designer's verbs, and its action lists' methods and properties (enum values to pick, flags to toggle).
+	// The designer's verbs, and its action lists' methods (called by name: Mono's DesignerActionMethodItem.Invoke is
+	// not implemented) and properties (enum values to pick).
 	static void Fill(ToolStripMenuItem verbs, ToolStripMenuItem actions, IDesigner designer, PropertyGrid grid)
 	{
 		verbs.DropDownItems.Clear();
@@ -57,7 +58,7 @@ static class Program
 				DesignerActionMethodItem method = item as DesignerActionMethodItem;
 				DesignerActionPropertyItem property = item as DesignerActionPropertyItem;
 				if (method != null)
-					actions.DropDownItems.Add(method.DisplayName, null, (sender, e) => { method.Invoke(); grid.Refresh(); });
+					actions.DropDownItems.Add(method.DisplayName, null, (sender, e) => { l.GetType().GetMethod(method.MemberName).Invoke(l, null); grid.Refresh(); });
 				else if (property != null)
 				{
 					PropertyDescriptor descriptor = TypeDescriptor.GetProperties(list)[property.MemberName];

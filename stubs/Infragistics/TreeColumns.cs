@@ -6,8 +6,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Design;
+using System.Linq;
 using Infragistics.Shared;
 using Infragistics.Win.Layout;
 
@@ -140,7 +143,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
-	[TypeConverter(typeof(ExpandableObjectConverter))]
+	[TypeConverter(typeof(ExpandableObjectConverter)), DefaultProperty("Key")]
 	public class UltraTreeColumnSet : KeyedSubObjectBase
 	{
 		private ColumnsCollection columns = new ColumnsCollection();
@@ -173,10 +176,10 @@ namespace Infragistics.Win.UltraWinTree
 		public NodeLayoutLabelPosition LabelPosition { get; set; }
 	}
 
+	// A list, so that the standard collection editor edits the column sets; a set added is one of the settings'.
 	[TypeConverter(typeof(ItemsConverter))]
-	public class ColumnSetsCollection : IEnumerable
+	public class ColumnSetsCollection : CollectionBase
 	{
-		private List<UltraTreeColumnSet> sets = new List<UltraTreeColumnSet>();
 		private UltraTreeColumnSettings owner;
 
 		internal ColumnSetsCollection(UltraTreeColumnSettings owner)
@@ -184,9 +187,8 @@ namespace Infragistics.Win.UltraWinTree
 			this.owner = owner;
 		}
 
-		public int Count { get { return this.sets.Count; } }
-		public UltraTreeColumnSet this[int index] { get { return this.sets[index]; } }
-		public UltraTreeColumnSet this[string key] { get { return this.sets.Find(s => s.Key == key); } }
+		public UltraTreeColumnSet this[int index] { get { return (UltraTreeColumnSet)this.List[index]; } }
+		public UltraTreeColumnSet this[string key] { get { return this.InnerList.Cast<UltraTreeColumnSet>().FirstOrDefault(s => s.Key == key); } }
 
 		public UltraTreeColumnSet Add(string key)
 		{
@@ -198,28 +200,17 @@ namespace Infragistics.Win.UltraWinTree
 
 		public void Add(UltraTreeColumnSet set)
 		{
-			set.ColumnSettings = this.owner;
-			this.sets.Add(set);
+			this.List.Add(set);
 		}
 
 		public int IndexOf(UltraTreeColumnSet set)
 		{
-			return this.sets.IndexOf(set);
+			return this.List.IndexOf(set);
 		}
 
-		public void RemoveAt(int index)
+		protected override void OnInsert(int index, object value)
 		{
-			this.sets.RemoveAt(index);
-		}
-
-		public void Clear()
-		{
-			this.sets.Clear();
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return this.sets.GetEnumerator();
+			((UltraTreeColumnSet)value).ColumnSettings = this.owner;
 		}
 	}
 
@@ -239,6 +230,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 
 		internal UltraTree Control { get; private set; }
+		[Editor(typeof(CollectionEditor), typeof(UITypeEditor))]
 		public ColumnSetsCollection ColumnSets { get { return this.columnSets; } }
 		public int RootColumnSetIndex { get; set; }
 		public bool AutoGenerateColumnSets { get; set; }

@@ -117,6 +117,14 @@ namespace Tests.TreeDesigners
 			Assert.Equal(1, changes);
 			Assert.Equal(new[] { "DataSource", "DataMember", "Dock", "ViewStyle", "NodeConnectorStyle", "EditNodes", "EditColumnSets" },
 				list.GetSortedActionItems().Cast<DesignerActionItem>().Select(i => i is DesignerActionMethodItem ? ((DesignerActionMethodItem)i).MemberName : ((DesignerActionPropertyItem)i).MemberName));
+			WhenShown<Form>(editor =>
+			{
+				Descendants(editor).OfType<Button>().First(b => b.Text == "Add").PerformClick();
+				Descendants(editor).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+			});
+			list.GetType().GetMethod("EditColumnSets").Invoke(list, null);
+			Assert.Equal(2, this.Tree.ColumnSettings.ColumnSets.Count);
+			Assert.Equal(2, changes);
 		}
 
 		[Fact]
