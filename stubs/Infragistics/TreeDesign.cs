@@ -1,5 +1,6 @@
 // Stands in for what the UltraWinTree design-time code uses of the tree: check states that report their change up
-// the node chain (option-button nodes uncheck their siblings), node styles, data binding announced to the designer
+// the node chain (option-button nodes uncheck their siblings; the tree shows check boxes for such nodes and lets the
+// user check only those), node styles, data binding announced to the designer
 // (ITreeDesignInfo), the filters and element events (held; the stand-in draws no UI elements), the UI element
 // classes the designers test for, and Save/Load of the nodes and column settings as binary or XML.
 using System;
@@ -52,6 +53,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
+	[Editor(typeof(NodesEditor), typeof(System.Drawing.Design.UITypeEditor))]
 	public partial class TreeNodesCollection
 	{
 		private static ConditionalWeakTable<TreeNodeCollection, Override> overrides = new ConditionalWeakTable<TreeNodeCollection, Override>();

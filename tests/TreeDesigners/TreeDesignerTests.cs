@@ -125,6 +125,14 @@ namespace Tests.TreeDesigners
 			list.GetType().GetMethod("EditColumnSets").Invoke(list, null);
 			Assert.Equal(2, this.Tree.ColumnSettings.ColumnSets.Count);
 			Assert.Equal(2, changes);
+			WhenShown<Form>(editor =>
+			{
+				Descendants(editor).OfType<TextBox>().Single().Text = "Order 1\r\n\tLine 1\r\nOrder 2";
+				Descendants(editor).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+			}, "Nodes");
+			list.GetType().GetMethod("EditNodes").Invoke(list, null);
+			Assert.Equal(new[] { "Order 1", "Order 2" }, this.Tree.Nodes.Select(n => n.Text));
+			Assert.Equal("Line 1", this.Tree.Nodes[0].Nodes[0].Text);
 		}
 
 		[Fact]
