@@ -108,20 +108,86 @@ namespace Tests.ConditionalFormatting
 		[Fact]
 		public void C4_ValueAppearanceEditorOfAPropertyGridSetsTheConditions()
 		{
-			using (Form host = new Form())
+			WhenShown<ConditionValueAppearanceForm>(form =>
 			{
-				PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = column };
-				host.Controls.Add(grid);
-				host.Show();
-				grid.SelectedGridItem = grid.SelectedGridItem.Parent.GridItems["ValueBasedAppearance"];
-				WhenShown<ConditionValueAppearanceForm>(form =>
+				Add(form, ConditionOperator.GreaterThan, 100m);
+				Click(form, "btnOK");
+			});
+			EditInPropertyGrid(column, "ValueBasedAppearance");
+			Assert.Equal(new[] { "GreaterThan 100 -> no back color" }, Sample.Describe((ConditionValueAppearance)column.ValueBasedAppearance));
+		}
+
+		[Fact]
+		public void ComplementRowWrapsItsOperatorConditionAndUnwrapsItAgain()
+		{
+			ConditionRow row = new ConditionRow { Operator = ConditionOperator.StartsWith, DataValue = "ab", IsComplement = true };
+			Assert.Equal("not StartsWith ab", Sample.Describe(row.Condition));
+			row.IsComplement = false;
+			Assert.Equal("StartsWith ab", Sample.Describe(row.Condition));
+		}
+
+		[Fact]
+		public void CaseSensitivityStaysWithTheConditionWhenComplemented()
+		{
+			ConditionRow row = new ConditionRow { DataValue = "Ab", IsCaseSensitive = true };
+			row.IsComplement = true;
+			Assert.Equal("not EqualTo Ab (case sensitive)", Sample.Describe(row.Condition));
+		}
+
+		[Fact]
+		public void IsNullHidesTheValueCellOfTheDialogAndIsEmptyThatOfTheGroupDialog()
+		{
+			bool[] hidden = new bool[3];
+			Func<Form, UltraGridRow, bool> pick = (form, row) =>
+			{
+				Call(form, "grid_AfterCellListCloseUp", Grid(form), new CellEventArgs(row.Cells["Operator"]));
+				return row.Cells["Value"].Hidden && row.Cells["IsCaseSensitive"].Hidden;
+			};
+			Edit(form =>
+			{
+				UltraGridRow row = Add(form, ConditionOperator.IsNull, null);
+				hidden[0] = pick(form, row);
+				row.Cells["Operator"].Value = ConditionOperator.GreaterThan;
+				hidden[1] = pick(form, row);
+				Group(form, LogicalOperator.And, group => hidden[2] = pick(group, Add(group, ConditionOperator.IsEmpty, null)));
+				Click(form, "btnOK");
+			});
+			Assert.Equal(new[] { true, false, true }, hidden);
+		}
+
+		[Fact]
+		public void MovedRowStaysActiveAndKeepsItsNewPlace()
+		{
+			bool lastCanMoveDown = true;
+			Assert.Equal(new[] { "EqualTo 2 -> no back color", "EqualTo 3 -> no back color", "EqualTo 1 -> no back color" }, Edit(form =>
+			{
+				for (int i = 1; i <= 3; i++)
+					Add(form, ConditionOperator.EqualTo, (decimal)i);
+				Grid(form).Rows[0].Activate();
+				Click(form, "btnMoveDown");
+				Click(form, "btnMoveDown");
+				lastCanMoveDown = Get<Button>(form, "btnMoveDown").Enabled;
+				Click(form, "btnOK");
+			}));
+			Assert.False(lastCanMoveDown);
+		}
+
+		[Fact]
+		public void GroupInsideAGroupKeepsItsOwnOperator()
+		{
+			Assert.Equal(new[] { "((EqualTo 1 And EqualTo 2) Or EqualTo 3) -> no back color" }, Edit(form =>
+			{
+				Group(form, LogicalOperator.Or, outer =>
 				{
-					Add(form, ConditionOperator.GreaterThan, 100m);
-					Click(form, "btnOK");
+					Group(outer, LogicalOperator.And, inner =>
+					{
+						Add(inner, ConditionOperator.EqualTo, 1m);
+						Add(inner, ConditionOperator.EqualTo, 2m);
+					});
+					Add(outer, ConditionOperator.EqualTo, 3m);
 				});
-				Descendants(grid).OfType<Button>().Last(b => b.Visible).PerformClick();
-				Assert.Equal(new[] { "GreaterThan 100 -> no back color" }, Sample.Describe((ConditionValueAppearance)column.ValueBasedAppearance));
-			}
+				Click(form, "btnOK");
+			}));
 		}
 	}
 }

@@ -50,6 +50,19 @@ namespace Tests.FormulaBuilder
 			return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 		}
 
+		/// <summary>Shows a property grid over the component and presses its property's editor button (the last one, "...").</summary>
+		public static void EditInPropertyGrid(object component, string property)
+		{
+			using (Form host = new Form())
+			{
+				PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = component };
+				host.Controls.Add(grid);
+				host.Show();
+				grid.SelectedGridItem = grid.SelectedGridItem.Parent.GridItems[property];
+				Descendants(grid).OfType<Button>().Last(b => b.Visible).PerformClick();
+			}
+		}
+
 		public static UltraTreeNode Node(TreeNodesCollection nodes, string text)
 		{
 			foreach (UltraTreeNode node in nodes)

@@ -97,20 +97,13 @@ namespace Tests.FormulaBuilder
 		[Fact]
 		public void F4_FormulaEditorOfAPropertyGridReturnsTheNewFormula()
 		{
-			using (Form host = new Form())
+			WhenShown<FormulaBuilderDialog>(dialog =>
 			{
-				PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = column };
-				host.Controls.Add(grid);
-				host.Show();
-				grid.SelectedGridItem = grid.SelectedGridItem.Parent.GridItems["Formula"];
-				WhenShown<FormulaBuilderDialog>(dialog =>
-				{
-					Pick(dialog, "operandsTree", "operandsTree_KeyDown", "TaxRate");
-					Click(dialog, "OKButton");
-				});
-				Descendants(grid).OfType<Button>().Single(b => b.Visible).PerformClick();
-				Assert.Equal("[//NamedReferences/TaxRate]", column.Formula);
-			}
+				Pick(dialog, "operandsTree", "operandsTree_KeyDown", "TaxRate");
+				Click(dialog, "OKButton");
+			});
+			EditInPropertyGrid(column, "Formula");
+			Assert.Equal("[//NamedReferences/TaxRate]", column.Formula);
 		}
 
 		[Fact]
