@@ -549,6 +549,11 @@ namespace Infragistics.Win.UltraWinGrid
 					this.editors[cell] = editor;
 					this.table.Controls.Add(editor);
 				}
+			this.table.RowCount = rows.Count + 2;
+			this.table.RowStyles.Clear();
+			for (int i = 0; i <= rows.Count; i++)
+				this.table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+			this.table.RowStyles.Add(new RowStyle(SizeType.Percent, 100f));
 			this.table.ResumeLayout();
 			this.showing = false;
 			this.PerformAction(UltraGridAction.EnterEditMode);
