@@ -20,8 +20,10 @@ static class Program
 		}
 		Console.WriteLine("Formula: {0}", column.Formula);
 		ConditionValueAppearance appearance = column.ValueBasedAppearance as ConditionValueAppearance;
-		if (appearance != null)
-			foreach (string line in Sample.Describe(appearance))
-				Console.WriteLine("Condition: {0}", line);
+		if (appearance == null)
+			return;
+		Console.WriteLine("Apply all matching conditions: {0}", appearance.ApplyAllMatchingConditions);
+		foreach (string line in Sample.Describe(appearance))
+			Console.WriteLine("Condition: {0}", line);
 	}
 }

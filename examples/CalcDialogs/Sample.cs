@@ -1,7 +1,6 @@
 // The host's part of the formula builder and the condition dialogs: references of a grid (a band and three columns)
 // and a named reference, the calc manager that holds them and three functions, and a grid column (the stand-in's
 // Formula property is edited with FormulaUITypeEditor, its ValueBasedAppearance with ValueAppearanceUITypeEditor).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +8,6 @@ using Infragistics.Win;
 using Infragistics.Win.CalcEngine;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinCalcManager;
-using Infragistics.Win.UltraWinCalcManager.FormulaBuilder;
 
 namespace CalcDialogs
 {

@@ -1,9 +1,9 @@
 // Stands in for Infragistics.Win.UltraWinGrid: a grid bound to an UltraDataSource or to a list of objects. Its rows
 // mirror the data source's rows or the list's items, in their order, and its cells read and write through to them
-// (to an object's property of the column's key, else to the row's own value of an unbound column); with AllowAddNew.FixedAddRowOnTop it has a template add row
-// whose values become a new data row when updated. It raises the layout, row and activation events. It shows its rows
-// as a table of text boxes, one per cell (read-only unless the column allows editing), the template add row on top;
-// it draws no elements of its own, so it has no UI element to hit-test.
+// (to the item's property of the column's key, else to the row's own value of an unbound column); with
+// AllowAddNew.FixedAddRowOnTop it has a template add row whose values become a new data row when updated. It raises
+// the layout, row, cell and activation events. It shows its rows as a table with a WinForms control per cell (see
+// GridList.cs), the template add row on top; it draws no elements of its own, so it has no UI element to hit-test.
 using System;
 using System.Collections;
 using System.Collections.Generic;
