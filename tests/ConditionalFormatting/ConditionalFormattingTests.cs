@@ -60,6 +60,7 @@ namespace Tests.ConditionalFormatting
 		[Fact]
 		public void C1_OperatorAndTrueConditionsMovedAndDeletedComeBackInRowOrder()
 		{
+			bool applyAll = true;
 			Assert.Equal(new[] { "true -> back color Green", "GreaterThan 100 -> back color Red" }, Edit(form =>
 			{
 				Add(form, ConditionOperator.GreaterThan, 100m);
@@ -69,8 +70,11 @@ namespace Tests.ConditionalFormatting
 				Click(form, "btnMoveUp");
 				Add(form, ConditionOperator.EqualTo, 5m);
 				Click(form, "btnDeleteCondition");
+				Get<CheckBox>(form, "chkApplyAllConditions").Checked = false;
 				Click(form, "btnOK");
+				applyAll = form.ConditionValueAppearance.ApplyAllMatchingConditions;
 			}));
+			Assert.False(applyAll);
 		}
 
 		[Fact]
