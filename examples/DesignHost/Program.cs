@@ -23,7 +23,7 @@ static class Program
 		ISelectionService selection = (ISelectionService)surface.DesignSurface.GetService(typeof(ISelectionService));
 		using (Form form = new Form { Text = "Design host", Width = 1100, Height = 640 })
 		{
-			PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Right, Width = 320 };
+			PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Right, Width = 360, PropertySort = PropertySort.Alphabetical };
 			Control view = (Control)surface.DesignSurface.View;
 			view.Dock = DockStyle.Fill;
 			MenuStrip menu = new MenuStrip();
@@ -88,7 +88,8 @@ static class Program
 		}
 	}
 
-	// The designer's verbs, and its action lists' methods and properties (enum values to pick, flags to toggle).
+	// The designer's verbs, and its action lists' methods (called by name: Mono's DesignerActionMethodItem.Invoke is
+	// not implemented) and properties (enum and true/false values to pick, a modal editor to open).
 	static void Fill(ToolStripMenuItem verbs, ToolStripMenuItem actions, IDesigner designer, PropertyGrid grid)
 	{
 		verbs.DropDownItems.Clear();

@@ -1,5 +1,5 @@
 // Stands in for the parts of the Infragistics grid, tree, toolbars and tab control that the list view designer
-// dialog uses beyond the others: appearance gradients, the grid element its creation filter works on, row events,
+// dialog uses beyond the others: text trimming, the grid element its creation filter works on, row events,
 // header and border settings; tree node activation, multiple selection and moves; toolbar option sets of state
 // buttons; tab selection.
 using System;
@@ -52,10 +52,8 @@ namespace Infragistics.Win
 {
 	public enum TextTrimming { None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
 
-	public partial class Appearance : AppearanceBase
+	public partial class Appearance
 	{
-		public override System.Drawing.Color BackColor2 { get; set; }
-		public override GradientStyle BackGradientStyle { get; set; }
 		public TextTrimming TextTrimming { get; set; }
 	}
 

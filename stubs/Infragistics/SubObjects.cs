@@ -1,7 +1,6 @@
 // Stands in for the object model base of Infragistics.Shared: disposable objects, sub-objects with a key that
 // report their property changes (PropChangeInfo chains a change to the one that triggered it).
 using System;
-using System.ComponentModel;
 
 namespace Infragistics.Shared
 {
@@ -28,7 +27,7 @@ namespace Infragistics.Shared
 
 		public object Source { get; private set; }
 		public object PropId { get; private set; }
-		public PropChangeInfo Trigger { get; private set; }
+		private PropChangeInfo Trigger { get; set; }
 
 		// The first source down the chain of the given type.
 		public object FindSource(Type type)
@@ -55,7 +54,7 @@ namespace Infragistics.Shared
 	{
 		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
 
-		protected virtual void NotifyPropChange(object propId, PropChangeInfo trigger)
+		protected void NotifyPropChange(object propId, PropChangeInfo trigger)
 		{
 			if (this.SubObjectPropChanged != null)
 				this.SubObjectPropChanged(new PropChangeInfo(this, propId, trigger));

@@ -1,6 +1,6 @@
 // Stands in for Infragistics.Win.UltraWinToolbars: the toolbars manager keeps its tools by key and serves them as
 // context menus (a WinForms ContextMenuStrip per control), raising BeforeToolDropdown when a menu opens and ToolClick
-// when a button tool is clicked or its shortcut is pressed in the control. Dock areas are empty controls.
+// when a button tool is clicked or its shortcut is pressed in the control. Dock areas show the toolbars docked there.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -248,7 +248,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	public partial class UltraToolbarsDockArea : Control
 	{
-		public DockedPosition DockedPosition { get; set; }
 		public UltraToolbarsManager ToolbarsManager { get; set; }
 	}
 }

@@ -1,12 +1,12 @@
 // Stands in for what the UltraWinTree design-time code uses of the tree: check states that report their change up
-// the node chain (option-button nodes uncheck their siblings), node styles, data binding announced to the designer
+// the node chain (option-button nodes uncheck their siblings; the tree shows check boxes for such nodes and lets the
+// user check only those), node styles, data binding announced to the designer
 // (ITreeDesignInfo), the filters and element events (held; the stand-in draws no UI elements), the UI element
 // classes the designers test for, and Save/Load of the nodes and column settings as binary or XML.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -52,6 +52,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
+	[Editor(typeof(NodesEditor), typeof(System.Drawing.Design.UITypeEditor))]
 	public partial class TreeNodesCollection
 	{
 		private static ConditionalWeakTable<TreeNodeCollection, Override> overrides = new ConditionalWeakTable<TreeNodeCollection, Override>();
@@ -75,7 +76,11 @@ namespace Infragistics.Win.UltraWinTree
 		}
 
 		public bool HasNodes { get { return base.Nodes.Count > 0; } }
-		public UltraTreeColumnSet DataColumnSetResolved { get; internal set; }
+		// The stand-in tree shows every node with its root column set.
+		public UltraTreeColumnSet DataColumnSetResolved
+		{
+			get { return this.TreeView is UltraTree ? ((UltraTree)this.TreeView).ColumnSettings.RootColumnSet : null; }
+		}
 
 		public CheckState CheckedState
 		{
@@ -94,6 +99,22 @@ namespace Infragistics.Win.UltraWinTree
 							sibling.CheckedState = CheckState.Unchecked;
 			}
 		}
+
+		// The node's own style, else that of the nodes it is one of, else the tree's.
+		internal NodeStyle NodeStyleResolved
+		{
+			get
+			{
+				UltraTreeNode parent = this.Parent as UltraTreeNode;
+				UltraTree tree = this.TreeView as UltraTree;
+				NodeStyle style = this.Override.NodeStyle;
+				if (style == NodeStyle.Default)
+					style = parent != null ? parent.Nodes.Override.NodeStyle : tree != null ? tree.Nodes.Override.NodeStyle : NodeStyle.Default;
+				return style == NodeStyle.Default && tree != null ? tree.Override.NodeStyle : style;
+			}
+		}
+
+		internal bool HasCheckBox { get { return this.NodeStyleResolved == NodeStyle.CheckBox || this.NodeStyleResolved == NodeStyle.OptionButton; } }
 
 		// A change of a node is also a change of the nodes of its parent.
 		protected virtual void OnObjectPropChanged(PropChangeInfo propChange)
@@ -229,6 +250,31 @@ namespace Infragistics.Win.UltraWinTree
 
 		[DefaultValue("")]
 		public string DataMember { get; set; }
+
+		// The tree shows check boxes when one of its nodes has one; the user checks only those.
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			this.CheckBoxes |= All(this.Nodes).Any(n => n.HasCheckBox);
+		}
+
+		protected override void OnAfterCheck(TreeViewEventArgs e)
+		{
+			UltraTreeNode node = e.Node as UltraTreeNode;
+			if (node != null && e.Action != TreeViewAction.Unknown)
+			{
+				if (node.HasCheckBox)
+					node.CheckedState = node.Checked ? CheckState.Checked : CheckState.Unchecked;
+				else
+					node.Checked = false;
+			}
+			base.OnAfterCheck(e);
+		}
+
+		private static IEnumerable<UltraTreeNode> All(TreeNodesCollection nodes)
+		{
+			return nodes.SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+		}
 
 		public void SaveAsBinary(Stream stream)
 		{

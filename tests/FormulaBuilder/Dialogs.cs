@@ -26,14 +26,15 @@ namespace Tests.FormulaBuilder
 
 		/// <summary>
 		/// Runs the action once a form of type T (and caption, if given) shows up: a modal dialog opened by another one's
-		/// handler. With repeat, it acts on every such form until the returned timer is disposed.
+		/// handler, not one open already. With repeat, it acts on every such form until the returned timer is disposed.
 		/// </summary>
 		public static Timer WhenShown<T>(Action<T> action, string caption = null, bool repeat = false) where T : Form
 		{
 			Timer timer = new Timer { Interval = 20 };
+			T[] open = Application.OpenForms.OfType<T>().ToArray();
 			timer.Tick += (sender, e) =>
 			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (caption == null || f.Text == caption));
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !open.Contains(f) && (caption == null || f.Text == caption));
 				if (form == null)
 					return;
 				if (!repeat)
@@ -47,6 +48,19 @@ namespace Tests.FormulaBuilder
 		public static IEnumerable<Control> Descendants(Control control)
 		{
 			return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+		}
+
+		/// <summary>Shows a property grid over the component and presses its property's editor button (the last one, "...").</summary>
+		public static void EditInPropertyGrid(object component, string property)
+		{
+			using (Form host = new Form())
+			{
+				PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = component };
+				host.Controls.Add(grid);
+				host.Show();
+				grid.SelectedGridItem = grid.SelectedGridItem.Parent.GridItems[property];
+				Descendants(grid).OfType<Button>().Last(b => b.Visible).PerformClick();
+			}
 		}
 
 		public static UltraTreeNode Node(TreeNodesCollection nodes, string text)
