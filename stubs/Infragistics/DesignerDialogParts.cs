@@ -359,7 +359,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.isChecked = value;
 				if (this.ToolbarsManager == null)
 					return;
-				if (value && this.OptionSetKey != null)
+				if (value && !string.IsNullOrEmpty(this.OptionSetKey))
 					foreach (StateButtonTool other in this.ToolbarsManager.Tools.Items.OfType<StateButtonTool>().Where(t => t != this && t.OptionSetKey == this.OptionSetKey))
 						other.Checked = false;
 				this.ToolbarsManager.OnToolClick(this);
@@ -404,46 +404,6 @@ namespace Infragistics.Win.UltraWinTabControl
 		{
 			get { return this.tabs.Items.Find(t => t.Button.Checked); }
 			set { value.Button.Checked = true; }
-		}
-	}
-}
-
-namespace Infragistics.Win.UltraWinToolbars
-{
-	// The top dock area shows the manager's toolbars as tool strips: a button per tool, checked for a checked state
-	// button; a click raises ToolClick, or checks the state button.
-	public partial class UltraToolbarsDockArea
-	{
-		protected override void OnCreateControl()
-		{
-			base.OnCreateControl();
-			if (this.DockedPosition != DockedPosition.Top || this.ToolbarsManager == null || this.ToolbarsManager.Toolbars.Count == 0)
-				return;
-			this.Dock = DockStyle.Top;
-			UltraToolbarsManager manager = this.ToolbarsManager;
-			foreach (UltraToolbar toolbar in manager.Toolbars)
-			{
-				ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
-				foreach (ToolBase instance in toolbar.Tools)
-				{
-					ToolBase tool = manager.Tools[instance.Key] ?? instance;
-					ToolStripButton button = new ToolStripButton(tool.SharedProps.Caption) { Tag = tool };
-					button.Click += (sender, e) =>
-					{
-						StateButtonTool state = tool as StateButtonTool;
-						if (state != null)
-							state.Checked = true;
-						else
-							manager.OnToolClick(tool);
-						foreach (ToolStripButton b in strip.Items.OfType<ToolStripButton>())
-							b.Checked = b.Tag is StateButtonTool && ((StateButtonTool)b.Tag).Checked;
-					};
-					button.Checked = tool is StateButtonTool && ((StateButtonTool)tool).Checked;
-					strip.Items.Add(button);
-				}
-				this.Controls.Add(strip);
-				this.Height = strip.GetPreferredSize(new System.Drawing.Size(this.Width, 0)).Height;
-			}
 		}
 	}
 }

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
@@ -220,21 +221,30 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			foreach (UltraToolbar toolbar in this.ToolbarsManager.Toolbars)
 			{
-				ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Enabled = this.ToolbarsManager.Enabled };
+				ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow, Enabled = this.ToolbarsManager.Enabled };
 				foreach (ToolBase instance in toolbar.Tools)
 				{
 					ToolBase tool = this.ToolbarsManager.Tools[instance.Key];
-					ToolStripButton button = new ToolStripButton(tool.SharedProps.Caption, null, (sender, args) => this.ToolbarsManager.OnToolClick(tool));
+					StateButtonTool state = tool as StateButtonTool;
+					ToolStripButton button = new ToolStripButton(tool.SharedProps.Caption, null, (sender, args) =>
+					{
+						// A state button's change raises ToolClick; a checked button of an option set stays checked.
+						if (state == null)
+							this.ToolbarsManager.OnToolClick(tool);
+						else
+							state.Checked = state.OptionSet != null || !state.Checked;
+						foreach (ToolStripButton other in strip.Items)
+							other.Checked = other.Tag is StateButtonTool && ((StateButtonTool)other.Tag).Checked;
+					});
 					button.ToolTipText = tool.SharedProps.ToolTipText;
-					if (tool is StateButtonTool)
-						button.CheckedChanged += (sender, args) => ((StateButtonTool)tool).Checked = ((ToolStripButton)sender).Checked;
-					button.CheckOnClick = tool is StateButtonTool;
+					button.Tag = tool;
+					button.Checked = state != null && state.Checked;
 					strip.Items.Add(button);
 				}
 				this.Controls.Add(strip);
 				this.ToolbarsManager.EnabledChanged += (sender, args) => strip.Enabled = this.ToolbarsManager.Enabled;
 			}
-			this.Height = this.Controls.Count * this.Controls[0].Height;
+			this.Height = this.Controls.Cast<Control>().Sum(c => c.GetPreferredSize(new Size(this.Width, 0)).Height);
 			this.SendToBack();
 		}
 	}
