@@ -106,6 +106,23 @@ namespace Tests.Designers
 		}
 
 		[Fact]
+		public void ColumnAddedAfterARemoveGetsAKeyOfItsOwn()
+		{
+			UltraListViewDesignerForm dialog = Dialog();
+			dialog.Show();
+			Call(dialog, "AddColumn");
+			Call(dialog, "AddColumn");
+			UltraTree tree = Get<UltraTree>(dialog, "treeColumns");
+			tree.SelectedNodes.Clear();
+			tree.Nodes.First(n => n.Key == "SubItemColumn 0").Selected = true;
+			WhenShown<Form>(box => Descendants(box).OfType<Button>().First(b => b.Text.Replace("&", "") == "OK").PerformClick(), "Remove Columns");
+			Call(dialog, "RemoveColumns");
+			Call(dialog, "AddColumn");
+			Assert.Equal(new[] { "SubItemColumn 1", "SubItemColumn 2" }, this.ListView.SubItemColumns.Select(c => c.Key));
+			dialog.Close();
+		}
+
+		[Fact]
 		public void DataEntryWritesItemValuesAndSubItemValues()
 		{
 			UltraListViewDesignerForm dialog = Dialog();

@@ -1373,6 +1373,8 @@ namespace Infragistics.Win.UltraWinListView.Design
 			{
 				listColumnIndex = this.listView.SubItemColumns.IndexOf( listColumn );
 			}
+			while ( this.udsData.Band.Columns.Exists( "SubItemColumn " + listColumnIndex ) )
+				listColumnIndex++;
 			return "SubItemColumn " + listColumnIndex; // UltraListViewColumnBase implements IKeyedSubObject.
 		}
 
