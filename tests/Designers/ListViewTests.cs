@@ -22,9 +22,14 @@ namespace Tests.Designers
 		UltraListView ListView { get { return this.surface.ListView; } }
 		UltraListViewDesigner Designer { get { return (UltraListViewDesigner)this.surface.Host.GetDesigner(this.ListView); } }
 
-		UltraListViewDesignerForm Dialog()
+		/// <summary>The designer dialog on its Columns tab, shown, with the given number of columns added.</summary>
+		UltraListViewDesignerForm Shown(int columns)
 		{
-			return new UltraListViewDesignerForm(this.Designer, this.ListView, DesignerDialogTab.Columns);
+			UltraListViewDesignerForm dialog = new UltraListViewDesignerForm(this.Designer, this.ListView, DesignerDialogTab.Columns);
+			dialog.Show();
+			for (int i = 0; i < columns; i++)
+				Call(dialog, "AddColumn");
+			return dialog;
 		}
 
 		static string[] Order(UltraListView listView, UltraListViewStyle view)
@@ -91,10 +96,7 @@ namespace Tests.Designers
 		[Fact]
 		public void ColumnsReorderSeparatelyInDetailsAndTilesViews()
 		{
-			UltraListViewDesignerForm dialog = Dialog();
-			dialog.Show();
-			Call(dialog, "AddColumn");
-			Call(dialog, "AddColumn");
+			UltraListViewDesignerForm dialog = Shown(2);
 			UltraToolbarsManager toolbars = Get<UltraToolbarsManager>(dialog, "utbColumns");
 			((StateButtonTool)toolbars.Tools["Sort Columns as Tiles View"]).Checked = true;
 			Move(dialog, "SubItemColumn 1", true);
@@ -108,10 +110,7 @@ namespace Tests.Designers
 		[Fact]
 		public void ColumnAddedAfterARemoveGetsAKeyOfItsOwn()
 		{
-			UltraListViewDesignerForm dialog = Dialog();
-			dialog.Show();
-			Call(dialog, "AddColumn");
-			Call(dialog, "AddColumn");
+			UltraListViewDesignerForm dialog = Shown(2);
 			UltraTree tree = Get<UltraTree>(dialog, "treeColumns");
 			tree.SelectedNodes.Clear();
 			tree.Nodes.First(n => n.Key == "SubItemColumn 0").Selected = true;
@@ -125,9 +124,7 @@ namespace Tests.Designers
 		[Fact]
 		public void DataEntryWritesItemValuesAndSubItemValues()
 		{
-			UltraListViewDesignerForm dialog = Dialog();
-			dialog.Show();
-			Call(dialog, "AddColumn");
+			UltraListViewDesignerForm dialog = Shown(1);
 			Enter(dialog, "k", 5, "x");
 			UltraListViewItem item = this.ListView.Items[0];
 			Assert.Equal("k", item.Key);
