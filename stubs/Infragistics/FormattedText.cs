@@ -36,7 +36,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 	public class EditorButton
 	{
-		public string Key { get; set; }
 		public string Text { get; set; }
 	}
 

@@ -13,7 +13,7 @@ using Infragistics.Win.UltraWinDataSource;
 
 namespace Infragistics.Win
 {
-	public enum PresetType { All, Appearance, Behavior }
+	public enum PresetType { All }
 
 	public interface ISupportPresets
 	{
@@ -46,7 +46,7 @@ namespace Infragistics.Win.UltraWinGrid
 		// The properties a preset sets: the layout and the grid's colours and font.
 		public string[] GetPresetProperties(PresetType presetType)
 		{
-			return presetType == PresetType.Behavior ? new[] { "DisplayLayout" } : new[] { "DisplayLayout", "BackColor", "ForeColor", "Font" };
+			return new[] { "DisplayLayout", "BackColor", "ForeColor", "Font" };
 		}
 
 		// Makes the layout's first band the data source's root band: its columns, bound.

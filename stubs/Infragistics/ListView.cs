@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinListView
 {
 	public enum UltraListViewStyle { Details, List, Icons, Thumbnails, Tiles }
 	public enum CheckBoxStyle { None, CheckBox, TriStateCheckBox, RadioButton }
-	public enum PropertyIds { Items, SubItemColumns, MainColumn, View, ItemSettings, ViewSettings, Key, Text, Value, DataType, Format, NullText, VisiblePositionInDetailsView, VisiblePositionInTilesView }
+	public enum PropertyIds { Items, SubItemColumns, MainColumn, View, Key, Text, Value, DataType, Format, NullText, VisiblePositionInDetailsView, VisiblePositionInTilesView }
 
 	public interface IListViewDesignInfo
 	{
@@ -288,7 +288,6 @@ namespace Infragistics.Win.UltraWinListView
 	public class UltraListViewDetailsViewSettings
 	{
 		public CheckBoxStyle CheckBoxStyle { get; set; }
-		public bool ColumnHeadersVisible { get; set; }
 	}
 
 	[TypeConverter(typeof(ExpandableObjectConverter))]
@@ -300,19 +299,16 @@ namespace Infragistics.Win.UltraWinListView
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraListViewIconsViewSettings
 	{
-		public int MaxLines { get; set; }
 	}
 
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraListViewThumbnailsViewSettings
 	{
-		public int Spacing { get; set; }
 	}
 
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraListViewTilesViewSettings
 	{
-		public int MaxLines { get; set; }
 	}
 
 	[Designer("Infragistics.Win.UltraWinListView.Design.UltraListViewDesigner, Pelvalio.Win.v7.3.Design")]
@@ -359,7 +355,7 @@ namespace Infragistics.Win.UltraWinListView
 			this.subItemColumns.Clear();
 			this.view = UltraListViewStyle.Details;
 			this.ItemSettings = new UltraListViewItemSettings();
-			this.ViewSettingsDetails = new UltraListViewDetailsViewSettings { ColumnHeadersVisible = true };
+			this.ViewSettingsDetails = new UltraListViewDetailsViewSettings();
 			this.ViewSettingsList = new UltraListViewListViewSettings();
 			this.ViewSettingsIcons = new UltraListViewIconsViewSettings();
 			this.ViewSettingsThumbnails = new UltraListViewThumbnailsViewSettings();
