@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using GenerationsQBSync.ApplicationLogic.Controllers;
 using GenerationsQBSync.ApplicationLogic.Tasks;
+using GenerationsQBSync.Common;
 using GenerationsQBSync.Views;
 using Xunit;
 
@@ -68,19 +69,22 @@ namespace Tests.GenerationsQBSync
 		}
 
 		[Fact]
-		public void Q2_TheLoginViewShowsTheLastSignIn()
+		public void Q2_TheLoginViewOfTheNextStartShowsTheLastSignIn()
 		{
-			MainTask task = SignIn();
-			string agencyID = null, email = null;
-			QBServer.WhenShown("Login", login =>
-			{
-				agencyID = login.Controls["agencyIDTextBox"].Text;
-				email = login.Controls["emailTextBox"].Text;
-				login.Close();
-			});
-			task.Navigator.Navigate(MainTask.LoginView);
-			Assert.Equal("Agency1", agencyID);
-			Assert.Equal("admin@sunrise.example", email);
+			SignIn();
+			AppDomain restart = AppDomain.CreateDomain("restart", null, AppDomain.CurrentDomain.SetupInformation);
+			restart.DoCallBack(LoadUserCredentials);
+			Assert.Equal("Agency1 admin@sunrise.example", restart.GetData("shown"));
+			AppDomain.Unload(restart);
+		}
+
+		/// <summary>What a Login view of a new start (a domain without the signed-in static state) is given.</summary>
+		static void LoadUserCredentials()
+		{
+			Constants.CommonFilePath = QBServer.ProfileFolder;
+			Login login = new Login();
+			new LoginController { View = login }.LoadUserCredentials();
+			AppDomain.CurrentDomain.SetData("shown", login.AgencyID + " " + login.Email);
 		}
 
 		[Fact]

@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using GenerationsQBSync.ApplicationLogic.Tasks;
+using GenerationsQBSync.Common;
 using MVCSharp.Core.Tasks;
 using MVCSharp.Winforms;
 using Tests.TalnoZaData;
@@ -13,9 +15,15 @@ namespace Tests.GenerationsQBSync
 	{
 		QBServices.Server server;
 
+		/// <summary>The tests' folder of the program's user profile (not the user's), emptied at the start.</summary>
+		public static readonly string ProfileFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Profile");
+
 		public QBServer()
 		{
 			new Databases();
+			if (Directory.Exists(ProfileFolder))
+				Directory.Delete(ProfileFolder, true);
+			Constants.CommonFilePath = ProfileFolder;
 			Start();
 		}
 

@@ -14,9 +14,9 @@ namespace GenerationsQBSync
 		[STAThread]
 		static void Main()
 		{
-			Application.EnableVisualStyles();
 			new TasksManager(WinformsViewsManager.GetDefaultConfig()).StartTask(typeof(MainTask));
-			Application.Run(Application.OpenForms["MainWindow"]);
+			if (Views.MainWindow.IsLoginFired)
+				Application.Run(Application.OpenForms["MainWindow"]);
 		}
 	}
 }
