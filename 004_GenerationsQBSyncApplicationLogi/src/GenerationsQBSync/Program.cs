@@ -6,17 +6,17 @@ using MVCSharp.Winforms;
 
 namespace GenerationsQBSync
 {
-	static class Program
-	{
-		/// <summary>
-		/// Starts the main task: the main window, disabled until the Login view signs in.
-		/// </summary>
-		[STAThread]
-		static void Main()
-		{
-			new TasksManager(WinformsViewsManager.GetDefaultConfig()).StartTask(typeof(MainTask));
-			if (Views.MainWindow.IsLoginFired)
-				Application.Run(Application.OpenForms["MainWindow"]);
-		}
-	}
+    static class Program
+    {
+        /// <summary>
+        /// Starts the main task: the main window, disabled until the Login view signs in.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            new TasksManager(WinformsViewsManager.GetDefaultConfig()).StartTask(typeof(MainTask));
+            if (Views.MainWindow.IsLoginFired)
+                Application.Run(Application.OpenForms["MainWindow"]);
+        }
+    }
 }

@@ -2,26 +2,26 @@ using GenerationsQBSync.Biz.ConfigurationService;
 
 namespace GenerationsQBSync.ApplicationLogic.Interfaces
 {
-	public interface ILoginView
-	{
-		string AgencyID { get; set; }
+    public interface ILoginView
+    {
+        string AgencyID { get; set; }
 
-		string Email { get; set; }
+        string Email { get; set; }
 
-		string Password { get; }
+        string Password { get; }
 
-		string Message { set; }
-	}
+        string Message { set; }
+    }
 
-	public interface IMainView
-	{
-		string LicenseKey { set; }
-	}
+    public interface IMainView
+    {
+        string LicenseKey { set; }
+    }
 
-	public interface ICompanySettingsView
-	{
-		AdminConfiguration Configurations { get; set; }
+    public interface ICompanySettingsView
+    {
+        AdminConfiguration Configurations { get; set; }
 
-		void ShowMessage(string message);
-	}
+        void ShowMessage(string message);
+    }
 }
