@@ -77,6 +77,23 @@ namespace Tests.Designers
 		}
 
 		[Fact]
+		public void L1_CancelLeavesTheListViewAsItWas()
+		{
+			UltraListViewSubItemColumn column = this.ListView.SubItemColumns.Add("city");
+			UltraListViewItem item = this.ListView.Items.Add(new UltraListViewItem { Key = "a", Value = "Ann" });
+			item.SubItems[column].Value = "Paris";
+			WhenShown<UltraListViewDesignerForm>(dialog =>
+			{
+				Call(dialog, "AddColumn");
+				Enter(dialog, "b", "Bob");
+				Get<Button>(dialog, "ultraButtonCancel").PerformClick();
+			});
+			this.Designer.Verbs[0].Invoke();
+			Assert.Equal(new[] { "city" }, this.ListView.SubItemColumns.Select(c => c.Key));
+			Assert.Equal(new[] { "a:Ann:Paris" }, this.ListView.Items.Select(i => i.Key + ":" + i.Value + ":" + i.SubItems[column].Value));
+		}
+
+		[Fact]
 		public void L2_ActionListSetsViewCheckBoxStyleAllowEditAndHotTracking()
 		{
 			DesignerActionList list = this.Designer.ActionLists[0];
