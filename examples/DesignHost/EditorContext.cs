@@ -1,5 +1,6 @@
-// The context a property's UITypeEditor gets from the host: the object and property edited, and an editor service
-// that shows the editor's dialogs modal.
+// The context a property's UITypeEditor or TypeConverter gets from the host: the object and property edited, the
+// designed form's container (its components are the references to pick), and an editor service that shows the
+// editor's dialogs modal.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -9,13 +10,14 @@ namespace DesignHost
 {
 	public class EditorContext : ITypeDescriptorContext, IWindowsFormsEditorService
 	{
-		public EditorContext(object instance, PropertyDescriptor property)
+		public EditorContext(object instance, PropertyDescriptor property, IContainer container = null)
 		{
 			this.Instance = instance;
 			this.PropertyDescriptor = property;
+			this.Container = container;
 		}
 
-		public IContainer Container { get { return null; } }
+		public IContainer Container { get; private set; }
 		public object Instance { get; private set; }
 		public PropertyDescriptor PropertyDescriptor { get; private set; }
 		public object GetService(Type serviceType) { return serviceType == typeof(IWindowsFormsEditorService) ? this : null; }
