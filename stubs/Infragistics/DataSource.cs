@@ -3,7 +3,7 @@
 // CellDataRequested and every write CellDataUpdating (a handler may supply or take the value, and say whether the row
 // keeps it); a value never set reads as DBNull. Rows raise RowAdding, InitializeDataRow and RowDeleted. The schema
 // (band and column keys and data types) saves to and loads from a binary stream; a change of the root band's
-// columns or of the rows is announced to the grids bound to the data source.
+// columns, of the rows or of a row's value is announced to the grids bound to the data source.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,13 +19,27 @@ namespace Infragistics.Win.UltraWinDataSource
 
 	public class UltraDataColumn
 	{
+		private string key;
+
 		public UltraDataColumn(string key)
 		{
 			this.Key = key;
 			this.DataType = typeof(string);
 		}
 
-		public string Key { get; set; }
+		internal UltraDataColumnsCollection Owner { get; set; }
+
+		// A key another column of the band has is refused.
+		public string Key
+		{
+			get { return this.key; }
+			set
+			{
+				if (this.Owner != null && value != this.key)
+					this.Owner.CheckKey(value);
+				this.key = value;
+			}
+		}
 		public Type DataType { get; set; }
 		[Browsable(false)]
 		public object Tag { get; set; }
@@ -50,7 +64,10 @@ namespace Infragistics.Win.UltraWinDataSource
 		public void AddRange(object[] columns)
 		{
 			foreach (UltraDataColumn column in columns)
+			{
+				column.Owner = this;
 				this.columns.Add(column);
+			}
 			this.OnChanged();
 		}
 
@@ -61,9 +78,8 @@ namespace Infragistics.Win.UltraWinDataSource
 
 		public UltraDataColumn Add(string key, Type dataType)
 		{
-			if (this.Exists(key))
-				throw new ArgumentException("A column with the key '" + key + "' already exists.", "key");
-			UltraDataColumn column = new UltraDataColumn(key) { DataType = dataType };
+			this.CheckKey(key);
+			UltraDataColumn column = new UltraDataColumn(key) { DataType = dataType, Owner = this };
 			this.columns.Add(column);
 			this.OnChanged();
 			return column;
@@ -74,8 +90,15 @@ namespace Infragistics.Win.UltraWinDataSource
 			return this[key] != null;
 		}
 
+		internal void CheckKey(string key)
+		{
+			if (this.Exists(key))
+				throw new ArgumentException("A column with the key '" + key + "' already exists.", "key");
+		}
+
 		public void Remove(UltraDataColumn column)
 		{
+			column.Owner = null;
 			this.columns.Remove(column);
 			this.OnChanged();
 		}
@@ -229,6 +252,8 @@ namespace Infragistics.Win.UltraWinDataSource
 						return;
 				}
 				this.values[key] = value;
+				if (this.source != null)
+					this.source.OnValueChanged(this, key);
 			}
 		}
 	}
@@ -375,6 +400,7 @@ namespace Infragistics.Win.UltraWinDataSource
 		public event CellDataRequestedEventHandler CellDataRequested;
 		public event CellDataUpdatingEventHandler CellDataUpdating;
 		internal event EventHandler Changed;
+		internal event Action<UltraDataRow, string> ValueChanged;
 
 		public UltraDataBand Band { get { return this.band; } }
 		public UltraDataRowsCollection Rows { get { return this.rows; } }
@@ -406,6 +432,12 @@ namespace Infragistics.Win.UltraWinDataSource
 		{
 			if (this.Changed != null)
 				this.Changed(this, EventArgs.Empty);
+		}
+
+		internal void OnValueChanged(UltraDataRow row, string key)
+		{
+			if (this.ValueChanged != null)
+				this.ValueChanged(row, key);
 		}
 
 		internal void OnInitializeDataRow(InitializeDataRowEventArgs e) { if (this.InitializeDataRow != null) this.InitializeDataRow(this, e); }

@@ -206,6 +206,14 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
+		// A click without Ctrl selects only the clicked node.
+		private void SelectOnly(TreeNode clicked)
+		{
+			foreach (UltraTreeNode node in this.Selection)
+				if (node != clicked)
+					node.selected = false;
+		}
+
 		internal void OnSelectionChanged()
 		{
 			if (this.AfterSelect != null)
@@ -256,7 +264,7 @@ namespace Infragistics.Win.UltraWinTree
 
 	public partial class UltraTreeNode
 	{
-		private bool selected;
+		internal bool selected;
 
 		public string Key { get { return this.Name; } }
 

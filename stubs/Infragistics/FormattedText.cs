@@ -50,6 +50,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		private object value;
 		private Appearance appearance = new Appearance();
 		private bool wrapText = true;
+		private UIElementBorderStyle borderStyle;
 		private EditorButtonsCollection buttonsLeft = new EditorButtonsCollection();
 		private EditorButtonsCollection buttonsRight = new EditorButtonsCollection();
 
@@ -76,8 +77,8 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		public UIElementBorderStyle BorderStyle
 		{
-			get { return this.label.BorderStyle == System.Windows.Forms.BorderStyle.None ? UIElementBorderStyle.Default : UIElementBorderStyle.Solid; }
-			set { this.label.BorderStyle = value == UIElementBorderStyle.Solid ? System.Windows.Forms.BorderStyle.FixedSingle : System.Windows.Forms.BorderStyle.None; }
+			get { return this.borderStyle; }
+			set { this.borderStyle = value; this.label.BorderStyle = value == UIElementBorderStyle.Solid ? System.Windows.Forms.BorderStyle.FixedSingle : System.Windows.Forms.BorderStyle.None; }
 		}
 
 		public bool WrapText

@@ -549,6 +549,7 @@ namespace Infragistics.Win.UltraWinGrid
 					Control editor = this.Editor(cell);
 					editor.Dock = DockStyle.Fill;
 					editor.Enter += (sender, e) => this.ActiveCell = cell;
+					editor.MouseDown += (sender, e) => this.OnCellClick(cell);
 					this.editors[cell] = editor;
 					this.table.Controls.Add(editor);
 				}

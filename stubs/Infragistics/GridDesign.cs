@@ -361,12 +361,16 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraDataSource old = this.DataSource as UltraDataSource;
 			if (old != null)
+			{
 				old.Changed -= this.OnSourceChanged;
+				old.ValueChanged -= this.OnSourceValueChanged;
+			}
 			this.DataSource = dataSource;
 			UltraDataSource source = dataSource as UltraDataSource;
 			if (source != null)
 			{
 				source.Changed += this.OnSourceChanged;
+				source.ValueChanged += this.OnSourceValueChanged;
 				this.SyncColumns(source);
 			}
 			this.Bind();
@@ -377,6 +381,14 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.SyncColumns((UltraDataSource)sender);
 			this.ShowRows();
+		}
+
+		// A row shown shows its new value.
+		private void OnSourceValueChanged(UltraDataRow row, string key)
+		{
+			UltraGridRow gridRow;
+			if (this.gridRows.TryGetValue(row, out gridRow) && this.layout.Bands.Count > 0 && this.layout.Bands[0].Columns[key] != null)
+				this.ShowValue(gridRow.Cells[key]);
 		}
 
 		// Adds a bound column for each data column the first band lacks and removes those whose data column went.

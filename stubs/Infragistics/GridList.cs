@@ -199,6 +199,17 @@ namespace Infragistics.Win.UltraWinGrid
 		public IUIElementDrawFilter DrawFilter { get; set; }
 		public Selected Selected { get { return this.selected; } }
 
+		// With the RowSelect click action, a click on a cell selects its row alone.
+		internal void OnCellClick(UltraGridCell cell)
+		{
+			if (this.layout.Override.CellClickAction != CellClickAction.RowSelect)
+				return;
+			this.selected.Rows.Clear();
+			this.selected.Rows.Add(cell.Row);
+			if (this.AfterSelectChange != null)
+				this.AfterSelectChange(this, new AfterSelectChangeEventArgs());
+		}
+
 		internal void OnAfterCellUpdate(UltraGridCell cell)
 		{
 			if (this.AfterCellUpdate != null)

@@ -208,6 +208,8 @@ namespace Infragistics.Win.UltraWinTree
 
 		protected override void OnAfterSelect(TreeViewEventArgs e)
 		{
+			if (e.Action == TreeViewAction.ByMouse && (Control.ModifierKeys & Keys.Control) == 0)
+				this.SelectOnly(e.Node);
 			base.OnAfterSelect(e);
 			if (this.AfterSelect != null)
 				this.AfterSelect(this, new SelectEventArgs(this.SelectedNodes));

@@ -27,6 +27,8 @@ namespace Infragistics.Win.UltraWinTree
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class UltraTreeNodeLayoutInfo
 	{
+		private int originX, originY, spanX, spanY;
+
 		public UltraTreeNodeLayoutInfo()
 		{
 			this.CellInsets = new Insets();
@@ -42,14 +44,23 @@ namespace Infragistics.Win.UltraWinTree
 		public int LabelSpan { get; set; }
 		public Size MinimumCellSize { get; set; }
 		public Size MinimumLabelSize { get; set; }
-		public int OriginX { get; set; }
-		public int OriginY { get; set; }
+		// A change of the origin or span redraws the column's tree.
+		public int OriginX { get { return this.originX; } set { this.originX = value; this.Redraw(); } }
+		public int OriginY { get { return this.originY; } set { this.originY = value; this.Redraw(); } }
 		public Size PreferredCellSize { get; set; }
 		public Size PreferredLabelSize { get; set; }
-		public int SpanX { get; set; }
-		public int SpanY { get; set; }
+		public int SpanX { get { return this.spanX; } set { this.spanX = value; this.Redraw(); } }
+		public int SpanY { get { return this.spanY; } set { this.spanY = value; this.Redraw(); } }
 		public float WeightX { get; set; }
 		public float WeightY { get; set; }
+
+		internal UltraTreeNodeColumn Column { get; set; }
+
+		private void Redraw()
+		{
+			if (this.Column != null && this.Column.Control != null)
+				this.Column.Control.Invalidate();
+		}
 
 		// Back to a relative position (-1) spanning two cells, nothing else set.
 		public void Reset()
@@ -74,6 +85,7 @@ namespace Infragistics.Win.UltraWinTree
 		public UltraTreeNodeColumn()
 		{
 			this.Visible = true;
+			this.layoutInfo.Column = this;
 		}
 
 		private bool visible;
@@ -156,6 +168,8 @@ namespace Infragistics.Win.UltraWinTree
 
 		internal void OnColumnChanged(PropChangeInfo trigger)
 		{
+			if (this.Control != null)
+				this.Control.Invalidate();
 			this.NotifyPropChange(PropertyIds.Columns, trigger);
 		}
 

@@ -159,8 +159,37 @@ namespace Infragistics.Win.UltraWinTree
 
 	public class UltraTreeUIElement : UIElement
 	{
+		// The size of a cell of the column set's grid-bag layout.
+		internal static readonly Size LayoutCell = new Size(50, 10);
+
 		public UltraTreeUIElement(UltraTree tree, Func<Point, object> contextAt) : base(null, tree, contextAt)
 		{
+		}
+
+		// In the views that show columns, a header area at the top with a header for each shown column of the root
+		// column set, placed by its layout origin and span; a relative origin (-1) follows the previous header.
+		protected override void PositionChildElements()
+		{
+			UltraTree tree = (UltraTree)this.Control;
+			this.ChildElements.Clear();
+			if (tree.ViewStyle == ViewStyle.Default || tree.ViewStyle == ViewStyle.Standard)
+				return;
+			UltraTreeColumnSet set = tree.ColumnSettings.RootColumnSet;
+			ColumnHeaderAreaUIElement area = new ColumnHeaderAreaUIElement(this, set);
+			Point next = Point.Empty;
+			foreach (UltraTreeNodeColumn column in set.Columns)
+			{
+				if (!column.Visible || column.IsChaptered)
+					continue;
+				UltraTreeNodeLayoutInfo info = column.LayoutInfo;
+				Point origin = new Point(info.OriginX < 0 ? next.X : info.OriginX, info.OriginY < 0 ? next.Y : info.OriginY);
+				UltraTreeNodeColumnHeaderUIElement header = new UltraTreeNodeColumnHeaderUIElement(area, column);
+				header.Rect = new Rectangle(origin.X * LayoutCell.Width, origin.Y * LayoutCell.Height, info.SpanX * LayoutCell.Width, info.SpanY * LayoutCell.Height);
+				area.ChildElements.Add(header);
+				area.Rect = Rectangle.Union(area.Rect, header.Rect);
+				next = new Point(origin.X + info.SpanX, origin.Y);
+			}
+			this.ChildElements.Add(area);
 		}
 	}
 
@@ -173,7 +202,7 @@ namespace Infragistics.Win.UltraWinTree
 
 	public class UltraTreeNodeColumnHeaderUIElement : UIElement
 	{
-		public UltraTreeNodeColumnHeaderUIElement(UIElement parent, UltraTreeNodeColumn column) : base(parent)
+		public UltraTreeNodeColumnHeaderUIElement(UIElement parent, UltraTreeNodeColumn column) : base(parent, column, null)
 		{
 			this.Column = column;
 		}
@@ -206,6 +235,7 @@ namespace Infragistics.Win.UltraWinTree
 		private TreeEventManager eventManager = new TreeEventManager();
 		private object dataSource;
 		private EventHandler beforeDataSourceChanged;
+		private ColumnDropManager selectionManager;
 
 		public event UIElementEventHandler MouseEnterElement;
 		public event UIElementEventHandler MouseLeaveElement;
@@ -233,7 +263,7 @@ namespace Infragistics.Win.UltraWinTree
 		public NodeConnectorStyle NodeConnectorStyle { get; set; }
 		public IUIElementCreationFilter CreationFilter { get; set; }
 		public IUIElementDrawFilter DrawFilter { get; set; }
-		public ISelectionManager SelectionManager { get { return null; } }
+		public ISelectionManager SelectionManager { get { return this.selectionManager ?? (this.selectionManager = new ColumnDropManager(this)); } }
 
 		[DefaultValue(null), AttributeProvider(typeof(IListSource)), RefreshProperties(RefreshProperties.All)]
 		public object DataSource
@@ -271,6 +301,16 @@ namespace Infragistics.Win.UltraWinTree
 			base.OnAfterCheck(e);
 		}
 
+		// The column headers show over the nodes.
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			this.element.VerifyChildElements(true);
+			foreach (UIElement area in this.element.ChildElements)
+				foreach (UIElement header in area.ChildElements)
+					header.Draw(e.Graphics, header.Rect, false, AlphaBlendMode.Disabled, true);
+		}
+
 		private static IEnumerable<UltraTreeNode> All(TreeNodesCollection nodes)
 		{
 			return nodes.SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
@@ -294,6 +334,47 @@ namespace Infragistics.Win.UltraWinTree
 		public void LoadFromXml(Stream stream)
 		{
 			this.Load(XElement.Load(stream));
+		}
+
+		// A column dragged onto the tree from outside (the column set designer's list of hidden columns) shows where
+		// it is dropped, at the layout cell under the mouse. The headers never scroll.
+		private class ColumnDropManager : ISelectionManager
+		{
+			private UltraTree tree;
+			private UltraTreeNodeColumn column;
+			private Point point;
+
+			public ColumnDropManager(UltraTree tree)
+			{
+				this.tree = tree;
+			}
+
+			public bool DoesDragNeedScrollHorizontal(Point point, ref int interval) { return false; }
+			public bool DoesDragNeedScrollVertical(Point point, ref int interval) { return false; }
+			public void DoDragScrollHorizontal(int interval) { }
+			public void DoDragScrollVertical(int interval) { }
+
+			public void OnDragStart(object item, Point offset)
+			{
+				this.column = item as UltraTreeNodeColumn;
+				this.point = new Point(-1, -1);
+			}
+
+			public void OnDragMove(ref MouseMessageInfo info)
+			{
+				this.point = new Point(info.X, info.Y);
+			}
+
+			public void OnDragEnd(bool cancelled)
+			{
+				UltraTreeNodeColumn dropped = this.column;
+				this.column = null;
+				if (cancelled || dropped == null || !this.tree.ClientRectangle.Contains(this.point))
+					return;
+				dropped.LayoutInfo.OriginX = this.point.X / UltraTreeUIElement.LayoutCell.Width;
+				dropped.LayoutInfo.OriginY = this.point.Y / UltraTreeUIElement.LayoutCell.Height;
+				dropped.Visible = true;
+			}
 		}
 
 		#region Save and load

@@ -102,8 +102,12 @@ namespace Infragistics.Win
 
 		public UIElement LastElementEntered { get { return this.ElementFromPoint(this.LastMousePosition); } }
 
+		// The deepest child element the point is in, else an element of what the control shows there.
 		public UIElement ElementFromPoint(Point point)
 		{
+			foreach (UIElement child in this.childElements)
+				if (child.Rect.Contains(point))
+					return child.HasChildElements ? child.ElementFromPoint(point) : child;
 			return new UIElement(this, this.contextAt == null ? null : this.contextAt(point), null);
 		}
 
