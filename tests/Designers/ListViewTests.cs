@@ -8,6 +8,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinListView.Design;
+using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
 using Xunit;
@@ -58,6 +59,13 @@ namespace Tests.Designers
 			grid.UpdateData();
 		}
 
+		/// <summary>Clicks the first cell the grid shows of the row, as the user selects an item.</summary>
+		static void ClickCell(UltraGrid grid, int row)
+		{
+			Control cell = Descendants(grid).OfType<TextBox>().ElementAt(row);
+			Call(cell, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+		}
+
 		[Fact]
 		public void L1_DesignerAddsColumnsReordersThemAndEntersItems()
 		{
@@ -68,12 +76,17 @@ namespace Tests.Designers
 				Move(dialog, "SubItemColumn 1", true);
 				Enter(dialog, "a", "Ann", "30", "Paris");
 				Enter(dialog, "b", "Bob", "40", "Rome");
+				UltraTabControl tabs = Get<UltraTabControl>(dialog, "tabMain");
+				tabs.SelectedTab = tabs.Tabs["Items and SubItems"];
+				ClickCell(Get<UltraGrid>(dialog, "ugItems"), 1);
+				object item = Get<PropertyGrid>(dialog, "propertyGridItemsAndSubItems").SelectedObject;
+				TypeDescriptor.GetProperties(item)["Key"].SetValue(item, "z");
 				Get<Button>(dialog, "ultraButtonOK").PerformClick();
 			});
 			this.Designer.Verbs[0].Invoke();
 			Assert.Equal(new[] { "main", "SubItemColumn 1", "SubItemColumn 0" }, Order(this.ListView, UltraListViewStyle.Details));
 			UltraListViewSubItemColumn[] columns = this.ListView.SubItemColumns.ToArray();
-			Assert.Equal(new[] { "a:Ann:Paris:30", "b:Bob:Rome:40" }, this.ListView.Items.Select(i => i.Key + ":" + i.Value + ":" + i.SubItems[columns[0]].Value + ":" + i.SubItems[columns[1]].Value));
+			Assert.Equal(new[] { "a:Ann:Paris:30", "z:Bob:Rome:40" }, this.ListView.Items.Select(i => i.Key + ":" + i.Value + ":" + i.SubItems[columns[0]].Value + ":" + i.SubItems[columns[1]].Value));
 		}
 
 		[Fact]
