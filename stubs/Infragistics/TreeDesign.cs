@@ -1,8 +1,10 @@
 // Stands in for what the UltraWinTree design-time code uses of the tree: check states that report their change up
 // the node chain (option-button nodes uncheck their siblings; the tree shows check boxes for such nodes and lets the
 // user check only those), node styles, data binding announced to the designer
-// (ITreeDesignInfo), the filters and element events (held; the stand-in draws no UI elements), the UI element
-// classes the designers test for, and Save/Load of the nodes and column settings as binary or XML.
+// (ITreeDesignInfo), the filters and element events (held, not called), the UI element classes the designers test
+// for, the column headers (drawn in the views that show columns, each an element whose context is its column), a
+// selection manager that drops a column dragged onto the tree, and Save/Load of the nodes and column settings as
+// binary or XML.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
