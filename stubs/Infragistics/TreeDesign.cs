@@ -236,6 +236,7 @@ namespace Infragistics.Win.UltraWinTree
 		private UltraTreeColumnSettings columnSettings;
 		private TreeEventManager eventManager = new TreeEventManager();
 		private object dataSource;
+		private string dataMember;
 		private EventHandler beforeDataSourceChanged;
 		private ColumnDropManager selectionManager;
 
@@ -271,17 +272,33 @@ namespace Infragistics.Win.UltraWinTree
 		public object DataSource
 		{
 			get { return this.dataSource; }
-			set
-			{
-				if (this.beforeDataSourceChanged != null)
-					this.beforeDataSourceChanged(this, EventArgs.Empty);
-				this.dataSource = value;
-				this.ColumnSettings.Generate(value, this.DataMember);
-			}
+			set { this.Bind(value, this.dataMember); }
 		}
 
 		[DefaultValue("")]
-		public string DataMember { get; set; }
+		public string DataMember
+		{
+			get { return this.dataMember; }
+			set
+			{
+				if (this.dataSource == null)
+					this.dataMember = value;
+				else
+					this.Bind(this.dataSource, value);
+			}
+		}
+
+		// A change of the list the tree is bound to is announced first; the column sets are then generated for it.
+		private void Bind(object dataSource, string dataMember)
+		{
+			if (dataSource == this.dataSource && dataMember == this.dataMember)
+				return;
+			if (this.beforeDataSourceChanged != null)
+				this.beforeDataSourceChanged(this, EventArgs.Empty);
+			this.dataSource = dataSource;
+			this.dataMember = dataMember;
+			this.ColumnSettings.Generate(dataSource, dataMember);
+		}
 
 		// The tree shows check boxes when one of its nodes has one; the user checks only those.
 		protected override void OnHandleCreated(EventArgs e)
