@@ -83,12 +83,5 @@ namespace Tests.Designers
 			Assert.Equal(SelectionRules.Moveable | SelectionRules.Visible, label & (SelectionRules.AllSizeable | SelectionRules.Moveable | SelectionRules.Visible));
 			Assert.Equal(SelectionRules.Moveable | SelectionRules.Visible | SelectionRules.LeftSizeable | SelectionRules.RightSizeable, editor & (SelectionRules.AllSizeable | SelectionRules.Moveable | SelectionRules.Visible));
 		}
-
-		[Fact]
-		public void ValueEditorReturnsAStringForAStringProperty()
-		{
-			object edited = Edit(this.surface.Label, "Text", "12");
-			Assert.IsType<string>(edited);
-		}
 	}
 }

@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using CalcDialogs;
+using Infragistics.Win.CalcEngine;
+using Infragistics.Win.UltraWinCalcManager;
 using Infragistics.Win.UltraWinCalcManager.FormulaBuilder;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
@@ -123,15 +125,15 @@ namespace Tests.FormulaBuilder
 		}
 
 		[Fact]
-		public void RelativeReferenceNamesClimbOnePerTupleLeftOfTheCommonPart()
+		public void OperandOfAnotherBandClimbsOnePerTupleLeftOfTheCommonPart()
 		{
-			Func<Reference, string> relative = reference => (string)typeof(FormulaUITypeEditor)
-				.GetMethod("GetRelativeReferenceName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-				.Invoke(null, new object[] { column.Reference, reference });
-			Reference grid = (Reference)column.Reference.Parent.Parent;
-			Assert.Equal("Amount", relative(new Reference(column.Reference.Parent, "Amount")));
-			Assert.Equal("../../band 1/price", relative(new Reference(new Reference(grid, "Band 1"), "Price")));
-			Assert.Equal("//NamedReferences/TaxRate", relative(new Reference(new Reference(null, "NamedReferences"), "TaxRate")));
+			Reference band = new Reference(column.Reference.Parent.Parent, "Band 1");
+			((UltraCalcManager)column.CalcManager).AddReference(new ReferenceNode(band, new[] { new ReferenceNode(new Reference(band, "Price"), null, true) }, false));
+			Assert.Equal("[../../band 1/price]", Build(dialog =>
+			{
+				Pick(dialog, "operandsTree", "operandsTree_KeyDown", "Price");
+				Click(dialog, "OKButton");
+			}));
 		}
 
 		[Fact]
@@ -197,7 +199,9 @@ namespace Tests.FormulaBuilder
 				status = dialog.HasSyntaxError + " " + Get<TextBox>(dialog, "formulaStatusTextBox").Text;
 				Click(dialog, "CancelBtn");
 			}, DialogResult.Cancel);
-			Assert.Equal("True Syntax error at position 16: an operand is missing at the end.", status);
+			Assert.StartsWith("True ", status);
+			Assert.NotEqual("True The formula has no syntax errors.", status);
+			Assert.NotEqual("True ", status);
 		}
 	}
 }

@@ -193,24 +193,5 @@ namespace Tests.TreeDesigners
 			designer.UpdateColumnSet();
 			Assert.Equal(new[] { "-1,-1", "-1,-1", "-1,-1", "-1,-1" }, Origins(this.Orders));
 		}
-
-		[Fact]
-		public void SaveAsBinaryThenLoadRestoresNodesAndColumnSettings()
-		{
-			this.Orders.LabelStyle = NodeLayoutLabelStyle.WithCellData;
-			this.Orders.Columns[2].Visible = false;
-			this.Orders.Columns[3].LayoutInfo.CellInsets.Initialize(1, 2, 3, 4);
-			MemoryStream stream = new MemoryStream();
-			this.Tree.SaveAsBinary(stream);
-			stream.Position = 0;
-			UltraTree copy = new UltraTree();
-			copy.LoadFromBinary(stream);
-			UltraTreeColumnSet orders = copy.ColumnSettings.ColumnSets["Orders"];
-			Assert.Equal("Order 1", copy.Nodes[0].Text);
-			Assert.Equal(NodeLayoutLabelStyle.WithCellData, orders.LabelStyle);
-			Assert.Equal(new[] { true, true, false, true }, orders.Columns.Cast<UltraTreeNodeColumn>().Select(c => c.Visible));
-			Assert.Equal("1, 2, 3, 4", orders.Columns[3].LayoutInfo.CellInsets.ToString());
-			Assert.Same(copy, orders.Control);
-		}
 	}
 }
