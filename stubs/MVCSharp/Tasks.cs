@@ -11,20 +11,12 @@ namespace MVCSharp.Core.Tasks
 	[AttributeUsage(AttributeTargets.Field)]
 	public class IPointAttribute : Attribute
 	{
-		public IPointAttribute(Type controllerType)
-			: this(controllerType, false)
-		{
-		}
-
 		public IPointAttribute(Type controllerType, bool navigationTarget)
 		{
 			ControllerType = controllerType;
-			NavigationTarget = navigationTarget;
 		}
 
 		public Type ControllerType { get; private set; }
-
-		public bool NavigationTarget { get; private set; }
 	}
 
 	public class Navigator
