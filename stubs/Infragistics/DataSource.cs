@@ -58,7 +58,6 @@ namespace Infragistics.Win.UltraWinDataSource
 
 		internal IList<UltraDataColumn> Items { get { return this.columns; } }
 		public int Count { get { return this.columns.Count; } }
-		public UltraDataColumn this[int index] { get { return this.columns[index]; } }
 		public UltraDataColumn this[string key] { get { return this.columns.Find(c => c.Key == key); } }
 
 		public void AddRange(object[] columns)
@@ -122,20 +121,13 @@ namespace Infragistics.Win.UltraWinDataSource
 	public class UltraDataBandsCollection : IEnumerable<UltraDataBand>
 	{
 		private List<UltraDataBand> bands = new List<UltraDataBand>();
-		private UltraDataBand parent;
-
-		internal UltraDataBandsCollection(UltraDataBand parent)
-		{
-			this.parent = parent;
-		}
 
 		public int Count { get { return this.bands.Count; } }
-		public UltraDataBand this[int index] { get { return this.bands[index]; } }
 		public UltraDataBand this[string key] { get { return this.bands.Find(b => b.Key == key); } }
 
 		public UltraDataBand Add(string key)
 		{
-			UltraDataBand band = new UltraDataBand(key, this.parent);
+			UltraDataBand band = new UltraDataBand(key);
 			this.bands.Add(band);
 			return band;
 		}
@@ -159,20 +151,17 @@ namespace Infragistics.Win.UltraWinDataSource
 		private UltraDataColumnsCollection columns = new UltraDataColumnsCollection();
 		private UltraDataBandsCollection childBands;
 
-		public UltraDataBand() : this("Band 0", null)
+		public UltraDataBand() : this("Band 0")
 		{
 		}
 
-		internal UltraDataBand(string key, UltraDataBand parentBand)
+		internal UltraDataBand(string key)
 		{
 			this.Key = key;
-			this.ParentBand = parentBand;
-			this.childBands = new UltraDataBandsCollection(this);
+			this.childBands = new UltraDataBandsCollection();
 		}
 
 		public string Key { get; set; }
-		[Browsable(false)]
-		public UltraDataBand ParentBand { get; private set; }
 		public UltraDataColumnsCollection Columns { get { return this.columns; } }
 		public UltraDataBandsCollection ChildBands { get { return this.childBands; } }
 
@@ -270,7 +259,6 @@ namespace Infragistics.Win.UltraWinDataSource
 
 		internal System.Collections.IList List { get { return this.rows; } }
 		public int Count { get { return this.rows.Count; } }
-		public UltraDataRow this[int index] { get { return this.rows[index]; } }
 
 		public UltraDataRow Add()
 		{

@@ -13,12 +13,6 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	public class RowEventArgs : EventArgs
 	{
-		public RowEventArgs(UltraGridRow row)
-		{
-			this.Row = row;
-		}
-
-		public UltraGridRow Row { get; private set; }
 	}
 
 	public delegate void RowEventHandler(object sender, RowEventArgs e);
@@ -28,12 +22,6 @@ namespace Infragistics.Win.UltraWinTree
 {
 	public class NodeEventArgs : EventArgs
 	{
-		public NodeEventArgs(UltraTreeNode node)
-		{
-			this.TreeNode = node;
-		}
-
-		public UltraTreeNode TreeNode { get; private set; }
 	}
 
 	public delegate void AfterNodeChangedEventHandler(object sender, NodeEventArgs e);
@@ -161,10 +149,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
-		internal void OnAfterRowUpdate(UltraGridRow row)
+		internal void OnAfterRowUpdate()
 		{
 			if (this.AfterRowUpdate != null)
-				this.AfterRowUpdate(this, new RowEventArgs(row));
+				this.AfterRowUpdate(this, new RowEventArgs());
 		}
 
 		internal void OnAfterRowsDeleted()
@@ -220,10 +208,10 @@ namespace Infragistics.Win.UltraWinTree
 				this.AfterSelect(this, new SelectEventArgs(this.SelectedNodes));
 		}
 
-		internal void OnAfterActivate(UltraTreeNode node)
+		internal void OnAfterActivate()
 		{
 			if (this.AfterActivate != null)
-				this.AfterActivate(this, new NodeEventArgs(node));
+				this.AfterActivate(this, new NodeEventArgs());
 		}
 	}
 

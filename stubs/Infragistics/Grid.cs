@@ -243,7 +243,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (!this.IsAddRow || !this.dataChanged)
 				return;
 			this.listObject = this.Grid.AddDataRow(this, this.pending);
-			this.Grid.OnAfterRowUpdate(this);
+			this.Grid.OnAfterRowUpdate();
 			this.dataChanged = false;
 		}
 

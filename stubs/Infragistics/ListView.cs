@@ -125,7 +125,6 @@ namespace Infragistics.Win.UltraWinListView
 
 		public int Count { get { return this.items.Count; } }
 		public T this[int index] { get { return this.items[index]; } }
-		public T this[string key] { get { return this.items.Find(i => i.Key == key); } }
 
 		public int IndexOf(object item)
 		{

@@ -193,7 +193,7 @@ namespace Infragistics.Win.UltraWinTree
 		public Override Override { get { return this.treeOverride; } set { this.treeOverride = value; } }
 		public NodeLevelOverridesCollection NodeLevelOverrides { get { return this.nodeLevelOverrides; } }
 		public SelectedNodesCollection SelectedNodes { get { return new SelectedNodesCollection(this.Selection); } }
-		public UltraTreeNode ActiveNode { get { return (UltraTreeNode)this.SelectedNode; } set { this.SelectedNode = value; this.OnAfterActivate(value); } }
+		public UltraTreeNode ActiveNode { get { return (UltraTreeNode)this.SelectedNode; } set { this.SelectedNode = value; this.OnAfterActivate(); } }
 		public UltraTreeUIElement UIElement { get { return this.element; } }
 		public new UIElementBorderStyle BorderStyle { get; set; }
 

@@ -290,14 +290,10 @@ namespace Infragistics.Win
 	{
 		public MouseMessageInfo(MouseButtons button, MouseMessageType type, int x, int y)
 		{
-			this.Button = button;
-			this.Type = type;
 			this.X = x;
 			this.Y = y;
 		}
 
-		public MouseButtons Button { get; private set; }
-		public MouseMessageType Type { get; private set; }
 		public int X { get; private set; }
 		public int Y { get; private set; }
 	}

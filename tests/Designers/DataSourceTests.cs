@@ -44,7 +44,7 @@ namespace Tests.Designers
 			using (UltraDataSourceDesignerForm dialog = new UltraDataSourceDesignerForm(this.Source))
 				dialog.ShowDialog();
 			Assert.Equal(new[] { "Name", "City", "Age", "Column1" }, this.Source.Band.Columns.Select(c => c.Key));
-			Assert.Equal("Ann", this.Source.Rows[0]["Column1"]);
+			Assert.Equal("Ann", this.Source.Rows.First()["Column1"]);
 		}
 
 		[Fact]

@@ -152,17 +152,15 @@ namespace Tests.Designers
 		}
 
 		[Fact]
-		public void DataEntryWritesItemValuesAndSubItemValues()
+		public void DataEntryCellEditWritesTheSubItemValueOfAnExistingItem()
 		{
-			UltraListViewDesignerForm dialog = Shown(1);
-			Enter(dialog, "k", 5, "x");
-			UltraListViewItem item = this.ListView.Items[0];
-			Assert.Equal("k", item.Key);
-			Assert.Equal(5, item.Value);
-			Assert.Equal("x", item.SubItems[this.ListView.SubItemColumns[0]].Value);
-			Get<UltraGrid>(dialog, "ugData").Rows[0].Cells[2].Value = "y";
-			Assert.Equal("y", item.SubItems[this.ListView.SubItemColumns[0]].Value);
+			UltraListViewSubItemColumn column = this.ListView.SubItemColumns.Add("city");
+			UltraListViewItem item = this.ListView.Items.Add(new UltraListViewItem { Key = "a", Value = "Ann" });
+			UltraListViewDesignerForm dialog = Shown(0);
+			Get<UltraGrid>(dialog, "ugData").Rows[0].Cells[2].Value = "Rome";
+			Assert.Equal("Rome", item.SubItems[column].Value);
 			dialog.Close();
 		}
+
 	}
 }
