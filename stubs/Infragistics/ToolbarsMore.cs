@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		public string ToolTipText { get; set; }
 		public ToolDisplayStyle DisplayStyle { get; set; }
+		public string AccessibleDescription { get; set; }
 	}
 
 	public partial class InstanceProps

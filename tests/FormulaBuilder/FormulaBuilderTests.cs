@@ -190,6 +190,32 @@ namespace Tests.FormulaBuilder
 		}
 
 		[Fact]
+		public void FunctionBuilderNamesUnnamedArgumentsAndLeavesOutEmptyExtraOnes()
+		{
+			((UltraCalcManager)column.CalcManager).AddFunction(new Function("concat", "Joins its arguments.", "Text", 1, int.MaxValue, new string[] { null }, new string[] { null }));
+			string name = null, description = null, warning = null;
+			Assert.Equal("concat( [Amount] )", Build(dialog =>
+			{
+				Function(dialog, "concat", builder =>
+				{
+					Pick(builder, "operandsTree", "operandsTree_KeyDown", "Amount");
+					UltraGridRow extra = Arguments(builder).Rows.TemplateAddRow;
+					extra.Activate();
+					name = Get<Control>(builder, "ArgumentNameLabel").Text;
+					description = Get<Control>(builder, "ArgumentDescriptionTextBox").Text;
+					extra.Cells["Value"].Value = "x";
+					extra.Update();
+					Arguments(builder).Rows[1].Cells["Value"].Value = "";
+					using (WhenShown<Form>(box => { warning = Get<string>(box, "msgbox_text"); box.DialogResult = DialogResult.OK; }, "Confirm", true))
+						Click(builder, "OKButton");
+				});
+				Click(dialog, "OKButton");
+			}));
+			Assert.Equal("Arg1 Arg1", name + " " + description);
+			Assert.Null(warning);
+		}
+
+		[Fact]
 		public void BadFormulaShowsItsSyntaxError()
 		{
 			string status = null;

@@ -782,7 +782,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			ultraStatusPanel1.SizingMode = Infragistics.Win.UltraWinStatusBar.PanelSizingMode.Spring;
 			ultraStatusPanel2.Control = this.formulaRichTextBox;
 			ultraStatusPanel2.Key = "RichTextBoxPosition";
-			ultraStatusPanel2.Style = Infragistics.Win.UltraWinStatusBar.PanelStyle.Control;
+			ultraStatusPanel2.Style = Infragistics.Win.UltraWinStatusBar.PanelStyle.Text;
 			this.ultraStatusBar1.Panels.AddRange(new Infragistics.Win.UltraWinStatusBar.UltraStatusPanel[] {
 																											  ultraStatusPanel1,
 																											  ultraStatusPanel2});
@@ -1382,13 +1382,13 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			//
 			this.AccessibleName = this.Text;
 			this.AccessibleDescription = SR.GetString("FormulaBuilderDialog_AccessibleDescription");
-			this.ultraToolbarsManager1.Tools[ "Cut" ].SharedProps.Caption = SR.GetString("FormulaBuilderDialog_Cut_AccessibleDescription");
-			this.ultraToolbarsManager1.Tools[ "Copy" ].SharedProps.Caption = SR.GetString("FormulaBuilderDialog_Copy_AccessibleDescription");
-			this.ultraToolbarsManager1.Tools[ "Paste" ].SharedProps.Caption = SR.GetString("FormulaBuilderDialog_Paste_AccessibleDescription");
-			this.ultraToolbarsManager1.Tools[ "Insert Operand" ].SharedProps.Caption = SR.GetString("FormulaBuilderDialog_InsertOperand_AccessibleDescription");
-			this.ultraToolbarsManager1.Tools[ "Insert Function" ].SharedProps.Caption = SR.GetString("FormulaBuilderDialog_InsertFunction_AccessibleDescription");
-			this.ultraToolbarsManager1.Tools[ "Undo" ].SharedProps.Caption = SR.GetString("FormulaBuilderDialog_Undo_AccessibleDescription");
-			this.ultraToolbarsManager1.Tools[ "Redo" ].SharedProps.Caption = SR.GetString("FormulaBuilderDialog_Redo_AccessibleDescription");
+			this.ultraToolbarsManager1.Tools[ "Cut" ].SharedProps.AccessibleDescription = SR.GetString("FormulaBuilderDialog_Cut_AccessibleDescription");
+			this.ultraToolbarsManager1.Tools[ "Copy" ].SharedProps.AccessibleDescription = SR.GetString("FormulaBuilderDialog_Copy_AccessibleDescription");
+			this.ultraToolbarsManager1.Tools[ "Paste" ].SharedProps.AccessibleDescription = SR.GetString("FormulaBuilderDialog_Paste_AccessibleDescription");
+			this.ultraToolbarsManager1.Tools[ "Insert Operand" ].SharedProps.AccessibleDescription = SR.GetString("FormulaBuilderDialog_InsertOperand_AccessibleDescription");
+			this.ultraToolbarsManager1.Tools[ "Insert Function" ].SharedProps.AccessibleDescription = SR.GetString("FormulaBuilderDialog_InsertFunction_AccessibleDescription");
+			this.ultraToolbarsManager1.Tools[ "Undo" ].SharedProps.AccessibleDescription = SR.GetString("FormulaBuilderDialog_Undo_AccessibleDescription");
+			this.ultraToolbarsManager1.Tools[ "Redo" ].SharedProps.AccessibleDescription = SR.GetString("FormulaBuilderDialog_Redo_AccessibleDescription");
 			this.ClearButton.AccessibleName = this.ClearButton.Text;
 			this.ClearButton.AccessibleDescription = SR.GetString( "FormulaBuilderDialog_Clear_AccessibleDescription" );
 
@@ -1402,6 +1402,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			if (formula == null || formula.Length == 0)
 			{
 				formulaStatusTextBox.Text = SR.GetString("FormulaBuilderDialog_Compile_Message_NoFormula");
+				this.hasSyntaxError = false;
 				return;
 			}
 			// Pass true to the CompileFormula method.

@@ -834,7 +834,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			if( this.HasVariableNumerOfArgs && index >= last )
 			{
 				argName = this.function.ArgList[last];
-				if( argName != null || argName.Length > 0 && argName.IndexOf( "{0}") > 0 )
+				if( argName != null && argName.Length > 0 && argName.IndexOf( "{0}") > 0 )
 				{
 					int expansion = index - last;
 					argName = string.Format( argName, expansion );
@@ -858,7 +858,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			if( this.HasVariableNumerOfArgs && index >= last )
 			{
 				description = this.function.ArgDescriptors[this.function.ArgDescriptors.Length-1];
-				if( description != null || description.Length > 0 && description.IndexOf( "{0}") > 0 )
+				if( description != null && description.Length > 0 && description.IndexOf( "{0}") > 0 )
 				{
 					int expansion = index - last;
 					description = string.Format( description, expansion );
@@ -932,7 +932,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 				if( value != null && value.Length > 0 )
 					return index;
 			}
-			return maxIndex;
+			return Math.Min( maxIndex, this.function.MinArgs - 1 );
 		}
 
 

@@ -631,7 +631,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 				throw new NotSupportedException(SR.GetString("LE_Exception_2"));
 
             this.designInfo = this.formulaProvider.CalcManager as IFormulaBuilderInfo;
-            if (this.formulaProvider.CalcManager == null)
+            if (this.designInfo == null)
 				throw new NotSupportedException(SR.GetString("LE_Exception_3"));
 
             string oldFormula = this.formulaProvider.Formula;
@@ -641,9 +641,11 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
                 return value;
 
             DialogResult result = edSvc.ShowDialog(this.formulaBuilder);
+            string formula = this.formulaBuilder.Formula;
+            this.formulaBuilder.Dispose();
 
 			if (result == DialogResult.OK)
-				return this.formulaBuilder.Formula;
+				return formula;
 
 			// Cache off the initial instance value and just return it if we cancel
 			return oldFormula;
