@@ -139,6 +139,16 @@ namespace Tests.ConditionalFormatting
 		}
 
 		[Fact]
+		public void FormulaAndGroupRowsAreNeverCaseSensitive()
+		{
+			foreach (ConditionRow row in new ConditionRow[] { new FormulaRow(new FormulaCondition(column), false), new ConditionGroupRow(new ConditionGroup(), false) })
+			{
+				row.IsCaseSensitive = true;
+				Assert.False(row.IsCaseSensitive);
+			}
+		}
+
+		[Fact]
 		public void IsNullHidesTheValueCellOfTheDialogAndIsEmptyThatOfTheGroupDialog()
 		{
 			bool[] hidden = new bool[3];

@@ -92,10 +92,10 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
 		/// </summary>
 		public bool IsCaseSensitive
 		{
-			get { return this.OperatorCondition.IsCaseSensitive; }
+			get { return this.OperatorCondition != null && this.OperatorCondition.IsCaseSensitive; }
 			set
 			{
-				if (this.OperatorCondition.IsCaseSensitive != value)
+				if (this.OperatorCondition != null && this.OperatorCondition.IsCaseSensitive != value)
 				{
 					this.OperatorCondition.IsCaseSensitive = value;
 				}
@@ -130,7 +130,7 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
 			}
 			set
 			{
-				if (this.OperatorCondition.ConditionOperator != value)
+				if (this.OperatorCondition != null && this.OperatorCondition.ConditionOperator != value)
 				{
 					this.OperatorCondition.ConditionOperator = value;
 				}
