@@ -56,7 +56,7 @@ namespace Tests.TalnoZaData
 		{
 			using (RepositoryManager agency = new RepositoryManager("agency1"))
 			{
-				Assert.Equal(new[] { "Adams", "Young" }, Names(agency.Clients.FindQBClients(false, true, "A", "Z"), c => c.LastName));
+				Assert.Equal(new[] { "Adams", "Dunn", "Young" }, Names(agency.Clients.FindQBClients(false, true, "A", "Z"), c => c.LastName));
 				Assert.Equal("baker", agency.Clients.FindByPK(2).LastName);
 			}
 		}
@@ -64,7 +64,7 @@ namespace Tests.TalnoZaData
 		[Theory]
 		[InlineData(true, false, "", "", "Adams,baker,Clark,Dunn,Young")]   // both ends empty: every name
 		[InlineData(false, false, "", "", "Adams,baker,Dunn,Young")]        // inactive left out
-		[InlineData(true, true, "", "", "Adams,Clark,Young")]               // linked (8 or more) and no id left out
+		[InlineData(true, true, "", "", "Adams,Clark,Dunn,Young")]          // linked (8 or more) left out, no id is unlinked
 		[InlineData(true, false, "B", "c", "baker")]                        // range ends compare without case
 		[InlineData(true, false, "A", "", "")]                              // one end only: nothing
 		public void D4_FindQBClientsFilters(bool showInactive, bool isUnLinked, string fromName, string toName, string expected)
@@ -79,7 +79,7 @@ namespace Tests.TalnoZaData
 			using (RepositoryManager agency = new RepositoryManager("agency1"))
 			{
 				Assert.Equal(new[] { "Evans" }, Names(agency.Employees.FindQBEmployees(false, false, "", ""), e => e.LastName));
-				Assert.Equal(new[] { "Evans", "Foster" }, Names(agency.Employees.FindQBEmployees(true, true, "A", "g"), e => e.LastName));
+				Assert.Equal(new[] { "Evans", "Foster", "Gray" }, Names(agency.Employees.FindQBEmployees(true, true, "A", "h"), e => e.LastName));
 				Assert.Equal(new[] { "Grant" }, Names(agency.Employees.FindQBVendors(false, true, "", ""), e => e.LastName));
 				Assert.Equal("Foster", agency.Employees.FindByPK("222-22-2222").LastName);
 			}

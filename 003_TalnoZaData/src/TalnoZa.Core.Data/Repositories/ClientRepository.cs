@@ -95,7 +95,7 @@ namespace TalnoZa.Data.Repositories
         {
             IList<Client> lClientList = (from t in this.DataContext.GetTable<Client>()
                                          where (((t.Status == Convert.ToInt32(65)) && showInactive != true || showInactive == true) &&
-                                               ((isUnLinked == true && t.QuickBooksID.Length < Convert.ToInt32(8)) || isUnLinked == false) &&
+                                               ((isUnLinked == true && (t.QuickBooksID == null || t.QuickBooksID.Length < Convert.ToInt32(8))) || isUnLinked == false) &&
                                                (((fromName.Length > 0 && toName.Length > 0 &&
                                                String.Compare(t.LastName, fromName, true) >= 0 && String.Compare(t.LastName, toName, true) <= 0) ||
                                                (fromName.Length == 0 && toName.Length == 0))
