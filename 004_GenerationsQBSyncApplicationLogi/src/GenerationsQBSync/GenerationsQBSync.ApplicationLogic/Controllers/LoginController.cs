@@ -47,7 +47,7 @@ namespace GenerationsQBSync.ApplicationLogic.Controllers
             }
             catch (Exception ex)
             {
-                _client.Abort();
+                if (_client != null) _client.Abort();
                 faultMessage = ex.Message;
                 TalnoZa.Utilities.writeLog("Error on calling ReConfigRepository() : " + ex);
                 if (!GenerationsQBSync.Common.Utilities.CheckNetConnectionByException(ex))
@@ -61,7 +61,8 @@ namespace GenerationsQBSync.ApplicationLogic.Controllers
             {
                 if (!string.IsNullOrEmpty(RepositoryLogin))
                 {
-                    FinalURI = new WebClient().DownloadString(RepositoryLogin);
+                    using (WebClient webClient = new WebClient())
+                        FinalURI = webClient.DownloadString(RepositoryLogin);
                 }
                 else
                 {
