@@ -84,6 +84,24 @@ namespace Tests.TreeDesigners
 		}
 
 		[Fact]
+		public void LoadSaveOfAMissingFolderShowsTheErrorAndStaysOpen()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "no-such-folder", "tree.xml"), shown = "";
+			Verb(0, "Load/Save Configuration", dialog =>
+			{
+				Get<TextBox>(dialog, "txtFilename").Text = file;
+				foreach (string option in new[] { "Save", "Load" })
+				{
+					Get<RadioButton>(dialog, "op" + option).Checked = true;
+					WhenShown<Form>(box => { shown += box.Text + ";"; Descendants(box).OfType<Button>().Single().PerformClick(); });
+					Get<Button>(dialog, "cmdLoadSave").PerformClick();
+				}
+				Get<Button>(dialog, "cmdClose").PerformClick();
+			});
+			Assert.Equal("Save Error;Load Error;", shown);
+		}
+
+		[Fact]
 		public void T2_ColumnSetDesignerArrangesTwoPerRowAndOKWritesTheLayout()
 		{
 			Verb(1, "Column Set Designer", dialog =>

@@ -317,7 +317,14 @@ namespace Infragistics.Win.UltraWinTree
 
 			if (opSave.Checked)
 			{
-				fs = new FileStream(this.txtFilename.Text, System.IO.FileMode.Create);
+				try
+				{
+					fs = new FileStream(this.txtFilename.Text, System.IO.FileMode.Create);
+				}
+				catch
+				{
+					// fs stays null: the error message below
+				}
 
 				if (fs != null)
 				{
@@ -352,7 +359,14 @@ namespace Infragistics.Win.UltraWinTree
 			}
 			else
 			{
-				fs = new FileStream(this.txtFilename.Text, System.IO.FileMode.Open);
+				try
+				{
+					fs = new FileStream(this.txtFilename.Text, System.IO.FileMode.Open);
+				}
+				catch
+				{
+					// fs stays null: the error message below
+				}
 
 				if (fs != null)
 				{
