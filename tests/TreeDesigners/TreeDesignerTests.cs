@@ -165,6 +165,19 @@ namespace Tests.TreeDesigners
 		}
 
 		[Fact]
+		public void FlagsPropertyNodeShowsEachFlagAndCheckingOneSetsOrClearsItAlone()
+		{
+			PropertyNode node = new PropertyNode(TypeDescriptor.GetProperties(this.Tree)["Anchor"], this.Tree, "Anchor");
+			this.Tree.Nodes.Add(node);
+			Func<AnchorStyles, UltraTreeNode> flag = value => node.Nodes.First(n => ((EnumPropertyValueNode)n).EnumValue.Equals(value));
+			Assert.Equal("Anchor", node.Text);
+			Assert.Equal(new[] { flag(AnchorStyles.Top), flag(AnchorStyles.Left) }, node.Nodes.Where(n => n.CheckedState == CheckState.Checked));
+			flag(AnchorStyles.Right).CheckedState = CheckState.Checked;
+			flag(AnchorStyles.Top).CheckedState = CheckState.Unchecked;
+			Assert.Equal(AnchorStyles.Left | AnchorStyles.Right, this.Tree.Anchor);
+		}
+
+		[Fact]
 		public void ArrangeSkipsHiddenColumnsAndCommitsOnUpdate()
 		{
 			this.Orders.Columns[1].Visible = false;

@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinTree.Design
 			: this( property, propertyOwner )
 		{
 			( (KeyedSubObjectBase)this ).Key = key;
-			this.Text = text;
+			this.Text = text ?? this.Text;
 		}
 		#endregion // Constructors
 
@@ -129,11 +129,12 @@ namespace Infragistics.Win.UltraWinTree.Design
 				{
 					EnumPropertyValueNode enumNode = node as EnumPropertyValueNode;
 
-					if ( enumNode == null ||
-						 flagsAttribute != null )
+					if ( enumNode == null )
 						continue;
 
-					enumNode.CheckedState = Object.Equals( value2, enumNode.EnumValue ) ? CheckState.Checked : CheckState.Unchecked;
+					// a flag other than none is checked while it is set in the value
+					enumNode.CheckedState = Object.Equals( value2, enumNode.EnumValue ) ||
+						( flagsAttribute != null && Convert.ToInt64( enumNode.EnumValue ) != 0 && value2.HasFlag( enumNode.EnumValue ) ) ? CheckState.Checked : CheckState.Unchecked;
 				}
 			}
 		}
@@ -159,7 +160,15 @@ namespace Infragistics.Win.UltraWinTree.Design
 				if ( trigger.PropId is PropertyIds &&
 					(PropertyIds)trigger.PropId == PropertyIds.CheckedState )
 				{
-					if ( trigger.Source is EnumPropertyValueNode )
+					if ( trigger.Source is EnumPropertyValueNode && GetFlagAttribute( this.Property.PropertyType ) != null )
+					{
+						// a flag's node sets or clears that flag alone
+						EnumPropertyValueNode flagNode = (EnumPropertyValueNode)trigger.Source;
+						long flags = Convert.ToInt64( this.PropertyValue ), flag = Convert.ToInt64( flagNode.EnumValue );
+
+						this.PropertyValue = Enum.ToObject( this.Property.PropertyType, flagNode.CheckedState == CheckState.Checked ? flags | flag : flags & ~flag );
+					}
+					else if ( trigger.Source is EnumPropertyValueNode )
 						this.PropertyValue = ((EnumPropertyValueNode)trigger.Source).EnumValue;
 					else if ( trigger.Source == this )
 						this.PropertyValue = this.GetValueAsPropertyType( );
