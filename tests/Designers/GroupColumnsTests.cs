@@ -55,6 +55,18 @@ namespace Tests.Designers
 		}
 
 		[Fact]
+		public void GroupsAndLevelColumnsWithGapsInTheirPositionsAreLoadedInOrderAndApplied()
+		{
+			this.Band.Groups["Person"].Header.VisiblePosition = 3;
+			this.Band.Groups["Details"].Header.VisiblePosition = 1;
+			this.Band.Columns["City"].Header.VisiblePosition = 2;
+			this.page.InitializeControl(this.surface.Grid);
+			Assert.Equal(new[] { "Details", "Person" }, this.BandNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
+			this.page.ApplyChanges();
+			Assert.Equal("Details/0/0:Age Person/0/0:Name Person/0/1:City", Layout());
+		}
+
+		[Fact]
 		public void NewGroupLevelAndUnboundColumnAreAppliedToTheLayout()
 		{
 			this.Tree.SelectedNode = this.BandNode;

@@ -5,6 +5,7 @@ using System.Resources;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Linq;
 
 using Infragistics.Shared;
 using Infragistics.Win;
@@ -843,13 +844,15 @@ namespace Infragistics.Win.UltraWinGrid.Design
 
 			int iVisiblePosition;
 			UltraGridGroup group;
+			//The groups in visible order (their positions may have gaps or repeat)
+			UltraGridGroup[] groups = band.Groups.Cast<UltraGridGroup>().OrderBy(g => g.Header.VisiblePosition).ToArray();
 
 			for ( iVisiblePosition = 0 ; iVisiblePosition < band.Groups.Count ; iVisiblePosition++ )
 			{
 				group = null;
 				for ( int i = 0 ; i < band.Groups.Count ; i++ )
 				{
-					if ( band.Groups[i].Header.VisiblePosition == iVisiblePosition )
+					if ( Array.IndexOf(groups, band.Groups[i]) == iVisiblePosition )
 					{
 						group = band.Groups[i];
 						break;
@@ -921,6 +924,8 @@ namespace Infragistics.Win.UltraWinGrid.Design
 				this.UpdateImageFromState(tnLevel);
 
 				iVisiblePosition = 0;
+				//The level's columns in visible order (their positions may have gaps)
+				UltraGridColumn[] levelColumns = group.Band.Columns.Cast<UltraGridColumn>().Where(c => c.Group == group && c.Level == i).OrderBy(c => c.Header.VisiblePosition).ToArray();
 
 				for ( int j = 0 ; j < group.Columns.Count ; j++ )
 				{
@@ -928,7 +933,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
 
 					for ( int k = 0 ; k < group.Columns.Count ; k++ )
 					{
-						if ( group.Columns[k].Level == i && group.Columns[k].Header.VisiblePosition == iVisiblePosition )
+						if ( group.Columns[k].Level == i && Array.IndexOf(levelColumns, group.Columns[k]) == iVisiblePosition )
 						{
 							column = group.Columns[k];
 							break;
