@@ -67,6 +67,14 @@ namespace Tests.Designers
 		}
 
 		[Fact]
+		public void RenamedBandIsAppliedToItsCaption()
+		{
+			this.BandNode.Text = "Customers";
+			this.page.ApplyChanges();
+			Assert.Equal("Customers", this.Band.Header.Caption);
+		}
+
+		[Fact]
 		public void NewGroupLevelAndUnboundColumnAreAppliedToTheLayout()
 		{
 			this.Tree.SelectedNode = this.BandNode;

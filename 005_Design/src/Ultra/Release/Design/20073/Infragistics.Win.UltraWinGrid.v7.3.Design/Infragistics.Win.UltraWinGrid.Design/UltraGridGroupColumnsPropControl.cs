@@ -2204,6 +2204,9 @@ namespace Infragistics.Win.UltraWinGrid.Design
 			//Hide the band if needed
 			band.Hidden = (tniBand.CurrentState & ObjectState.Hidden) == ObjectState.Hidden;
 
+			//As always, make sure with the name
+			band.Header.Caption = bandNode.Text;
+
 			//Restore the tree to the latest state
 			this.InitializeTree();
 		}
