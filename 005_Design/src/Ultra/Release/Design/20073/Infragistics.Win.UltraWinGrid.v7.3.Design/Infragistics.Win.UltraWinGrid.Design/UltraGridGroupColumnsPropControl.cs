@@ -1992,6 +1992,9 @@ namespace Infragistics.Win.UltraWinGrid.Design
 					//Reinitialize the control
 					this.InitializeTree();
 				}
+
+				//The caller learns that the changes were not applied
+				throw;
 			}
 			finally
 			{
