@@ -48,6 +48,29 @@ namespace Tests.Designers
 		}
 
 		[Fact]
+		public void FailedUpdateOnApplyAndOKKeepsTheDialogAndItsOneTransactionForCancel()
+		{
+			this.Source.CellDataUpdating += (sender, e) => { throw new InvalidOperationException(); };
+			using (UltraDataSourceDesignerForm form = new UltraDataSourceDesignerForm(this.Source))
+			{
+				form.Show();
+				UltraDataSourceDesignerControl control = Get<UltraDataSourceDesignerControl>(form, "ultraDataSourceDesigner1");
+				Get<TabControl>(control, "tabs").SelectedIndex = 1;
+				control.ultraGridDataEntry.DisplayLayout.Override.AllowAddNew = AllowAddNew.TemplateOnBottom;
+				control.ultraGridDataEntry.ActiveRow = control.ultraGridDataEntry.Rows.TemplateAddRow;
+				control.ultraGridDataEntry.ActiveRow.Cells["Name"].Value = "Ann";
+				foreach (string button in new[] { "ultraButtonApply", "ultraButtonOK" })
+				{
+					WhenShown<Form>(box => Descendants(box).OfType<Button>().Single().PerformClick(), "Update Failed");
+					Get<Button>(form, button).PerformClick();
+				}
+				Assert.Equal(DialogResult.None, form.DialogResult);
+				Get<Button>(form, "ultraButtonCancel").PerformClick();
+			}
+			Assert.False(this.surface.Host.InTransaction);
+		}
+
+		[Fact]
 		public void SchemaEditAddsChildBandsAndColumnsAndRemovesThem()
 		{
 			UltraDataSourceDesignerControl control = new UltraDataSourceDesignerControl(this.Source);

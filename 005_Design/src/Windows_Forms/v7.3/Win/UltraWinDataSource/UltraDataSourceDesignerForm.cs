@@ -204,7 +204,7 @@ namespace Infragistics.Win.UltraWinDataSource.Design
 		}
 
 
-		private void CommitTransaction()
+		private bool CommitTransaction()
 		{
 			try
 			{
@@ -218,7 +218,7 @@ namespace Infragistics.Win.UltraWinDataSource.Design
 					Shared.SR.GetString( "UltraDataSourceDesigner_FailedToUpdateDataTitle" ), 
 					MessageBoxButtons.OK, 
 					MessageBoxIcon.Error ); 					
-				return;
+				return false;
 			}
 			//
 			//Restart change notification
@@ -226,6 +226,7 @@ namespace Infragistics.Win.UltraWinDataSource.Design
 			((Shared.IUltraComponent)this.ultraDataSource).DesignerChangeNotificationsEnabled = true;
 			if ( transaction !=null )
 				transaction.Commit();
+			return true;
 		}
 
 		private void CancelTransaction()
@@ -307,13 +308,15 @@ namespace Infragistics.Win.UltraWinDataSource.Design
 
 		private void ultraButtonOK_Click(object sender, System.EventArgs e)
 		{
-			CommitTransaction();
+			// the dialog stays open for the user to correct the data or cancel
+			if ( !CommitTransaction() )
+				this.DialogResult = DialogResult.None;
 		}
 
 		private void ultraButtonApply_Click(object sender, System.EventArgs e)
 		{
-            CommitTransaction();
-            BeginTransaction();
+            if ( CommitTransaction() )
+                BeginTransaction();
 		}
 
 		private void ultraButtonCancel_Click(object sender, System.EventArgs e)
