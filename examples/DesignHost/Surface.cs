@@ -189,7 +189,7 @@ namespace DesignHost
 			{
 				IDictionary dictionary = saved.Key as IDictionary;
 				IList list = saved.Key as IList;
-				if (Own(saved.Key.GetType()))
+				if (Own(saved.Key.GetType()) && !(saved.Key is Array))
 				{
 					FieldInfo[] fields = FieldsOf(saved.Key.GetType()).ToArray();
 					for (int i = 0; i < fields.Length; i++)
