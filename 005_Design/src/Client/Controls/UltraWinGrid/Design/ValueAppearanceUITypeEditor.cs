@@ -49,6 +49,8 @@ namespace Infragistics.Win.Design.Grid_Designer
 						{
 							value = objForm.ConditionValueAppearance;
 						}
+
+						objForm.Dispose();
 					}
 				}
 			}

@@ -32,7 +32,7 @@ namespace Infragistics.Win.FormattedLinkLabel.Design
 				{
 					UltraFormattedTextEditorBase control = context == null ? null : context.Instance as UltraFormattedTextEditorBase;
 
-					Infragistics.Win.SupportDialogs.FormattedTextEditor.FormattedTextUIEditorForm fm = new Infragistics.Win.SupportDialogs.FormattedTextEditor.FormattedTextUIEditorForm(control);
+					using ( Infragistics.Win.SupportDialogs.FormattedTextEditor.FormattedTextUIEditorForm fm = new Infragistics.Win.SupportDialogs.FormattedTextEditor.FormattedTextUIEditorForm(control) )
 					{						
 						fm.Value=value;
 						if ( svc.ShowDialog( fm ) == DialogResult.OK )
