@@ -1091,7 +1091,7 @@ namespace Infragistics.Win.UltraWinTree.Design
                 using (MemoryStream ms = new MemoryStream())
                 {
                     this.dockManager.SaveAsBinary(ms);
-                    byte[] buffer = ms.GetBuffer();
+                    byte[] buffer = ms.ToArray();
 
                     registryKey.SetValue("DockManagerSettings", buffer);
                 }
