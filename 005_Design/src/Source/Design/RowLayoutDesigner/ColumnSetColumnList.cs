@@ -730,6 +730,7 @@ namespace Infragistics.Win.UltraWinTree.Design
 
                 // abort the drag
                 selMgr.OnDragEnd( true );
+                this.lblDragEventListener.Capture = false;
                 return true;
             }
 
