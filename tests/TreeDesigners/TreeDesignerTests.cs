@@ -84,6 +84,24 @@ namespace Tests.TreeDesigners
 		}
 
 		[Fact]
+		public void LoadSaveOfAMissingFolderShowsTheErrorAndStaysOpen()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "no-such-folder", "tree.xml"), shown = "";
+			Verb(0, "Load/Save Configuration", dialog =>
+			{
+				Get<TextBox>(dialog, "txtFilename").Text = file;
+				foreach (string option in new[] { "Save", "Load" })
+				{
+					Get<RadioButton>(dialog, "op" + option).Checked = true;
+					WhenShown<Form>(box => { shown += box.Text + ";"; Descendants(box).OfType<Button>().Single().PerformClick(); });
+					Get<Button>(dialog, "cmdLoadSave").PerformClick();
+				}
+				Get<Button>(dialog, "cmdClose").PerformClick();
+			});
+			Assert.Equal("Save Error;Load Error;", shown);
+		}
+
+		[Fact]
 		public void T2_ColumnSetDesignerArrangesTwoPerRowAndOKWritesTheLayout()
 		{
 			Verb(1, "Column Set Designer", dialog =>
@@ -144,6 +162,19 @@ namespace Tests.TreeDesigners
 			top.CheckedState = CheckState.Checked;
 			Assert.Equal(NodeLayoutLabelPosition.Top, this.Orders.LabelPosition);
 			Assert.Equal(new[] { top }, node.Nodes.Where(n => n.CheckedState == CheckState.Checked));
+		}
+
+		[Fact]
+		public void FlagsPropertyNodeShowsEachFlagAndCheckingOneSetsOrClearsItAlone()
+		{
+			PropertyNode node = new PropertyNode(TypeDescriptor.GetProperties(this.Tree)["Anchor"], this.Tree, "Anchor");
+			this.Tree.Nodes.Add(node);
+			Func<AnchorStyles, UltraTreeNode> flag = value => node.Nodes.First(n => ((EnumPropertyValueNode)n).EnumValue.Equals(value));
+			Assert.Equal("Anchor", node.Text);
+			Assert.Equal(new[] { flag(AnchorStyles.Top), flag(AnchorStyles.Left) }, node.Nodes.Where(n => n.CheckedState == CheckState.Checked));
+			flag(AnchorStyles.Right).CheckedState = CheckState.Checked;
+			flag(AnchorStyles.Top).CheckedState = CheckState.Unchecked;
+			Assert.Equal(AnchorStyles.Left | AnchorStyles.Right, this.Tree.Anchor);
 		}
 
 		[Fact]
