@@ -3,5 +3,5 @@ internal class AssemblyRef
 {
 	public const string BaseResourceName = @"Infragistics.Win.Design.strings";
 
-	internal const string AssemblyName = "Pelvalio.Win.v7.3.Design";
+	internal const string AssemblyName = "Infragistics2.Win.v7.3.Design";
 }

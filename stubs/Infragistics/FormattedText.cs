@@ -59,7 +59,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			this.Controls.Add(this.label);
 		}
 
-		[Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Pelvalio.Win.v7.3.Design", typeof(UITypeEditor))]
+		[Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics2.Win.v7.3.Design", typeof(UITypeEditor))]
 		public object Value
 		{
 			get { return this.value; }
@@ -119,12 +119,12 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 	}
 
-	[Designer("Infragistics.Win.FormattedLinkLabel.Design.UltraFormattedLinkLabelDesigner, Pelvalio.Win.v7.3.Design")]
+	[Designer("Infragistics.Win.FormattedLinkLabel.Design.UltraFormattedLinkLabelDesigner, Infragistics2.Win.v7.3.Design")]
 	public class UltraFormattedLinkLabel : UltraFormattedTextEditorBase
 	{
 	}
 
-	[Designer("Infragistics.Win.FormattedLinkLabel.Design.UltraFormattedTextEditorDesigner, Pelvalio.Win.v7.3.Design")]
+	[Designer("Infragistics.Win.FormattedLinkLabel.Design.UltraFormattedTextEditorDesigner, Infragistics2.Win.v7.3.Design")]
 	public class UltraFormattedTextEditor : UltraFormattedTextEditorBase
 	{
 	}

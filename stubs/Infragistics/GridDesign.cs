@@ -353,7 +353,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
-	[UltraPropertyPage("Groups and Columns", "Infragistics.Win.UltraWinGrid.Design.UltraGridGroupColumnsPropControl, Pelvalio.Win.v7.3.Design")]
+	[UltraPropertyPage("Groups and Columns", "Infragistics.Win.UltraWinGrid.Design.UltraGridGroupColumnsPropControl, Infragistics2.Win.v7.3.Design")]
 	public partial class UltraGrid
 	{
 		// Binds to the data source at once, and keeps the bound columns and the rows in step with an UltraDataSource.

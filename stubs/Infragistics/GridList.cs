@@ -74,10 +74,10 @@ namespace Infragistics.Win.UltraWinGrid
 		[Browsable(false)]
 		public IUltraCalcParticipant Participant { get; set; }
 
-		[Editor("Infragistics.Win.UltraWinCalcManager.FormulaBuilder.FormulaUITypeEditor, Pelvalio.Win.UltraWinCalcManager.v7.3.FormulaBuilder", typeof(UITypeEditor))]
+		[Editor("Infragistics.Win.UltraWinCalcManager.FormulaBuilder.FormulaUITypeEditor, Infragistics2.Win.UltraWinCalcManager.v7.3.FormulaBuilder", typeof(UITypeEditor))]
 		public string Formula { get; set; }
 
-		[Editor("Infragistics.Win.Design.Grid_Designer.ValueAppearanceUITypeEditor, Pelvalio.Win.v7.3.Design", typeof(UITypeEditor))]
+		[Editor("Infragistics.Win.Design.Grid_Designer.ValueAppearanceUITypeEditor, Infragistics2.Win.v7.3.Design", typeof(UITypeEditor))]
 		public IValueAppearance ValueBasedAppearance { get; set; }
 
 		// The table of the stand-in grid sizes its columns itself.

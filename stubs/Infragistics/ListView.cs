@@ -310,7 +310,7 @@ namespace Infragistics.Win.UltraWinListView
 	{
 	}
 
-	[Designer("Infragistics.Win.UltraWinListView.Design.UltraListViewDesigner, Pelvalio.Win.v7.3.Design")]
+	[Designer("Infragistics.Win.UltraWinListView.Design.UltraListViewDesigner, Infragistics2.Win.v7.3.Design")]
 	public class UltraListView : Control, IListViewDesignInfo
 	{
 		private UltraListViewItemsCollection items;

@@ -5,7 +5,7 @@ using System.Drawing.Printing;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	[Designer("Infragistics.Win.UltraWinGrid.Design.UltraGridPrintDocumentDesigner, Pelvalio.Win.v7.3.Design")]
+	[Designer("Infragistics.Win.UltraWinGrid.Design.UltraGridPrintDocumentDesigner, Infragistics2.Win.v7.3.Design")]
 	public class UltraGridPrintDocument : PrintDocument
 	{
 		public UltraGrid Grid { get; set; }

@@ -230,7 +230,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 	}
 
-	[Designer("Infragistics.Win.UltraWinTree.Design.UltraTreeDesigner, Pelvalio.Win.v7.3.Design")]
+	[Designer("Infragistics.Win.UltraWinTree.Design.UltraTreeDesigner, Infragistics2.Win.v7.3.Design")]
 	public partial class UltraTree : ITreeDesignInfo
 	{
 		private UltraTreeColumnSettings columnSettings;
