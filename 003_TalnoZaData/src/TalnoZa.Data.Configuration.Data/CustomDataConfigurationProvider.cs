@@ -53,29 +53,27 @@ namespace TalnoZa.Data.Configuration.Data
         /// </summary>
         private void ReadConnectionStrings()
         {
-            ConnectionStringSettingsCollection col;
-
-            col = ConfigurationManager.ConnectionStrings;
+            ConnectionStringSettingsCollection settings = ConfigurationManager.ConnectionStrings;
             string defaultName = "";
-            if (col.Count > 0)
+            if (settings.Count > 0)
             {
-                ConnectionStringSettings obj = col[col.Count - 1];
-                defaultName = obj.Name;
-                this.ConnectionStrings.Add(defaultName, obj.ConnectionString);
+                ConnectionStringSettings defaultSetting = settings[settings.Count - 1];
+                defaultName = defaultSetting.Name;
+                this.ConnectionStrings.Add(defaultName, defaultSetting.ConnectionString);
             }
              
 
             using (RepositoryManager repositoryManager =
                 new RepositoryManager(defaultName))
             {
-                List<AgencyDetail> agencyDetail = repositoryManager.AgencyDetailses.GetAgencyDetails();
-                if (agencyDetail == null) return;
-                foreach (AgencyDetail a in agencyDetail)
+                List<AgencyDetail> agencyDetails = repositoryManager.AgencyDetailses.GetAgencyDetails();
+                if (agencyDetails == null) return;
+                foreach (AgencyDetail agency in agencyDetails)
                 {
-                    this.ConnectionStrings.Add(a.AgencyID.ToLower(), 
+                    this.ConnectionStrings.Add(agency.AgencyID.ToLower(), 
                       string.Format("Data Source={0};database={1};User={2};Password={3}",
-                      a.ServerNameIPAddress,a.DatabaseName, 
-                      a.UserAccount,Encryption.ToRC4String( a.UserPassword,"")
+                      agency.ServerNameIPAddress,agency.DatabaseName, 
+                      agency.UserAccount,Encryption.ToRC4String( agency.UserPassword,"")
 
                       ));
                 }

@@ -46,18 +46,15 @@ namespace TalnoZa.Data.Repositories
 		public List<AgencyDetail> GetAgencyDetails()
 		{
 			
-			List<AgencyDetail> result = null;
-			result = DataContext.GetTable<AgencyDetail>().ToList<AgencyDetail>();
-			return result;
+			return DataContext.GetTable<AgencyDetail>().ToList<AgencyDetail>();
 		}
 		
 		public Int64? GetAgencyVersion()
 		{
-			Int64? v;
-			v = null;
+			Int64? version = null;
 
-			DataContext.GetAgencyVersion(ref v);
-			return v;
+			DataContext.GetAgencyVersion(ref version);
+			return version;
 		}
 		
 		private static class PreparedQuery {
