@@ -94,8 +94,8 @@ namespace TalnoZa.Data.Repositories
         public IList<Client> FindQBClients(bool showInactive, bool isUnLinked, string fromName, string toName)
         {
             IList<Client> lClientList = (from t in this.DataContext.GetTable<Client>()
-                                         where (((t.Status == Convert.ToInt32(65)) && showInactive != true || showInactive == true) &&
-                                               ((isUnLinked == true && (t.QuickBooksID == null || t.QuickBooksID.Length < Convert.ToInt32(8))) || isUnLinked == false) &&
+                                         where (((t.Status == 65) && showInactive != true || showInactive == true) &&
+                                               ((isUnLinked == true && (t.QuickBooksID == null || t.QuickBooksID.Length < 8)) || isUnLinked == false) &&
                                                (((fromName.Length > 0 && toName.Length > 0 &&
                                                String.Compare(t.LastName, fromName, true) >= 0 && String.Compare(t.LastName, toName, true) <= 0) ||
                                                (fromName.Length == 0 && toName.Length == 0))

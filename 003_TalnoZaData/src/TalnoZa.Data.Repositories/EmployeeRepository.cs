@@ -112,8 +112,8 @@ namespace TalnoZa.Data.Repositories
         {
             IList<Employee> lEmployeeList = (from t in this.DataContext.GetTable<Employee>()
                                              where t.IsVendor == isVendor &&
-                                                   (((t.Status == Convert.ToInt32(65)) && showInactive != true || showInactive == true) &&
-                                                   ((isUnLinked == true && (t.QuickBooksID == null || t.QuickBooksID.Length < Convert.ToInt32(8))) || isUnLinked == false) &&
+                                                   (((t.Status == 65) && showInactive != true || showInactive == true) &&
+                                                   ((isUnLinked == true && (t.QuickBooksID == null || t.QuickBooksID.Length < 8)) || isUnLinked == false) &&
                                                    (((fromName.Length > 0 && toName.Length > 0 &&
                                                    String.Compare(t.LastName, fromName, true) >= 0 && String.Compare(t.LastName, toName, true) <= 0) ||
                                                    (fromName.Length == 0 && toName.Length == 0))
