@@ -146,8 +146,8 @@ namespace Infragistics.Win.UltraWinTree.Design
 			{
 				if ( null != cs )
 				{
-					cs.OnComponentChanging( this.Control, (System.ComponentModel.MemberDescriptor)null );
-					cs.OnComponentChanged( this.Control, (System.ComponentModel.MemberDescriptor)null, null, null );
+					cs.OnComponentChanging( this.Control, null );
+					cs.OnComponentChanged( this.Control, null, null, null );
 				}
 
 				using ( ColumnSetDesignerDialog dlg = new ColumnSetDesignerDialog( this.Control as UltraTree ) )
