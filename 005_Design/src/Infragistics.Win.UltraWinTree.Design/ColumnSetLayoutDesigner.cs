@@ -29,8 +29,8 @@ namespace Infragistics.Win.UltraWinTree.Design
         /// Tool key constants
         /// </summary>
         private const string ColumnContextMenuKey =     "ColumnContextMenu";
-        private const string LabelPositonContextMenuKey="LabelPositionContextMenu";
-        private const string LabelPositonListToolKey =  "LabelPositionList";
+        private const string LabelPositionContextMenuKey="LabelPositionContextMenu";
+        private const string LabelPositionListToolKey = "LabelPositionList";
         private const string HideColumnToolKey =        "HideColumn";
         private const string ColumnSettingsToolKey =    "ColumnSettings";
         private const string TreeContextMenuKey =       "TreeContextMenu";
@@ -842,12 +842,12 @@ namespace Infragistics.Win.UltraWinTree.Design
             int nVisCols = 0;
             for (int i = 0; i < columns.Length; i++)
             {
-                UltraTreeNodeColumn header = (UltraTreeNodeColumn)columns[i];
+                UltraTreeNodeColumn column = (UltraTreeNodeColumn)columns[i];
 
-                if (header.Visible)
+                if (column.Visible)
                 {
-                    header.LayoutInfo.OriginX = 2 * (nVisCols % nCols);
-                    header.LayoutInfo.OriginY = 2 * (nVisCols / nCols);
+                    column.LayoutInfo.OriginX = 2 * (nVisCols % nCols);
+                    column.LayoutInfo.OriginY = 2 * (nVisCols / nCols);
                     nVisCols++;
                 }
             }
@@ -872,7 +872,7 @@ namespace Infragistics.Win.UltraWinTree.Design
             pane.ToolTipTab = SR.GetString("ColumnSetLayout_Pane_ColumnSettingsTooltip");                        
 
             this.toolbarsManagerMenu.Tools[HideColumnToolKey].SharedProps.Caption = SR.GetString("ColumnSetLayout_Menu_HideColumn");
-            this.toolbarsManagerMenu.Tools[LabelPositonContextMenuKey].SharedProps.Caption = SR.GetString("ColumnSetLayout_Menu_LabelPosition");
+            this.toolbarsManagerMenu.Tools[LabelPositionContextMenuKey].SharedProps.Caption = SR.GetString("ColumnSetLayout_Menu_LabelPosition");
             this.toolbarsManagerMenu.Tools[ColumnSettingsToolKey].SharedProps.Caption = SR.GetString("ColumnSetLayout_Menu_ColumnSettings");
             this.toolbarsManagerMenu.Tools[SelectAllColumnsKey].SharedProps.Caption = SR.GetString("ColumnSetLayout_Menu_SelectAllColumns");
             this.toolbarsManagerMenu.Tools[ShowAllColumnsKey].SharedProps.Caption = SR.GetString("ColumnSetLayout_Menu_ShowAllColumns");
@@ -936,19 +936,19 @@ namespace Infragistics.Win.UltraWinTree.Design
             UltraToolbarsManager manager = this.toolbarsManagerMenu;
 
             manager.Tools.Add(new PopupMenuTool(ColumnContextMenuKey));
-            manager.Tools.Add(new PopupMenuTool(LabelPositonContextMenuKey));
-            manager.Tools.Add(new ListTool(LabelPositonListToolKey));
+            manager.Tools.Add(new PopupMenuTool(LabelPositionContextMenuKey));
+            manager.Tools.Add(new ListTool(LabelPositionListToolKey));
             manager.Tools.Add(new ButtonTool(HideColumnToolKey));
             manager.Tools.Add(new ButtonTool(ColumnSettingsToolKey));
 
             PopupMenuTool rootTool = manager.Tools[ColumnContextMenuKey] as PopupMenuTool;
             ButtonTool hideTool = rootTool.Tools.AddTool(HideColumnToolKey) as ButtonTool;
-            PopupMenuTool labelPositionMenuTool = rootTool.Tools.AddTool(LabelPositonContextMenuKey) as PopupMenuTool;
+            PopupMenuTool labelPositionMenuTool = rootTool.Tools.AddTool(LabelPositionContextMenuKey) as PopupMenuTool;
             ButtonTool colSettingsTool = rootTool.Tools.AddTool(ColumnSettingsToolKey) as ButtonTool;
             hideTool.SharedProps.Caption = "Hide Column";
             labelPositionMenuTool.SharedProps.Caption = "Label Position";
             labelPositionMenuTool.InstanceProps.IsFirstInGroup = true;
-            ListTool labelPositionTool = labelPositionMenuTool.Tools.AddTool(LabelPositonListToolKey) as ListTool;
+            ListTool labelPositionTool = labelPositionMenuTool.Tools.AddTool(LabelPositionListToolKey) as ListTool;
             foreach (object position in System.Enum.GetValues(typeof(NodeLayoutLabelPosition)))
             {
                 string key = string.Format("ColumnSetLayout_Enum_{0}_{1}", position.GetType().Name, position.ToString());
@@ -990,7 +990,7 @@ namespace Infragistics.Win.UltraWinTree.Design
             ButtonTool selectAllTool = rootTool.Tools.AddTool(SelectAllColumnsKey) as ButtonTool;
             ButtonTool showAllTool = rootTool.Tools.AddTool(ShowAllColumnsKey) as ButtonTool;
             ButtonTool hideAllTool = rootTool.Tools.AddTool(HideAllColumnsKey) as ButtonTool;
-            PopupMenuTool  labelpositionMenuTool = rootTool.Tools.AddTool(LabelPositonContextMenuKey) as PopupMenuTool;
+            PopupMenuTool  labelPositionMenuTool = rootTool.Tools.AddTool(LabelPositionContextMenuKey) as PopupMenuTool;
             ButtonTool showListTool = rootTool.Tools.AddTool(AvailableColumnsKey) as ButtonTool;
             ButtonTool showPropertyTool = rootTool.Tools.AddTool(LayoutOptionsKey) as ButtonTool;
             rootTool.Tools.AddTool(ColumnSettingsToolKey);
@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinTree.Design
 
             showAllTool.InstanceProps.IsFirstInGroup = true;
             showListTool.InstanceProps.IsFirstInGroup = true;
-            labelpositionMenuTool.InstanceProps.IsFirstInGroup = true;
+            labelPositionMenuTool.InstanceProps.IsFirstInGroup = true;
             showPropertyTool.InstanceProps.IsFirstInGroup = true;
             resetLayoutTool.InstanceProps.IsFirstInGroup = true;
         }
@@ -1030,14 +1030,14 @@ namespace Infragistics.Win.UltraWinTree.Design
         /// </summary>
         void InitializeLabelPositionListTool(NodeLayoutLabelPosition labelPosition)
         {
-            bool oldAllEvents = this.toolbarsManagerMenu.EventManager.IsEnabled( ToolbarEventIds.ToolClick );
+            bool wasToolClickEnabled = this.toolbarsManagerMenu.EventManager.IsEnabled( ToolbarEventIds.ToolClick );
             this.toolbarsManagerMenu.EventManager.SetEnabled( ToolbarEventIds.ToolClick, false );
             try
             {
                 // Get the populated list.
                 //
                 Type t = typeof( NodeLayoutLabelPosition );
-                ListTool positionListTool = (ListTool)this.toolbarsManagerMenu.Tools[LabelPositonListToolKey];
+                ListTool positionListTool = (ListTool)this.toolbarsManagerMenu.Tools[LabelPositionListToolKey];
                 bool singleLabelPosOnly = LabelStyleResolved == NodeLayoutLabelStyle.None;
                 foreach ( ListToolItem item in positionListTool.ListToolItems )
                 {
@@ -1058,7 +1058,7 @@ namespace Infragistics.Win.UltraWinTree.Design
             }
             finally
             {
-                this.toolbarsManagerMenu.EventManager.SetEnabled( ToolbarEventIds.ToolClick, oldAllEvents );
+                this.toolbarsManagerMenu.EventManager.SetEnabled( ToolbarEventIds.ToolClick, wasToolClickEnabled );
             }
         }
 
@@ -1224,7 +1224,7 @@ namespace Infragistics.Win.UltraWinTree.Design
                         column.Visible = false;
                     break;
 
-                case LabelPositonListToolKey:
+                case LabelPositionListToolKey:
                     if ( null == e.ListToolItem )
                         break;
 
