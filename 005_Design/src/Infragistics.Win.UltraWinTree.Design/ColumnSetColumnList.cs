@@ -264,8 +264,7 @@ namespace Infragistics.Win.UltraWinTree.Design
             get
             {
                 UltraTree tree = this.ColumnSet == null ? null : this.ColumnSet.Control;
-                ISelectionManager selMgr = tree == null ? null : tree.SelectionManager;
-                return selMgr;
+                return tree == null ? null : tree.SelectionManager;
             }
         }
 
@@ -445,20 +444,20 @@ namespace Infragistics.Win.UltraWinTree.Design
                 }
             }
 
-            Timer drag = orientation == Orientation.Horizontal ? this.dragTimerHorz : this.dragTimerVert;
+            Timer dragTimer = orientation == Orientation.Horizontal ? this.dragTimerHorz : this.dragTimerVert;
 
-            if (drag != null)
+            if (dragTimer != null)
             {
                 if (interval <= 0)
                 {
-                    drag.Enabled = false;
+                    dragTimer.Enabled = false;
                 }
                 else
                 {
-                    if (!drag.Enabled || drag.Interval != interval)
+                    if (!dragTimer.Enabled || dragTimer.Interval != interval)
                     {
-                        drag.Interval  = interval;
-                        drag.Enabled = true;
+                        dragTimer.Interval  = interval;
+                        dragTimer.Enabled = true;
                     }
                 }
             }
@@ -469,20 +468,20 @@ namespace Infragistics.Win.UltraWinTree.Design
 
 		private void DisposeDragTimers()
 		{
-			Timer horzTimer = this.dragTimerVert;
-			Timer vertTimer = this.dragTimerHorz;
+			Timer vertTimer = this.dragTimerVert;
+			Timer horzTimer = this.dragTimerHorz;
 			this.dragTimerHorz = this.dragTimerVert = null;
-
-			if (vertTimer != null)
-			{
-				vertTimer.Tick -= new EventHandler(this.OnDragTimerHorzTick);
-				vertTimer.Dispose();
-			}
 
 			if (horzTimer != null)
 			{
-				horzTimer.Tick -= new EventHandler( this.OnDragTimerVertTick );
+				horzTimer.Tick -= new EventHandler(this.OnDragTimerHorzTick);
 				horzTimer.Dispose();
+			}
+
+			if (vertTimer != null)
+			{
+				vertTimer.Tick -= new EventHandler( this.OnDragTimerVertTick );
+				vertTimer.Dispose();
 			}
 		}
 
@@ -592,9 +591,9 @@ namespace Infragistics.Win.UltraWinTree.Design
 
 				this.lblDragEventListener.Capture = true;
 
-				Point treeClientPoint = this.columnListBox.PointToScreen( new Point(e.X, e.Y) );
+				Point screenPoint = this.columnListBox.PointToScreen( new Point(e.X, e.Y) );
 
-				if (ownerTree.ClientRectangle.Contains(ownerTree.PointToClient(treeClientPoint)))
+				if (ownerTree.ClientRectangle.Contains(ownerTree.PointToClient(screenPoint)))
                     this.hasDragEnteredTreeBounds = true;
 
                 selMgr.OnDragStart( column, dragDrawOffset );
@@ -800,7 +799,7 @@ namespace Infragistics.Win.UltraWinTree.Design
                         return i;
                 }
 
-                return -1;
+                return InvalidIndex;
             }
 
             private void SetHotTrackItem( int index, bool isHotTracked )
