@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinTree.Design
             if ( parent.HasChildElements && parent is UltraTreeUIElement )
             {
 				UIElement childElement;
-                for ( int i = 0, count2 = parent.ChildElements.Count; i < count2; i++ )
+                for ( int i = 0, count = parent.ChildElements.Count; i < count; i++ )
 				{
 					childElement = parent.ChildElements[i];
 					if ( childElement is AdornerAreaUIElement )
@@ -103,7 +103,7 @@ namespace Infragistics.Win.UltraWinTree.Design
 
         bool IUIElementDrawFilter.DrawElement( DrawPhase drawPhase, ref UIElementDrawParams drawParams )
         {
-            ColumnSetLayoutTree layoutTree = ((Infragistics.Win.UIElement)drawParams.ControlElement).Control 
+            ColumnSetLayoutTree layoutTree = drawParams.ControlElement.Control 
                 as ColumnSetLayoutTree;
 
             switch ( drawPhase )
@@ -424,7 +424,7 @@ namespace Infragistics.Win.UltraWinTree.Design
                     if ( null == this.spanResizeAdorner )
                     {
                         this.spanResizeAdorner = new AdornerUIElement( this, AdornerType.Span );
-                        this.spanResizeAdorner.ToolTipItem = (Infragistics.Win.IToolTipItem)this.Filter;
+                        this.spanResizeAdorner.ToolTipItem = this.Filter;
                     }
 
                     return this.spanResizeAdorner;
@@ -442,7 +442,7 @@ namespace Infragistics.Win.UltraWinTree.Design
                     if ( null == this.resizeAdorner )
                     {
                         this.resizeAdorner = new AdornerUIElement( this, AdornerType.Resize );
-                        this.resizeAdorner.ToolTipItem = (Infragistics.Win.IToolTipItem)this.Filter;
+                        this.resizeAdorner.ToolTipItem = this.Filter;
                     }
 
                     return this.resizeAdorner;
