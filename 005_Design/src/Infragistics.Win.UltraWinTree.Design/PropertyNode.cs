@@ -123,7 +123,7 @@ namespace Infragistics.Win.UltraWinTree.Design
 						this.Nodes.Override.NodeStyle = NodeStyle.OptionButton;
 				}
 
-				Enum value2 = (Enum)this.PropertyValue;
+				Enum currentValue = (Enum)this.PropertyValue;
 
 				foreach ( UltraTreeNode node in this.Nodes )
 				{
@@ -133,8 +133,8 @@ namespace Infragistics.Win.UltraWinTree.Design
 						continue;
 
 					// a flag other than none is checked while it is set in the value
-					enumNode.CheckedState = Object.Equals( value2, enumNode.EnumValue ) ||
-						( flagsAttribute != null && Convert.ToInt64( enumNode.EnumValue ) != 0 && value2.HasFlag( enumNode.EnumValue ) ) ? CheckState.Checked : CheckState.Unchecked;
+					enumNode.CheckedState = Object.Equals( currentValue, enumNode.EnumValue ) ||
+						( flagsAttribute != null && Convert.ToInt64( enumNode.EnumValue ) != 0 && currentValue.HasFlag( enumNode.EnumValue ) ) ? CheckState.Checked : CheckState.Unchecked;
 				}
 			}
 		}
