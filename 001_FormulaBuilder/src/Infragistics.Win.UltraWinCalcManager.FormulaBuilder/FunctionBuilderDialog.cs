@@ -412,7 +412,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Function Builder";
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.FunctionBuilderDialog_Closing);
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.FunctionBuilderDialog_Load);
 			((System.ComponentModel.ISupportInitialize)(this.operandsTree)).EndInit();
 			this.panel1.ResumeLayout(false);
 			this.panel3.ResumeLayout(false);
@@ -506,7 +506,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			bool allArgsFilled = true;
 			for( int i = this.function.MinArgs; i < this.function.MaxArgs; i++ )
 			{
-				string value = ( string )this.GetArgValue( i );
+				string value = this.GetArgValue( i );
 				if( value == null || value.Length == 0 )
 					allArgsFilled = false;
 			}
@@ -522,7 +522,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			bool noArgsFilled = true;
 			for( int i = this.function.MinArgs; i < this.function.MaxArgs; i++ )
 			{
-				string value = ( string )this.GetArgValue( i );
+				string value = this.GetArgValue( i );
 				if( value != null && value.Length > 0 )
 					noArgsFilled  = false;
 			}
@@ -581,7 +581,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void Form1_Load(object sender, System.EventArgs e)
+		private void FunctionBuilderDialog_Load(object sender, System.EventArgs e)
 		{
 			this.ApplySettingsFromRegistry();
 			this.InitializeUI();
@@ -807,8 +807,8 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 		private void PopulateInitialArgs()
 		{
 			this.ultraDataSource1.Rows.Clear();
-			int minArgs = this.HasVariableNumerOfArgs ? this.function.MinArgs - 1 : this.function.MaxArgs;
-			for( int i = 0; i < minArgs; i++ )
+			int initialRowCount = this.HasVariableNumerOfArgs ? this.function.MinArgs - 1 : this.function.MaxArgs;
+			for( int i = 0; i < initialRowCount; i++ )
 			{
 				UltraDataRow row = this.ultraDataSource1.Rows.Add();
 				row[ "Name" ] = this.GetArgName( i );
@@ -904,8 +904,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 		private string GetArgValue( int index )
 		{
 			UltraGridRow row = this.functionArgsGrid.Rows[ index ];
-			string value = row.Cells[ "Value" ].Value.ToString().Trim();
-			return value;
+			return row.Cells[ "Value" ].Value.ToString().Trim();
 		}
 
 		private bool IgnoreLastArg
@@ -916,8 +915,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 				int lastIndex = this.functionArgsGrid.Rows.Count - 1;
 				if( lastIndex < this.function.MinArgs ) return false;
 				string arg = this.GetArgValue( lastIndex );
-				bool ignoreValue = arg == null || arg.Length == 0;
-				return ignoreValue;
+				return arg == null || arg.Length == 0;
 			}
 		}
 
@@ -955,19 +953,19 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			}
 			this.functionArgsGrid.UpdateData();
 
-			int maxArgs;
+			int maxIndex;
 			if( this.HasVariableNumerOfArgs )
             {
-                maxArgs = this.GetLastValidGridRowIndex();
+                maxIndex = this.GetLastValidGridRowIndex();
 			}
 			else
 			{
-				maxArgs = this.function.MinArgs - 1;
+				maxIndex = this.function.MinArgs - 1;
             }
 
 			System.Text.StringBuilder invalidArgs = new System.Text.StringBuilder();
             string argValue;
-			for( int i = 0; i <= maxArgs; i++ )
+			for( int i = 0; i <= maxIndex; i++ )
 			{
                 argValue = this.GetArgValue( i );
 
@@ -984,7 +982,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			{
 				for( int i = this.function.MinArgs; i < this.function.MaxArgs; i++ )
 				{
-					string value = ( string )this.GetArgValue( i );
+					string value = this.GetArgValue( i );
 					if( value == null || value.Length == 0 )
 					{
 						if( invalidArgs.Length != 0 ) invalidArgs.Append( System.Environment.NewLine );
