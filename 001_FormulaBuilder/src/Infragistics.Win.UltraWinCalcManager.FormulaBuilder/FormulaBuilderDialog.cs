@@ -889,7 +889,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 		{
 			// Save settings to registry
 			this.SaveSettingsToRegistry();
-			this.StoreTreeSettings();;
+			this.StoreTreeSettings();
 		}
 
 		private void functionsTree_AfterSelect( object sender, Infragistics.Win.UltraWinTree.SelectEventArgs e )
@@ -938,7 +938,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 				if ( tree.SelectedNodes.Count == 0 )
 					return;
 
-				Infragistics.Win.UltraWinTree.UltraTreeNode node = tree.SelectedNodes[0] as Infragistics.Win.UltraWinTree.UltraTreeNode;
+				Infragistics.Win.UltraWinTree.UltraTreeNode node = tree.SelectedNodes[0];
 
 				if ( node == null )
 				{
@@ -1454,8 +1454,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			if ( currentPos == 0 )
 				return '\0';
 
-			char lastChar = formula.Substring( this.formulaRichTextBox.SelectionStart - 1, 1) .ToCharArray()[0];
-			return lastChar;
+			return formula.Substring( this.formulaRichTextBox.SelectionStart - 1, 1) .ToCharArray()[0];
 		}
 
 
@@ -1471,9 +1470,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			if ( currentPos == formula.Length )
 				return '\0';
 
-			char nextChar = formula.Substring( this.formulaRichTextBox.SelectionStart, 1) .ToCharArray()[0];
-
-			return nextChar;
+			return formula.Substring( this.formulaRichTextBox.SelectionStart, 1) .ToCharArray()[0];
 		}
 
 		private UltraCalcFunction GetSelectedFunction( )
@@ -1483,7 +1480,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
 			if ( tree.SelectedNodes.Count == 0 )
 				return null;
 
-			Infragistics.Win.UltraWinTree.UltraTreeNode node = tree.SelectedNodes[0] as Infragistics.Win.UltraWinTree.UltraTreeNode;
+			Infragistics.Win.UltraWinTree.UltraTreeNode node = tree.SelectedNodes[0];
 
 			return node.Tag as UltraCalcFunction;
 		}
