@@ -95,8 +95,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
             if (refNode.IsDataReference && refNode.Reference != formulaProvider.Reference)
             {
                 string relativeReferenceName = GetRelativeReferenceName(formulaProvider.Reference, refNode.Reference);
-                ReferenceTreeNode refTreeNode = new ReferenceTreeNode(displayName, refNode.Reference, relativeReferenceName);
-                node = refTreeNode;
+                node = new ReferenceTreeNode(displayName, refNode.Reference, relativeReferenceName);
                 tree.Nodes.Add(node);
 
             }
@@ -151,8 +150,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
             if (refNode.IsDataReference && refNode.Reference != formulaProvider.Reference)
             {
                 string relativeReferenceName = GetRelativeReferenceName(formulaProvider.Reference, refNode.Reference);
-                ReferenceTreeNode refTreeNode = new ReferenceTreeNode(displayName, refNode.Reference, relativeReferenceName);
-                node = refTreeNode;
+                node = new ReferenceTreeNode(displayName, refNode.Reference, relativeReferenceName);
                 parentNode.Nodes.Add(node);
 
             }
@@ -267,7 +265,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
             if (refNode.Reference == formulaProvider.Reference)
             {
                 if (tool is PopupMenuTool)
-                    (tool as PopupMenuTool).SharedProps.AppearancesSmall.Appearance.ForeColor = SystemColors.GrayText;
+                    tool.SharedProps.AppearancesSmall.Appearance.ForeColor = SystemColors.GrayText;
                 else
                     tool.SharedProps.Enabled = false;
             }
@@ -293,8 +291,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder
                 case ReferenceNodeType.GroupByRow:
                     if (refNode.Reference == null || refNode.Reference.Context == null)
                         return null;
-                    Image img = FormulaUITypeEditor.GetToolboxBitmap(refNode.Reference.Context.GetType());
-                    return img;
+                    return FormulaUITypeEditor.GetToolboxBitmap(refNode.Reference.Context.GetType());
 
                 case ReferenceNodeType.GroupBy:
                     return 1;
