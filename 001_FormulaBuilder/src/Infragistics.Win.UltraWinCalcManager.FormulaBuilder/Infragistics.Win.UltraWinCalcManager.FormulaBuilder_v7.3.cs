@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder {
 
 			this.isDragging = true;        
         
-			tree.DoDragDrop((object)referenceTreeNode.RelativeName, System.Windows.Forms.DragDropEffects.All);
+			tree.DoDragDrop(referenceTreeNode.RelativeName, System.Windows.Forms.DragDropEffects.All);
 
 			this.isDragging = false;
 		}
@@ -113,7 +113,7 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder {
 
 			this.isDragging = true;        
         
-			tree.DoDragDrop((object)FunctionTreeDragHelper.FunctionDragString, System.Windows.Forms.DragDropEffects.All);
+			tree.DoDragDrop(FunctionTreeDragHelper.FunctionDragString, System.Windows.Forms.DragDropEffects.All);
 
 			this.isDragging = false;
 		}
@@ -494,12 +494,10 @@ namespace Infragistics.Win.UltraWinCalcManager.FormulaBuilder {
 				CP_ACP	:
 				CP_WINUNICODE;
 
-			int ret = (int) SendMessage( rtf.Handle, 
+			return (int) SendMessage( rtf.Handle, 
 				EM_GETTEXTLENGTHEX, 
 				ref gtlParam, 
 				IntPtr.Zero );
-
-			return ret;
 		}
 
 
