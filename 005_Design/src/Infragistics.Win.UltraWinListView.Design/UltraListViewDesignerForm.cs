@@ -1392,11 +1392,11 @@ namespace Infragistics.Win.UltraWinListView.Design
 					}
 					else
 					{
-						StringBuilder result2 = new StringBuilder();
-						result2.Append("{ SubItemColumn, Index:");
-						result2.Append(this.listView.SubItemColumns.IndexOf( listColumn ));
-						result2.Append("}");
-						result = result2.ToString();
+						StringBuilder caption = new StringBuilder();
+						caption.Append("{ SubItemColumn, Index:");
+						caption.Append(this.listView.SubItemColumns.IndexOf( listColumn ));
+						caption.Append("}");
+						result = caption.ToString();
 					}
 				}
 			}
@@ -1406,8 +1406,7 @@ namespace Infragistics.Win.UltraWinListView.Design
 		private UltraListViewColumnBase[] GetColumnsInSelectedOrder()
 		{
 			UltraListViewStyle view = this.GetSelectedSortOrderView();
-			UltraListViewColumnBase[] result = this.DesignInfo.GetColumns(view);
-			return result;
+			return this.DesignInfo.GetColumns(view);
 		}
 
 		private UltraDataColumn GetDataColumn( UltraListViewColumnBase listColumn )
@@ -1468,8 +1467,7 @@ namespace Infragistics.Win.UltraWinListView.Design
 
 		private string GetListItemNodeText( UltraListViewItem listItem )
 		{
-			string result = string.Format("{0} - {1}", listItem.Index, listItem);
-			return result;
+			return string.Format("{0} - {1}", listItem.Index, listItem);
 		}
 
 		private UltraTreeNode GetColumnNode( UltraListViewColumnBase listColumn )
@@ -1672,7 +1670,7 @@ namespace Infragistics.Win.UltraWinListView.Design
 					{
 						UltraGridRow gridRow = selectedRows[0];
 						this.propertyGridItemsAndSubItems.SelectedObject = gridRow.Tag; // ListViewItemCustomTypeDescriptor
-						this.lblItemAndSubItemProperties.Text = SR.GetString("ListViewDesigner_ItemsAndSubItems_SingleItemSelected", ((object)gridRow.Cells["ListItemInfo"].Value).ToString());
+						this.lblItemAndSubItemProperties.Text = SR.GetString("ListViewDesigner_ItemsAndSubItems_SingleItemSelected", gridRow.Cells["ListItemInfo"].Value.ToString());
 						this.ugSubItems.Tag = false;
 						break;
 					}
@@ -1681,14 +1679,14 @@ namespace Infragistics.Win.UltraWinListView.Design
 						// Build a list of the ListViewItemCustomTypeDescriptor objects that are
 						// associated with the selected rows, so we can display the properties
 						// for all the selected rows.
-						ListViewItemCustomTypeDescriptor[] saddles = new ListViewItemCustomTypeDescriptor[selectedRowCount];
+						ListViewItemCustomTypeDescriptor[] selectedItems = new ListViewItemCustomTypeDescriptor[selectedRowCount];
 						for ( int i = 0; i < selectedRowCount; i++ )
 						{
 							UltraGridRow gridRow = selectedRows[i];
-							saddles[i] = (ListViewItemCustomTypeDescriptor)gridRow.Tag;
+							selectedItems[i] = (ListViewItemCustomTypeDescriptor)gridRow.Tag;
 						}
 
-						this.propertyGridItemsAndSubItems.SelectedObjects = saddles;
+						this.propertyGridItemsAndSubItems.SelectedObjects = selectedItems;
 						this.lblItemAndSubItemProperties.Text = SR.GetString("ListViewDesigner_ItemsAndSubItems_MultipleItemsSelected", selectedRowCount);
 						this.ugSubItems.Tag = true;
 						break;
@@ -1710,7 +1708,7 @@ namespace Infragistics.Win.UltraWinListView.Design
 			UltraGridRow itemRow = this.ugItems.Selected.Rows[0];
 
 			UltraDataRow itemDataRow = itemRow.ListObject as UltraDataRow;
-			UltraListViewItem itemItem = itemDataRow.Tag as UltraListViewItem;
+			UltraListViewItem listItem = itemDataRow.Tag as UltraListViewItem;
 			
 			SelectedRowsCollection selectedRows = this.ugSubItems.Selected.Rows;
 			int selectedRowCount = selectedRows.Count; 
@@ -1729,10 +1727,10 @@ namespace Infragistics.Win.UltraWinListView.Design
 					UltraDataRow dataRow = gridRow.ListObject as UltraDataRow;
 					UltraListViewSubItemColumn subItemColumn = dataRow.Tag as UltraListViewSubItemColumn;
 
-					UltraListViewSubItem subItem = itemItem.SubItems[subItemColumn];
+					UltraListViewSubItem subItem = listItem.SubItems[subItemColumn];
 
 					this.propertyGridItemsAndSubItems.SelectedObject = subItem;
-					this.lblItemAndSubItemProperties.Text = SR.GetString("ListViewDesigner_ItemsAndSubItems_SingleSubItemSelected", ((object)gridRow.Cells["SubItemColumn"].Value).ToString());
+					this.lblItemAndSubItemProperties.Text = SR.GetString("ListViewDesigner_ItemsAndSubItems_SingleSubItemSelected", gridRow.Cells["SubItemColumn"].Value.ToString());
 					break;
 				}
 				default :
@@ -1745,7 +1743,7 @@ namespace Infragistics.Win.UltraWinListView.Design
 						UltraDataRow dataRow = gridRow.ListObject as UltraDataRow;
 						UltraListViewSubItemColumn subItemColumn = dataRow.Tag as UltraListViewSubItemColumn;
 
-						UltraListViewSubItem subItem = itemItem.SubItems[subItemColumn];
+						UltraListViewSubItem subItem = listItem.SubItems[subItemColumn];
 						subItems[i] = subItem;
 					}
 					
@@ -2082,13 +2080,13 @@ namespace Infragistics.Win.UltraWinListView.Design
 				}
 				default :
 				{
-					UltraListViewColumnBase[] saddles = new UltraListViewColumnBase[selectedColumnCount];
+					UltraListViewColumnBase[] selectedColumns = new UltraListViewColumnBase[selectedColumnCount];
 					for ( int i = 0; i < selectedColumnCount; i++ )
 					{
-						saddles[i] = tree.SelectedNodes[i].Tag as UltraListViewColumnBase;
+						selectedColumns[i] = tree.SelectedNodes[i].Tag as UltraListViewColumnBase;
 					}
 
-					this.propertyGridColumns.SelectedObjects = saddles;
+					this.propertyGridColumns.SelectedObjects = selectedColumns;
 					this.lblColumnProperties.Text = SR.GetString("ListViewDesigner_Column_Properties_MultipleColumnsSelected", selectedColumnCount);
 					break;
 				}
@@ -2288,17 +2286,17 @@ namespace Infragistics.Win.UltraWinListView.Design
 				column.Hidden = true;
 			}
 
-			UltraGridColumn column2;
+			UltraGridColumn itemInfoColumn;
 			if ( !band.Columns.Exists("ListItemInfo") )
 			{
-				column2 = band.Columns.Add("ListItemInfo");
+				itemInfoColumn = band.Columns.Add("ListItemInfo");
 			}
 			else
 			{
-				column2 = band.Columns["ListItemInfo"];
+				itemInfoColumn = band.Columns["ListItemInfo"];
 			}
-			column2.Hidden = false;
-			column2.DataType = typeof(string);
+			itemInfoColumn.Hidden = false;
+			itemInfoColumn.DataType = typeof(string);
 		}
 
 		private void ugItems_InitializeRow( object sender, Infragistics.Win.UltraWinGrid.InitializeRowEventArgs e )
