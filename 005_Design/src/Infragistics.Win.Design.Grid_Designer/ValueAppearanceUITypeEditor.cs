@@ -34,9 +34,9 @@ namespace Infragistics.Win.Design.Grid_Designer
 		{
 			if (null != provider)
 			{
-				IWindowsFormsEditorService objValue = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+				IWindowsFormsEditorService objEditorService = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
 
-				if (null != objValue)
+				if (null != objEditorService)
 				{	
 					UltraGridColumn objColumn = 
 						null != context ? context.Instance as UltraGridColumn : null;
@@ -45,7 +45,7 @@ namespace Infragistics.Win.Design.Grid_Designer
 					{
 						ConditionValueAppearanceForm objForm = new ConditionValueAppearanceForm(objColumn);
 
-						if (objValue.ShowDialog(objForm) == System.Windows.Forms.DialogResult.OK)
+						if (objEditorService.ShowDialog(objForm) == System.Windows.Forms.DialogResult.OK)
 						{
 							value = objForm.ConditionValueAppearance;
 						}

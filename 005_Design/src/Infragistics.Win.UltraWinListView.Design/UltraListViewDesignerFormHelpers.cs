@@ -45,8 +45,8 @@ namespace Infragistics.Win.UltraWinListView.Design
 			if (parent as UltraGridUIElement != null)
 			{
 				// See if we want to display the warning message instead of the grid.
-				UltraGrid _gridDesignTime = parent.Control as UltraGrid;
-				if (_gridDesignTime.Tag != null && (bool)_gridDesignTime.Tag)
+				UltraGrid designTimeGrid = parent.Control as UltraGrid;
+				if (designTimeGrid.Tag != null && (bool)designTimeGrid.Tag)
 				{
 					ReplaceWithWarningText(parent, message);
 					return true;
