@@ -102,7 +102,7 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
 			}
 			if ( column.Layout != null )
 			{
-				this.propertyGrid1.Initialize((System.ComponentModel.IComponent)column.Layout.Grid);
+				this.propertyGrid1.Initialize(column.Layout.Grid);
 			}
 			
 			this.InitializeUI();

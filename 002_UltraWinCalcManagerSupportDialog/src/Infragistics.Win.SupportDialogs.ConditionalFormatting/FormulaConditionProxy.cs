@@ -60,9 +60,7 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
         {
             get 
             {
-                ReferenceNode node = new ReferenceNode(condition.ReferenceProvider, null, true);
-
-                return node;
+                return new ReferenceNode(condition.ReferenceProvider, null, true);
             }
         }
 
