@@ -145,7 +145,7 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
 
             if ( this.conditionGroup != null && this.conditionGroup.Count > 0 )
             {
-                bool isBasedGrid = false;
+                bool isGridInitialized = false;
 
                 for ( int i = 0; i < this.conditionGroup.Count; i++ )
                 {
@@ -169,7 +169,7 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
                         if ( this.list.Count == 0 )
                         {
                             this.InitializeGrid();
-                            isBasedGrid = true;
+                            isGridInitialized = true;
                         }
 
                         ConditionGroup conditionGroup       = proccessedCondition as ConditionGroup;
@@ -181,7 +181,7 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
                         if ( this.list.Count == 0 )
                         {
                             this.InitializeGrid();
-                            isBasedGrid = true;
+                            isGridInitialized = true;
                         }
 
                         FormulaCondition formulaCondition = proccessedCondition as FormulaCondition;
@@ -193,14 +193,14 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
                         if ( this.list.Count == 0 )
                         {
                             this.InitializeGrid();
-                            isBasedGrid = true;
+                            isGridInitialized = true;
                         }
 
                         this.list.Add( new TrueConditionRow() );
                     }
                 }
 
-                if ( isBasedGrid )
+                if ( isGridInitialized )
                 {
                     this.Grid.Rows.Refresh( RefreshRow.FireInitializeRow );
                 }
@@ -608,11 +608,11 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
 
             // Create value column - there are issues with type mismatches if we set the datatype when the datasource
             // is first initialized.
-            UltraGridColumn dummyColumn = e.Layout.Bands[0].Columns.Add( "Value" );
-            dummyColumn.DataType = this.dataType;
-            dummyColumn.Header.Caption = Shared.SR.GetString("ConditionalFormatting_Grid_Value");
-            dummyColumn.ButtonDisplayStyle = Infragistics.Win.UltraWinGrid.ButtonDisplayStyle.Always;
-            dummyColumn.Header.VisiblePosition  = 4;
+            UltraGridColumn valueColumn = e.Layout.Bands[0].Columns.Add( "Value" );
+            valueColumn.DataType = this.dataType;
+            valueColumn.Header.Caption = Shared.SR.GetString("ConditionalFormatting_Grid_Value");
+            valueColumn.ButtonDisplayStyle = Infragistics.Win.UltraWinGrid.ButtonDisplayStyle.Always;
+            valueColumn.Header.VisiblePosition  = 4;
         }
 
         /// <summary>

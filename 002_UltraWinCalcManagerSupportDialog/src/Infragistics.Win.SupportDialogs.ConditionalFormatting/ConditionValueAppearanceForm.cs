@@ -398,23 +398,23 @@ namespace Infragistics.Win.SupportDialogs.ConditionalFormatting
 		/// </summary>
 		private void UpdateButtonStates()
 		{
-			int? activeRow = null;
+			int? activeRowIndex = null;
 			if ( this.Grid.ActiveRow != null || this.Grid.ActiveCell != null )
 			{
 				this.btnDeleteCondition.Enabled 	= true;
 
 				if ( this.Grid.ActiveRow != null )
 				{
-					activeRow = this.Grid.ActiveRow.Index;
+					activeRowIndex = this.Grid.ActiveRow.Index;
 				}
 				else
 				{
-					activeRow = this.Grid.ActiveCell.Row.Index;
+					activeRowIndex = this.Grid.ActiveCell.Row.Index;
 				}
-				this.btnMoveUp.Enabled				= activeRow == 0
+				this.btnMoveUp.Enabled				= activeRowIndex == 0
 					? false
 					: true;
-				this.btnMoveDown.Enabled			= activeRow < this.Grid.Rows.Count - 1
+				this.btnMoveDown.Enabled			= activeRowIndex < this.Grid.Rows.Count - 1
 					? true
 					: false;
 			}
